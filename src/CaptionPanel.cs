@@ -1,0 +1,266 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Resources;
+using System.Windows.Forms;
+using AlteTor;
+
+public sealed class CaptionPanel : Panel
+{
+    private IContainer components = null;
+    private Image logo;
+    internal Image renderedImage;
+    private string bgName = String.Empty;
+    private string headerValue = String.Empty;
+    private TextAlignFormat headerAlignment = TextAlignFormat.CenterTop;
+    private AppContext graph = AppContext.In();
+    private Int32 borderX = 3;
+
+    public CaptionPanel() : base()
+    {
+        // Opaque together with the empty OnPaintBackground means OnPaint must cover every pixel
+        // itself.
+        this.SetStyle(ControlStyles.UserPaint | ControlStyles.Opaque | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && this.components != null){
+            this.components.Dispose();}
+
+        // The rendered image is released even when disposing is false.
+        if (this.renderedImage != null){
+            this.renderedImage.Dispose();}
+
+        base.Dispose(disposing);
+    }
+
+    public TextAlignFormat GetTextAlignment()
+    {
+        return this.headerAlignment;
+    }
+
+    public void SetTextAlignment(TextAlignFormat value)
+    {
+        this.headerAlignment = value;
+        this.Refresh();
+    }
+
+    public Int32 GetPadding()
+    {
+        return this.borderX;
+    }
+
+    public void SetPadding(Int32 value)
+    {
+        this.borderX = value;
+        this.Refresh();
+    }
+
+    public string GetImageName()
+    {
+        return this.bgName;
+    }
+
+    public void SetImageName(string value)
+    {
+        this.bgName = value;
+        this.RefreshImage();
+    }
+
+    public string GetHeaderText()
+    {
+        return this.headerValue;
+    }
+
+    [Localizable(true)]
+    public string Header
+    {
+        set {
+            this.headerValue = value;
+            this.Refresh();
+        }
+    }
+
+    public void RefreshImage()
+    {
+        // For "img1" the shared background image is copied unscaled into a bitmap of the panel's
+        // size, and the "img1" file is drawn over it, but only outside the designer.
+        if (this.bgName == "img1" && AppContext.In().bgImage != null) {
+            if (this.renderedImage != null) {
+                this.renderedImage.Dispose();
+                this.renderedImage = null;
+            }
+
+            this.renderedImage = new Bitmap(this.Width, this.Height);
+            Graphics.FromImage(this.renderedImage).DrawImageUnscaled(AppContext.In().bgImage, 0, 0);
+
+            Image image = null;
+            if (!this.DesignMode) graph.readImageFromFile(ref image, this.bgName);
+
+            if (image != null) {
+                Graphics.FromImage(this.renderedImage).DrawImageUnscaled(image, 0, 0);
+                image.Dispose();
+                image = null;
+            }
+        }
+        else {
+            this.logo = null;
+            // renderedImage is reused here to hold the raw skin loaded from file before it is
+            // replaced by the composed bitmap.
+            if (!this.DesignMode) graph.readImageFromFile(ref this.renderedImage, this.bgName);
+
+            Image image2 = new Bitmap(this.Width, this.Height);
+            Graphics graphics = Graphics.FromImage(image2);
+
+            // "img1" and "size" skins are drawn at their natural size, not stretched.
+            if ((this.bgName == "img1" || this.bgName == "size") && this.renderedImage != null) {
+                graphics.DrawImageUnscaled(this.renderedImage, 0, 0);
+            }
+            else if (this.renderedImage != null) {
+                Int32 Wi1 = (int)Math.Round(this.renderedImage.Width / 2f);
+                Int32 Hi1 = (int)Math.Round(this.renderedImage.Height / 2f);
+
+                graphics.DrawImage(this.renderedImage, 0, 0, new Rectangle(0, 0, Wi1, Hi1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, this.Width - Wi1, 0, new Rectangle(Wi1, 0, Wi1, Hi1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, 0, this.Height - Hi1, new Rectangle(0, Hi1, Wi1, Hi1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, this.Width - Wi1, this.Height - Hi1, new Rectangle(Wi1, Hi1, this.renderedImage.Width - Wi1, this.renderedImage.Height - Hi1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, 0, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, 0, 1, Hi1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, new Rectangle(0, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(0, Hi1, Wi1, 1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, new Rectangle(this.Width - Wi1, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, Wi1, 1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, this.Height - Hi1, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, Hi1, 1, Hi1), GraphicsUnit.Pixel);
+                graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, Hi1, this.Width - (Wi1 * 2), this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, 1, 1), GraphicsUnit.Pixel);
+            }
+
+            // The header is drawn into the composed bitmap, so OnPaint only has to blit it.
+            drawHeader(graphics);
+
+            // When a skin loaded, it is swapped for the composed bitmap. When none loaded, the
+            // blank bitmap is dropped so that renderedImage stays null and OnPaint draws its
+            // fallback.
+            if (this.renderedImage != null) {
+                this.renderedImage.Dispose();
+                this.renderedImage = null;
+            }
+            else {
+                image2.Dispose();
+                image2 = null;
+            }
+            this.renderedImage = image2;
+        }
+
+        // Child skinned controls have their cached parent image cleared so they pick up the new
+        // background.
+        foreach (object obj in this.Controls)
+        {
+            SkinnedControl skinnedControl = obj as SkinnedControl;
+            if (skinnedControl != null) {
+                skinnedControl.parentImage = null;
+            }
+        }
+    }
+
+    private void drawHeader(Graphics gr)
+    {
+        if (!String.IsNullOrEmpty(this.headerValue))
+        {
+            PanelSettings settings = AppContext.In().panelSettings;
+            
+            Font font = new Font(settings.FontName, settings.FontSize, settings.FontStyle);
+            gr.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+
+            Rectangle aRect = new Rectangle(
+                this.ClientRectangle.X + borderX, 
+                this.ClientRectangle.Y + borderX, 
+                this.ClientRectangle.Width - (2 * borderX), 
+                this.ClientRectangle.Height - (2 * borderX));
+
+            // For the "size" skin the caption is raised by 2 px.
+            if (this.bgName == "size") {
+                aRect.Y = aRect.Y - 2;
+            }
+
+            StringFormat stringFormat = AppContext.cnvTextAlignFormatToStringFormat(this.headerAlignment);
+            gr.DrawString(this.headerValue, font, new SolidBrush(Color.FromArgb(255, Color.FromArgb(settings.ForeColor))), aRect, stringFormat);
+        }
+    }
+
+    protected override void OnResize(EventArgs e)
+    {
+        // Clearing logo makes OnPaint fetch it again for the new size.
+        this.logo = null;
+        base.OnResize(e);
+        RefreshImage();
+    }
+
+    protected override void OnLocationChanged(EventArgs e)
+    {
+        this.logo = null;
+        base.OnLocationChanged(e);
+        this.Update();
+    }
+
+    /// <summary>
+    /// Left empty on purpose: OnPaint draws the whole surface, and erasing here first would cause
+    /// flicker.
+    /// </summary>
+    protected override void OnPaintBackground(PaintEventArgs e)
+    {
+    }
+
+    protected override void OnPaint(PaintEventArgs e)
+    {
+        Graphics g = e.Graphics;
+
+        if (this.DesignMode)
+        {
+            g.Clear(Color.Gray);
+            Rectangle rect = new Rectangle(this.ClientRectangle.X + 2, this.ClientRectangle.Y + 2, this.ClientRectangle.Width - 4, this.ClientRectangle.Height - 4);
+            SolidBrush solidBrush = new SolidBrush(Color.White);
+            Font font = new Font("Arial", 10f);
+            g.DrawString("UnitPanelEx wit name = " + this.Name, font, solidBrush, rect, StringFormat.GenericDefault);
+            solidBrush.Dispose();
+        }
+        else
+        {
+            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Low;
+            g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
+            g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighSpeed;
+            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
+
+            if (this.logo == null)
+                this.logo = graph.getImage(this);
+
+            if (this.logo != null)
+                g.DrawImageUnscaled(this.logo, 0, 0);
+
+            // The composite is rebuilt when it is missing or its size no longer matches the panel,
+            // for example after a resize.
+            if (this.renderedImage == null || this.renderedImage.Size != this.Size)
+                this.RefreshImage();
+
+            if (this.renderedImage != null)
+            {
+                g.DrawImageUnscaled(this.renderedImage, 0, 0);
+            }
+            else
+            {
+                g.Clear(this.BackColor);
+                Brush hatchBrush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent50, this.ForeColor, this.BackColor);
+                Pen pen = new Pen(hatchBrush);
+                g.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+
+                Rectangle rect = new Rectangle(this.ClientRectangle.X + 2, this.ClientRectangle.Y + 2, this.ClientRectangle.Width - 4, this.ClientRectangle.Height - 4);
+                hatchBrush.Dispose();
+                hatchBrush = new SolidBrush(this.ForeColor);
+                Font font = new Font("Arial", 7.5f);
+                g.DrawString("UnitPanelEx wit name = " + this.Name, font, hatchBrush, rect, StringFormat.GenericDefault);
+                pen.Dispose();
+                hatchBrush.Dispose();
+
+                drawHeader(g);
+            }
+        }
+    }
+}
