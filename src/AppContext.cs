@@ -33,7 +33,7 @@ internal sealed class AppContext
 	/// Cover indices are formatted with this fixed culture, not the current one, so the file names
 	/// do not depend on the user's settings.
 	/// </summary>
-	internal System.Globalization.CultureInfo NumberCulture = new System.Globalization.CultureInfo(StringDecoder.Decode(1657596190));
+	internal System.Globalization.CultureInfo NumberCulture = System.Globalization.CultureInfo.InvariantCulture;
 
 	internal string SkinFolder = StringDecoder.Decode(1657593917);
 
@@ -61,7 +61,7 @@ internal sealed class AppContext
 	internal static int ViewMode = 1;
 
 	/// <summary>
-	/// Created by the static initializer. Instance() always returns this same object.
+	/// Created by the static initializer. GetInstance() always returns this same object.
 	/// </summary>
 	private static AppContext instance = new AppContext();
 
@@ -70,7 +70,7 @@ internal sealed class AppContext
 		return System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
 	}
 
-	public static AppContext Instance()
+	public static AppContext GetInstance()
 	{
 		return instance;
 	}
@@ -174,7 +174,7 @@ internal sealed class AppContext
 		if (index < 0)
 		{
 			index = 0;
-			while (System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)Instance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
+			while (System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
 			{
 				index++;
 			}
@@ -182,11 +182,11 @@ internal sealed class AppContext
 		}
 		// Any index without a matching file wraps to 0, and the caller sees the corrected index
 		// through ref. If file 0 is also missing, CurrentCover becomes null.
-		if (!System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)Instance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
+		if (!System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
 		{
 			index = 0;
 		}
-		CurrentCover = LoadImage(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)Instance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131));
+		CurrentCover = LoadImage(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131));
 	}
 
 	public void LoadThumbnail(int width, int height, ref System.Drawing.Image image, string name)
@@ -395,8 +395,8 @@ internal sealed class AppContext
 		result.FontSize = button.Font.Size;
 		result.FontStyle = button.Font.Style;
 		result.ForeColor = button.ForeColor.ToArgb();
-		result.ForeColorChecked = button.GetCheckedForeColor().ToArgb();
-		result.TextAllign = button.GetTextAlign();
+		result.ForeColorChecked = button.GetTextColor().ToArgb();
+		result.TextAllign = button.GetTextAlignment();
 		return result;
 	}
 
@@ -404,10 +404,10 @@ internal sealed class AppContext
 	{
 		AlteTor.BarSettings result = default(AlteTor.BarSettings);
 		result.Location = bar.Location;
-		result.Circle = bar.IsCircle();
+		result.Circle = bar.IsInverted();
 		result.Horizontal = bar.IsHorizontal();
-		result.ProgressColor = bar.GetProgressColor().ToArgb();
-		result.ProgressWidth = bar.GetProgressWidth();
+		result.ProgressColor = bar.GetBarColor().ToArgb();
+		result.ProgressWidth = bar.GetBorderWidth();
 		return result;
 	}
 
@@ -454,7 +454,7 @@ internal sealed class AppContext
 		CurrentSkin.Col2 = System.Drawing.Color.FromArgb(255, 228, 78, 87).ToArgb();
 		CurrentSkin.Col3 = System.Drawing.Color.FromArgb(255, 26, 91, 137).ToArgb();
 		CurrentSkin.BtnPL = ReadSettings(mainForm.PlaylistButton);
-		CurrentSkin.ShuffleCheckBox = ReadSettings(mainForm.ShuffleCheckBox);
+		CurrentSkin.ShuffleCheckBox = ReadSettings(mainForm.ShuffleButton);
 		CurrentSkin.RepeatCheckBox = ReadSettings(mainForm.RepeatCheckBox);
 		CurrentSkin.BtnEject = ReadSettings(mainForm.EjectButton);
 		CurrentSkin.BtnPlayPause = ReadSettings(mainForm.PlayPauseButton);
@@ -488,6 +488,10 @@ internal sealed class AppContext
 		CurrentSkin.BtnPrevOpacity = ReadSettings(mainForm.PrevOpacityButton);
 		CurrentSkin.BtnNextOpacity = ReadSettings(mainForm.NextOpacityButton);
 		CurrentSkin.ScheduledLabel = ReadSettings(mainForm.ScheduledLabel);
+		CurrentSkin.TimerCheckBox = ReadSettings(mainForm.TimerCheckBox);
+		CurrentSkin.PowerCheckBox = ReadSettings(mainForm.PowerCheckBox);
+		CurrentSkin.TimerLabel = ReadSettings(mainForm.TimerLabel);
+		CurrentSkin.TimerBar = ReadSettings(mainForm.TimerBar);
 		CurrentSkin.BtnAbout = ReadSettings(mainForm.AboutButton);
 		CurrentSkin.CommonListView = ReadSettings(mainForm.MainListView);
 		CurrentSkin.CommonButton = ReadSettings(playlist.TitleBar);
@@ -582,7 +586,7 @@ internal sealed class AppContext
 		}
 		catch (System.Exception ex)
 		{
-			System.Windows.Forms.MessageBox.Show(Instance().GetString(StringDecoder.Decode(1657565083)) + ex.Message, Instance().GetString(StringDecoder.Decode(1657597699)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+			System.Windows.Forms.MessageBox.Show(GetInstance().GetString(StringDecoder.Decode(1657565083)) + ex.Message, GetInstance().GetString(StringDecoder.Decode(1657597699)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 		}
 	}
 
@@ -644,8 +648,8 @@ internal sealed class AppContext
 		button.Font = (System.Drawing.Font)font.Clone();
 		font.Dispose();
 		button.ForeColor = System.Drawing.Color.FromArgb(settings.ForeColor);
-		button.SetCheckedForeColor(System.Drawing.Color.FromArgb(settings.ForeColorChecked));
-		button.SetTextAlign(settings.TextAllign);
+		button.SetTextColor(System.Drawing.Color.FromArgb(settings.ForeColorChecked));
+		button.SetTextAlignment(settings.TextAllign);
 		button.RedrawSkin();
 	}
 
@@ -653,10 +657,10 @@ internal sealed class AppContext
 	{
 		bar.SkipPaint = true;
 		bar.Location = settings.Location;
-		bar.SetCircle(settings.Circle);
+		bar.SetInverted(settings.Circle);
 		bar.SetHorizontal(settings.Horizontal);
-		bar.SetProgressColor(System.Drawing.Color.FromArgb(settings.ProgressColor));
-		bar.SetProgressWidth(settings.ProgressWidth);
+		bar.SetBarColor(System.Drawing.Color.FromArgb(settings.ProgressColor));
+		bar.SetBorderWidth(settings.ProgressWidth);
 		bar.RedrawSkin();
 	}
 
@@ -695,12 +699,12 @@ internal sealed class AppContext
 			try
 			{
 				mainForm.Log(StringDecoder.Decode(1657565059) + readError.Message);
-				FallBackToDefaultSkin(Instance().GetString(StringDecoder.Decode(1657593889)));
+				FallBackToDefaultSkin(GetInstance().GetString(StringDecoder.Decode(1657593889)));
 			}
 			catch (System.Exception defaultError)
 			{
 				mainForm.Log(StringDecoder.Decode(1657564269) + defaultError.Message);
-				System.Windows.Forms.MessageBox.Show(Instance().GetString(StringDecoder.Decode(1657564247)), Instance().GetString(StringDecoder.Decode(1657597699)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+				System.Windows.Forms.MessageBox.Show(GetInstance().GetString(StringDecoder.Decode(1657564247)), GetInstance().GetString(StringDecoder.Decode(1657597699)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 				System.Windows.Forms.Application.Exit();
 				return;
 			}
@@ -709,7 +713,7 @@ internal sealed class AppContext
 		// not caught here.
 		if (CurrentSkin.SkinVersion != StringDecoder.Decode(1657565093))
 		{
-			FallBackToDefaultSkin(Instance().GetString(StringDecoder.Decode(1657564227)));
+			FallBackToDefaultSkin(GetInstance().GetString(StringDecoder.Decode(1657564227)));
 		}
 		LoadSkinImage(ref MainBackground, StringDecoder.Decode(1657564199));
 		LoadSkinImage(ref PopupBackground, StringDecoder.Decode(1657564186));
@@ -734,7 +738,7 @@ internal sealed class AppContext
 		mainForm.SpectrumPainter.SetColor2(System.Drawing.Color.FromArgb(CurrentSkin.Col2));
 		mainForm.SpectrumPainter.SetColor3(System.Drawing.Color.FromArgb(CurrentSkin.Col3));
 		ApplySettings(mainForm.PlaylistButton, CurrentSkin.BtnPL);
-		ApplySettings(mainForm.ShuffleCheckBox, CurrentSkin.ShuffleCheckBox);
+		ApplySettings(mainForm.ShuffleButton, CurrentSkin.ShuffleCheckBox);
 		ApplySettings(mainForm.RepeatCheckBox, CurrentSkin.RepeatCheckBox);
 		ApplySettings(mainForm.EjectButton, CurrentSkin.BtnEject);
 		ApplySettings(mainForm.PlayPauseButton, CurrentSkin.BtnPlayPause);
@@ -783,7 +787,7 @@ internal sealed class AppContext
 		// CommonListView apply above.
 		playlist.PlaylistView.Font = mainForm.MainListView.Font;
 		playlist.PlaylistView.BackColor = mainForm.MainListView.BackColor;
-		playlist.PlaylistView.SetLineColor(System.Drawing.Color.FromArgb(CurrentSkin.PLLineColor));
+		playlist.PlaylistView.SetCheckColor(System.Drawing.Color.FromArgb(CurrentSkin.PLLineColor));
 		ApplySettings(mainForm.PresetsPanel, CurrentSkin.PresetsPanel);
 		ApplySettings(mainForm.NewThemeButton, CurrentSkin.BtnNewTheme);
 		ApplySettings(mainForm.StopThemeButton, CurrentSkin.BtnStopTheme);
@@ -859,7 +863,7 @@ internal sealed class AppContext
 				EqPresetForm presetForm = form as EqPresetForm;
 				if (presetForm != null)
 				{
-					presetForm.HandleThemeChanged(null, null);
+					presetForm.DrawPreview(null, null);
 				}
 				continue;
 			}
@@ -878,7 +882,7 @@ internal sealed class AppContext
 	/// </summary>
 	private void FallBackToDefaultSkin(string message)
 	{
-		System.Windows.Forms.MessageBox.Show(message, Instance().GetString(StringDecoder.Decode(1657597699)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+		System.Windows.Forms.MessageBox.Show(message, GetInstance().GetString(StringDecoder.Decode(1657597699)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 		SkinFolder = StringDecoder.Decode(1657593917);
 		ReadSkinFile();
 	}

@@ -14,7 +14,7 @@ using System.Resources;
 /// </summary>
 public class BorderlessForm : System.Windows.Forms.Form
 {
-	private AppContext m_cschm = AppContext.GetCS();
+	private AppContext m_cschm = AppContext.GetInstance();
 	internal AppPaths Options;
 	internal bool PaintSuspended;
 	private int m_ptlx;
@@ -25,7 +25,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 	private bool m_bMouseDown;
 	public ToolTip ToolTips;
 	private System.ComponentModel.IContainer components;
-	private Color m_clrCaptionText = Color.FromArgb(255, Color.FromArgb( AppContext.GetCS().m_psetDefault.ForeColor ));
+	private Color m_clrCaptionText = Color.FromArgb(255, Color.FromArgb( AppContext.GetInstance().FormHeaderStyle.ForeColor ));
 	
 	public BorderlessForm()
 	{
@@ -68,7 +68,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 			int y = Top + e.Y - m_ptly;
 			// Options may be null, and then snapping is skipped and the form follows the mouse
 			// freely.
-			if( (Options!=null) && (Options.m_cfg.OptSnapWindows == true) )
+			if( (Options!=null) && (AudioServices.Settings.OptSnapWindows == true) )
 			{
 				this.SnapToScreen(ref x,ref y);
 			}
@@ -165,7 +165,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 		if(PaintSuspended == true) return;
 		// The background is built again only when a caption image exists and the cache is missing
 		// or its size no longer matches the form. It is never built in the designer.
-		if(AppContext.GetCS().m_imgCaption != null)
+		if(AppContext.GetInstance().PopupBackground != null)
 			if(Background==null || Background.Size!=this.Size)
 				if(!this.DesignMode)
 					this.DrawLayout();
@@ -174,12 +174,12 @@ public class BorderlessForm : System.Windows.Forms.Form
 
 		if(!string.IsNullOrEmpty(Text))
 		{
-			AlteTor.PanelSettings uiSettings = AppContext.GetCS().m_psetDefault;
+			AlteTor.PanelSettings uiSettings = AppContext.GetInstance().FormHeaderStyle;
 			Font textFont = new Font(uiSettings.FontName, uiSettings.FontSize, uiSettings.FontStyle);
 			e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
 			// The caption box is inset by the padding on each side and ends before the close
 			// button, so long titles end with an ellipsis instead of running under the button.
-			Rectangle rc = new Rectangle(ClientRectangle.X + AppContext.GetCS().m_PadCaption, ClientRectangle.Y + AppContext.GetCS().m_PadCaption, CloseButton.Left - 2 * AppContext.GetCS().m_PadCaption, this.ClientRectangle.Height - 2 * AppContext.GetCS().m_PadCaption );
+			Rectangle rc = new Rectangle(ClientRectangle.X + AppContext.GetInstance().HeaderPadding, ClientRectangle.Y + AppContext.GetInstance().HeaderPadding, CloseButton.Left - 2 * AppContext.GetInstance().HeaderPadding, this.ClientRectangle.Height - 2 * AppContext.GetInstance().HeaderPadding );
 			StringFormat sfmt = new StringFormat();
 			sfmt.Trimming = StringTrimming.EllipsisCharacter;
 			sfmt.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
@@ -197,7 +197,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 	{
 		Image img = new Bitmap(Width, Height);
 		Graphics g = Graphics.FromImage(img);
-		Image imgBackGnd = AppContext.GetCS().m_imgCaption;
+		Image imgBackGnd = AppContext.GetInstance().PopupBackground;
 		// With no caption image the old Background stays as it is.
 		if(imgBackGnd == null) 
 			return;
@@ -237,17 +237,17 @@ public class BorderlessForm : System.Windows.Forms.Form
 		// CloseButton
 		// 
 		resources.ApplyResources(this.CloseButton, "m_btnclose");
-		this.CloseButton.BTNActiveAppearance = false;
-		this.CloseButton.BTNChecked = false;
-		this.CloseButton.BTNForeColorChecked = System.Drawing.Color.Black;
-		this.CloseButton.BTNImageName = "close";
-		this.CloseButton.BTNGroupButton = false;
+		this.CloseButton.SetCheckable(false);
+		this.CloseButton.SetChecked(false);
+		this.CloseButton.SetTextColor(System.Drawing.Color.Black);
+		this.CloseButton.SetSkinName("close");
+		this.CloseButton.SetFlat(false);
 		this.CloseButton.Name = "m_btnclose";
-		this.CloseButton.BTNTextAlign = AlteTor.TextAlignFormat.CenterMid;
-		this.CloseButton.BTNTextOffset = 4;
+		this.CloseButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.CloseButton.SetPadding(4);
 		this.ToolTips.SetToolTip(this.CloseButton, resources.GetString("m_btnclose.ToolTip"));
-		this.CloseButton.BTNUseHoverEffect = false;
-		this.CloseButton.BTNUseShadow = false;
+		this.CloseButton.SetAutoRepeat(false);
+		this.CloseButton.SetHighlighted(false);
 		this.CloseButton.Click += new System.EventHandler(this.EventClickControlButton);
 		// 
 		// BorderlessForm
@@ -276,7 +276,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 	{
 		CloseButton.Left = this.Width - CloseButton.Width - 6;
 		CloseButton.Top = 3;
-		AppContext.GetCS().ChangeCSDC(this);
+		AppContext.GetInstance().ApplyFormShape(this);
 	}
 	private void EventFormLoad (object sender, System.EventArgs e)
 	{
@@ -318,7 +318,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 				ParameterSlider slider = thisControl as ParameterSlider;
 				if(slider!= null)
 				{
-					slider.SetPrgBarColor(BarColor);
+					slider.SetBarColor(BarColor);
 				}
 			}
 		}
@@ -344,25 +344,25 @@ public class BorderlessForm : System.Windows.Forms.Form
 				ActionButton btn = thisControl as ActionButton;
 				if(btn != null)
 				{
-					if(btn.BTNGroupButton == true)
+					if(btn.IsFlat() == true)
 					{
-						if(!string.IsNullOrEmpty(m_cschm.m_psetPanel.GroupButton.FontName))
+						if(!string.IsNullOrEmpty(m_cschm.CurrentSkin.GroupButton.FontName))
 						{
-							Font font = new Font(m_cschm.m_psetPanel.GroupButton.FontName, m_cschm.m_psetPanel.GroupButton.FontSize, m_cschm.m_psetPanel.GroupButton.FontStyle);
+							Font font = new Font(m_cschm.CurrentSkin.GroupButton.FontName, m_cschm.CurrentSkin.GroupButton.FontSize, m_cschm.CurrentSkin.GroupButton.FontStyle);
 							btn.Font = font;
-							btn.ForeColor = Color.FromArgb(m_cschm.m_psetPanel.GroupButton.ForeColor);
-							btn.BTNForeColorChecked = Color.FromArgb(m_cschm.m_psetPanel.GroupButton.ForeColorChecked);
-							btn.BTNTextAlign = m_cschm.m_psetPanel.GroupButton.TextAllign;
+							btn.ForeColor = Color.FromArgb(m_cschm.CurrentSkin.GroupButton.ForeColor);
+							btn.SetTextColor(Color.FromArgb(m_cschm.CurrentSkin.GroupButton.ForeColorChecked));
+							btn.SetTextAlignment(m_cschm.CurrentSkin.GroupButton.TextAllign);
 						}
 					}
 					else
 					{
-						if(!string.IsNullOrEmpty(m_cschm.m_psetPanel.CommonButton.FontName))
+						if(!string.IsNullOrEmpty(m_cschm.CurrentSkin.CommonButton.FontName))
 						{
-							Font font = new Font(m_cschm.m_psetPanel.CommonButton.FontName, m_cschm.m_psetPanel.CommonButton.FontSize, m_cschm.m_psetPanel.CommonButton.FontStyle);
+							Font font = new Font(m_cschm.CurrentSkin.CommonButton.FontName, m_cschm.CurrentSkin.CommonButton.FontSize, m_cschm.CurrentSkin.CommonButton.FontStyle);
 							btn.Font = font;
-							btn.ForeColor = Color.FromArgb(m_cschm.m_psetPanel.CommonButton.ForeColor);
-							btn.BTNForeColorChecked = Color.FromArgb(m_cschm.m_psetPanel.CommonButton.ForeColorChecked);
+							btn.ForeColor = Color.FromArgb(m_cschm.CurrentSkin.CommonButton.ForeColor);
+							btn.SetTextColor(Color.FromArgb(m_cschm.CurrentSkin.CommonButton.ForeColorChecked));
 						}
 					}
 					btn.ChangeBTNState();
@@ -393,27 +393,27 @@ public class BorderlessForm : System.Windows.Forms.Form
 	internal void RefreshTheme()
 	{
 		this.DrawLayout();
-		AppContext.GetCS().ChangeCSDC(this);
+		AppContext.GetInstance().ApplyFormShape(this);
 		
-		AlteTor.PanelSettings uiSkin = AppContext.GetCS().m_psetForm;
+		AlteTor.PanelSettings uiSkin = AppContext.GetInstance().FormStyle;
 		this.ForeColor = Color.FromArgb(uiSkin.ForeColor);
 		this.Font = new Font(uiSkin.FontName, uiSkin.FontSize, uiSkin.FontStyle);
 
 		// List colours are applied only when the scheme gives a list font. The bar colour is
 		// applied only when a non-zero bar width is set.
-		if(!string.IsNullOrEmpty(AppContext.GetCS().m_psetPanel.CommonListView.FontName))
+		if(!string.IsNullOrEmpty(AppContext.GetInstance().CurrentSkin.CommonListView.FontName))
 			ChangeGroupBackColor(this, 
-				Color.FromArgb(AppContext.GetCS().m_psetPanel.CommonListView.BackColor), 
-				Color.FromArgb(AppContext.GetCS().m_psetPanel.PLItem.ForeColor), 
-				new Font(AppContext.GetCS().m_psetPanel.CommonListView.FontName, AppContext.GetCS().m_psetPanel.CommonListView.FontSize, AppContext.GetCS().m_psetPanel.CommonListView.FontStyle));
-		if(AppContext.GetCS().m_psetPanel.CommonBarProgressWidth != 0)
+				Color.FromArgb(AppContext.GetInstance().CurrentSkin.CommonListView.BackColor), 
+				Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItem.ForeColor), 
+				new Font(AppContext.GetInstance().CurrentSkin.CommonListView.FontName, AppContext.GetInstance().CurrentSkin.CommonListView.FontSize, AppContext.GetInstance().CurrentSkin.CommonListView.FontStyle));
+		if(AppContext.GetInstance().CurrentSkin.CommonBarProgressWidth != 0)
 			ChangeGroupBarColor(this, 
-				Color.FromArgb(AppContext.GetCS().m_psetPanel.CommonBarProgressColor), 
-				AppContext.GetCS().m_psetPanel.CommonBarProgressWidth);
+				Color.FromArgb(AppContext.GetInstance().CurrentSkin.CommonBarProgressColor), 
+				AppContext.GetInstance().CurrentSkin.CommonBarProgressWidth);
 
-		// AlteTor.PL keeps its own opacity. Every other form takes the scheme opacity.
-		if( !(this is AlteTor.PL) )
-			this.Opacity = m_cschm.m_dOpacity;
+		// AlteTor.PlaylistForm keeps its own opacity. Every other form takes the scheme opacity.
+		if( !(this is AlteTor.PlaylistForm) )
+			this.Opacity = m_cschm.DefaultOpacity;
 		this.ChangeGroupState(this);
 		this.Refresh();
 	}
@@ -426,14 +426,14 @@ public class BorderlessForm : System.Windows.Forms.Form
 	{
 		// Activation switches the caption colour and repaints only the caption strip. The width
 		// matches the area OnPaint draws the title into.
-		m_clrCaptionText = Color.FromArgb(255, Color.FromArgb(AppContext.GetCS().m_psetDefault.ForeColor));
-		this.Invalidate(new Rectangle(ClientRectangle.X + AppContext.GetCS().m_PadCaption, ClientRectangle.Y + AppContext.GetCS().m_PadCaption, CloseButton.Left - 2 * AppContext.GetCS().m_PadCaption, CloseButton.Height));
+		m_clrCaptionText = Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().FormHeaderStyle.ForeColor));
+		this.Invalidate(new Rectangle(ClientRectangle.X + AppContext.GetInstance().HeaderPadding, ClientRectangle.Y + AppContext.GetInstance().HeaderPadding, CloseButton.Left - 2 * AppContext.GetInstance().HeaderPadding, CloseButton.Height));
 	}
 
 	private void EventFormDeactivated(object sender, System.EventArgs e)
 	{
-		m_clrCaptionText = Color.FromArgb(255, Color.FromArgb(AppContext.GetCS().m_psetNoActiveCaptionBarText));
-		this.Invalidate(new Rectangle(ClientRectangle.X + AppContext.GetCS().m_PadCaption, ClientRectangle.Y + AppContext.GetCS().m_PadCaption, CloseButton.Left - 2 * AppContext.GetCS().m_PadCaption, CloseButton.Height));
+		m_clrCaptionText = Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().InactiveHeaderColor));
+		this.Invalidate(new Rectangle(ClientRectangle.X + AppContext.GetInstance().HeaderPadding, ClientRectangle.Y + AppContext.GetInstance().HeaderPadding, CloseButton.Left - 2 * AppContext.GetInstance().HeaderPadding, CloseButton.Height));
 	}
 	#endregion
 	#region PROPERTIES

@@ -14,7 +14,7 @@ public sealed class CaptionPanel : Panel
     private string bgName = String.Empty;
     private string headerValue = String.Empty;
     private TextAlignFormat headerAlignment = TextAlignFormat.CenterTop;
-    private AppContext graph = AppContext.In();
+    private AppContext graph = AppContext.GetInstance();
     private Int32 borderX = 3;
 
     public CaptionPanel() : base()
@@ -87,17 +87,17 @@ public sealed class CaptionPanel : Panel
     {
         // For "img1" the shared background image is copied unscaled into a bitmap of the panel's
         // size, and the "img1" file is drawn over it, but only outside the designer.
-        if (this.bgName == "img1" && AppContext.In().bgImage != null) {
+        if (this.bgName == "img1" && AppContext.GetInstance().MainBackground != null) {
             if (this.renderedImage != null) {
                 this.renderedImage.Dispose();
                 this.renderedImage = null;
             }
 
             this.renderedImage = new Bitmap(this.Width, this.Height);
-            Graphics.FromImage(this.renderedImage).DrawImageUnscaled(AppContext.In().bgImage, 0, 0);
+            Graphics.FromImage(this.renderedImage).DrawImageUnscaled(AppContext.GetInstance().MainBackground, 0, 0);
 
             Image image = null;
-            if (!this.DesignMode) graph.readImageFromFile(ref image, this.bgName);
+            if (!this.DesignMode) graph.LoadSkinImage(ref image, this.bgName);
 
             if (image != null) {
                 Graphics.FromImage(this.renderedImage).DrawImageUnscaled(image, 0, 0);
@@ -109,7 +109,7 @@ public sealed class CaptionPanel : Panel
             this.logo = null;
             // renderedImage is reused here to hold the raw skin loaded from file before it is
             // replaced by the composed bitmap.
-            if (!this.DesignMode) graph.readImageFromFile(ref this.renderedImage, this.bgName);
+            if (!this.DesignMode) graph.LoadSkinImage(ref this.renderedImage, this.bgName);
 
             Image image2 = new Bitmap(this.Width, this.Height);
             Graphics graphics = Graphics.FromImage(image2);
@@ -156,7 +156,7 @@ public sealed class CaptionPanel : Panel
         {
             SkinnedControl skinnedControl = obj as SkinnedControl;
             if (skinnedControl != null) {
-                skinnedControl.parentImage = null;
+                skinnedControl.CachedImage = null;
             }
         }
     }
@@ -165,7 +165,7 @@ public sealed class CaptionPanel : Panel
     {
         if (!String.IsNullOrEmpty(this.headerValue))
         {
-            PanelSettings settings = AppContext.In().panelSettings;
+            PanelSettings settings = AppContext.GetInstance().PanelHeaderStyle;
             
             Font font = new Font(settings.FontName, settings.FontSize, settings.FontStyle);
             gr.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
@@ -181,7 +181,7 @@ public sealed class CaptionPanel : Panel
                 aRect.Y = aRect.Y - 2;
             }
 
-            StringFormat stringFormat = AppContext.cnvTextAlignFormatToStringFormat(this.headerAlignment);
+            StringFormat stringFormat = AppContext.CreateStringFormat(this.headerAlignment);
             gr.DrawString(this.headerValue, font, new SolidBrush(Color.FromArgb(255, Color.FromArgb(settings.ForeColor))), aRect, stringFormat);
         }
     }
@@ -230,7 +230,7 @@ public sealed class CaptionPanel : Panel
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
 
             if (this.logo == null)
-                this.logo = graph.getImage(this);
+                this.logo = graph.GetParentBackground(this);
 
             if (this.logo != null)
                 g.DrawImageUnscaled(this.logo, 0, 0);

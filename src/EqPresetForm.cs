@@ -46,7 +46,7 @@ public sealed class EqPresetForm : BorderlessForm
 			{
 				// Column 0 holds the preset title, matched case-insensitively against the active
 				// equalizer.
-				if (string.Compare(presetListView.Items[i].SubItems[0].Text, current, true, AppContext.GetInstance().Culture) == 0)
+				if (string.Compare(presetListView.Items[i].SubItems[0].Text, current, true, AppContext.GetInstance().NumberCulture) == 0)
 				{
 					presetListView.SelectedIndices.Clear();
 					presetListView.Items[i].Selected = true;
@@ -71,23 +71,23 @@ public sealed class EqPresetForm : BorderlessForm
 			string error = Options.GetActiveEqualizer();
 			if (!string.IsNullOrEmpty(error))
 			{
-				MessageBox.Show(Options, AppContext.GetInstance().Translate("How to change?") + Environment.NewLine + error, AppContext.GetInstance().Translate("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(Options, AppContext.GetInstance().GetString("How to change?") + Environment.NewLine + error, AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
 		}
 
 		ItemNameDialog dialog = new ItemNameDialog();
 		if (sender == renameButton)
-			dialog.Text = AppContext.GetInstance().Translate("Rename Equalizer");
+			dialog.Text = AppContext.GetInstance().GetString("Rename Equalizer");
 		else
-			dialog.Text = AppContext.GetInstance().Translate("New Equalizer");
+			dialog.Text = AppContext.GetInstance().GetString("New Equalizer");
 
 		// The dialog is given every title currently listed.
-		dialog.SetExistingNames(new string[presetListView.Items.Count]);
+		dialog.SetDisplayItems(new string[presetListView.Items.Count]);
 		for (int index = 0; index < presetListView.Items.Count; ++index)
-			dialog.GetExistingNames()[index] = presetListView.Items[index].Text;
+			dialog.GetDisplayItems()[index] = presetListView.Items[index].Text;
 
-		dialog.Prompt.Header = AppContext.GetInstance().Translate("New Title name:");
+		dialog.ItemList.Header = AppContext.GetInstance().GetString("New Title name:");
 
 		if (sender == renameButton)
 			dialog.NameTextBox.Text = presetListView.SelectedItems[0].Text;
@@ -96,7 +96,7 @@ public sealed class EqPresetForm : BorderlessForm
 		dialog.ShowDialog(Options);
 		// Focus goes back to this window after the modal dialog closes.
 		this.Activate();
-		if (dialog.IsConfirmed())
+		if (dialog.IsOK())
 		{
 			try
 			{
@@ -107,7 +107,7 @@ public sealed class EqPresetForm : BorderlessForm
 					{
 						// The rename goes to the first preset whose title matches the selection,
 						// ignoring case.
-						if (string.Compare(mEQ.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().Culture) == 0)
+						if (string.Compare(mEQ.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
 						{
 							mEQ.Title = dialog.NameTextBox.Text;
 							break;
@@ -121,17 +121,17 @@ public sealed class EqPresetForm : BorderlessForm
 
 					eQ.Title = dialog.NameTextBox.Text;
 
-					// Slider EqBand1..EqBand10 fill bands[0]..bands[9] in order.
-					eQ.bands[0] = Options.EqBand1.GetValue();
-					eQ.bands[1] = Options.EqBand2.GetValue();
-					eQ.bands[2] = Options.EqBand3.GetValue();
-					eQ.bands[3] = Options.EqBand4.GetValue();
-					eQ.bands[4] = Options.EqBand5.GetValue();
-					eQ.bands[5] = Options.EqBand6.GetValue();
-					eQ.bands[6] = Options.EqBand7.GetValue();
-					eQ.bands[7] = Options.EqBand8.GetValue();
-					eQ.bands[8] = Options.EqBand9.GetValue();
-					eQ.bands[9] = Options.EqBand10.GetValue();
+					// Slider EqBar0..EqBar9 fill bands[0]..bands[9] in order.
+					eQ.bands[0] = Options.EqBar0.GetValue();
+					eQ.bands[1] = Options.EqBar1.GetValue();
+					eQ.bands[2] = Options.EqBar2.GetValue();
+					eQ.bands[3] = Options.EqBar3.GetValue();
+					eQ.bands[4] = Options.EqBar4.GetValue();
+					eQ.bands[5] = Options.EqBar5.GetValue();
+					eQ.bands[6] = Options.EqBar6.GetValue();
+					eQ.bands[7] = Options.EqBar7.GetValue();
+					eQ.bands[8] = Options.EqBar8.GetValue();
+					eQ.bands[9] = Options.EqBar9.GetValue();
 
 					Options.EqualizerPresets.Add(eQ);
 				}
@@ -143,7 +143,7 @@ public sealed class EqPresetForm : BorderlessForm
 			catch
 			{
 				// The error text includes the tooltip of the button that was pressed.
-				MessageBox.Show(Options, AppContext.GetInstance().Translate("Unable Change Settings..") + Environment.NewLine + this.ToolTips.GetToolTip(sender as ActionButton), AppContext.GetInstance().Translate("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(Options, AppContext.GetInstance().GetString("Unable Change Settings..") + Environment.NewLine + this.ToolTips.GetToolTip(sender as ActionButton), AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				this.Activate();
 			}
 		}
@@ -161,7 +161,7 @@ public sealed class EqPresetForm : BorderlessForm
 			ListViewItem watting = presetListView.Items.Add(preset.Title);
 			// The title to select is matched case-insensitively, and an empty title selects
 			// nothing.
-			if (!string.IsNullOrEmpty(selectTitle) && string.Compare(preset.Title, selectTitle, true, AppContext.GetInstance().Culture) == 0)
+			if (!string.IsNullOrEmpty(selectTitle) && string.Compare(preset.Title, selectTitle, true, AppContext.GetInstance().NumberCulture) == 0)
 			{
 				watting.Selected = true;
 				watting.EnsureVisible();
@@ -173,7 +173,7 @@ public sealed class EqPresetForm : BorderlessForm
 	{
 		if (presetListView.SelectedItems.Count > 0)
 		{
-			if (MessageBox.Show(Options, AppContext.GetInstance().Translate("Are you sure to remove?"), AppContext.GetInstance().Translate("Equalizer Error"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+			if (MessageBox.Show(Options, AppContext.GetInstance().GetString("Are you sure to remove?"), AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 			{
 				for (int selected = 0; selected < presetListView.SelectedItems.Count; ++selected)
 				{
@@ -181,7 +181,7 @@ public sealed class EqPresetForm : BorderlessForm
 					// removed.
 					for (int i = 0; i < Options.EqualizerPresets.Count; ++i)
 					{
-						if (string.Compare((Options.EqualizerPresets[i] as EQSettings).Title, presetListView.SelectedItems[selected].Text, true, AppContext.GetInstance().Culture) == 0)
+						if (string.Compare((Options.EqualizerPresets[i] as EQSettings).Title, presetListView.SelectedItems[selected].Text, true, AppContext.GetInstance().NumberCulture) == 0)
 						{
 							Options.EqualizerPresets.RemoveAt(i);
 							break;
@@ -210,8 +210,8 @@ public sealed class EqPresetForm : BorderlessForm
 
 	internal void DrawPreview(object sender, EventArgs e)
 	{
-		Color colA = Color.FromArgb(AppContext.GetInstance().Theme.Col2);
-		Color colB = Color.FromArgb(AppContext.GetInstance().Theme.Col3);
+		Color colA = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col2);
+		Color colB = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col3);
 		Image img = new Bitmap(previewPictureBox.Width, previewPictureBox.Height);
 		Graphics g = Graphics.FromImage(img);
 		g.Clear(presetListView.BackColor);
@@ -238,7 +238,7 @@ public sealed class EqPresetForm : BorderlessForm
 			// get current eqs:
 			foreach (EQSettings eqthis in Options.EqualizerPresets)
 			{
-				if (string.Compare(eqthis.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().Culture) == 0)
+				if (string.Compare(eqthis.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
 				{
 					// Each point is pushed half a column right so it sits in the middle of its
 					// column. With Width 200, pos is 20 and the points fall at x = 10, 30, …, 190.
@@ -281,7 +281,7 @@ public sealed class EqPresetForm : BorderlessForm
 		// Apply is enabled only for a single selection whose title differs from the active
 		// equalizer, compared case-insensitively.
 		if (renameButton.Enabled)
-			applyButton.Enabled = string.Compare(Options.GetActiveEqualizer(), presetListView.SelectedItems[0].SubItems[0].Text, true, AppContext.GetInstance().Culture) != 0;
+			applyButton.Enabled = string.Compare(Options.GetActiveEqualizer(), presetListView.SelectedItems[0].SubItems[0].Text, true, AppContext.GetInstance().NumberCulture) != 0;
 		else
 			applyButton.Enabled = false;
 	}
@@ -304,7 +304,7 @@ public sealed class EqPresetForm : BorderlessForm
 		// equalizer.
 		if (applyButton.Enabled)
 		{
-			if (MessageBox.Show(Options, AppContext.GetInstance().Translate("Apply your Equalizer changes -or- Do you wish to apply the selected Equalizer?"), AppContext.GetInstance().Translate("Equalizer Error"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+			if (MessageBox.Show(Options, AppContext.GetInstance().GetString("Apply your Equalizer changes -or- Do you wish to apply the selected Equalizer?"), AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
 			{
 				ApplyButton_Click(null, null);
 			}
@@ -360,93 +360,93 @@ public sealed class EqPresetForm : BorderlessForm
 		// addButton
 		// 
 		resources.ApplyResources(this.addButton, "\u0068͉̉̎ӅӎӏӉ");
-		this.addButton.SetAutoCheck(false);
-		this.addButton.SetBorderVisible(false);
-		this.addButton.SetHoverColor(System.Drawing.Color.Black);
-		this.addButton.SetImageName("\u006cӎˎ͊ʈɋˋ̍");
-		this.addButton.SetLatched(false);
+		this.addButton.SetCheckable(false);
+		this.addButton.SetChecked(false);
+		this.addButton.SetTextColor(System.Drawing.Color.Black);
+		this.addButton.SetSkinName("\u006cӎˎ͊ʈɋˋ̍");
+		this.addButton.SetFlat(false);
 		this.addButton.Name = "\u0068͉̉̎ӅӎӏӉ";
 		this.addButton.SetTextAlignment(TextAlignFormat.CenterMid);
 		this.addButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.addButton, resources.GetString("\u0068͉̉̎ӅӎӏӉ.ToolTip"));
-		this.addButton.SetUseMnemonic(false);
-		this.addButton.SetWordWrap(false);
+		this.addButton.SetAutoRepeat(false);
+		this.addButton.SetHighlighted(false);
 		this.addButton.Click += new System.EventHandler(this.AddOrRenameButton_Click);
 		// 
 		// applyButton
 		// 
 		resources.ApplyResources(this.applyButton, "\u0068ὨǿᾆᾐὢἉ");
-		this.applyButton.SetAutoCheck(false);
-		this.applyButton.SetBorderVisible(false);
+		this.applyButton.SetCheckable(false);
+		this.applyButton.SetChecked(false);
 		this.applyButton.ForeColor = Color.FromArgb(0, 75, 0);
-		this.applyButton.SetHoverColor(System.Drawing.Color.Black);
-		this.applyButton.SetImageName("\u006cͯ");
-		this.applyButton.SetLatched(false);
+		this.applyButton.SetTextColor(System.Drawing.Color.Black);
+		this.applyButton.SetSkinName("\u006cͯ");
+		this.applyButton.SetFlat(false);
 		this.applyButton.Name = "\u0068ὨǿᾆᾐὢἉ";
 		this.applyButton.SetTextAlignment(TextAlignFormat.CenterMid);
 		this.applyButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.applyButton, resources.GetString("\u0068ὨǿᾆᾐὢἉ.ToolTip"));
-		this.applyButton.SetUseMnemonic(false);
-		this.applyButton.SetWordWrap(false);
+		this.applyButton.SetAutoRepeat(false);
+		this.applyButton.SetHighlighted(false);
 		this.applyButton.Click += new System.EventHandler(this.ApplyButton_Click);
 		// 
 		// removeButton
 		// 
 		resources.ApplyResources(this.removeButton, "\u0068ࡋݿञԞण");
-		this.removeButton.SetAutoCheck(false);
-		this.removeButton.SetBorderVisible(false);
-		this.removeButton.SetHoverColor(System.Drawing.Color.Black);
-		this.removeButton.SetImageName("\u006cௌ");
-		this.removeButton.SetLatched(false);
+		this.removeButton.SetCheckable(false);
+		this.removeButton.SetChecked(false);
+		this.removeButton.SetTextColor(System.Drawing.Color.Black);
+		this.removeButton.SetSkinName("\u006cௌ");
+		this.removeButton.SetFlat(false);
 		this.removeButton.Name = "\u0068ࡋݿञԞण";
 		this.removeButton.SetTextAlignment(TextAlignFormat.CenterMid);
 		this.removeButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.removeButton, resources.GetString("\u0068ࡋݿञԞण.ToolTip"));
-		this.removeButton.SetUseMnemonic(false);
-		this.removeButton.SetWordWrap(false);
+		this.removeButton.SetAutoRepeat(false);
+		this.removeButton.SetHighlighted(false);
 		this.removeButton.Click += new System.EventHandler(this.RemoveButton_Click);
 		// 
 		// renameButton
 		// 
 		resources.ApplyResources(this.renameButton, "\u0068ׁכפתق٪");
-		this.renameButton.SetAutoCheck(false);
-		this.renameButton.SetBorderVisible(false);
-		this.renameButton.SetHoverColor(System.Drawing.Color.Black);
-		this.renameButton.SetImageName("\u006cϛϐ");
-		this.renameButton.SetLatched(false);
+		this.renameButton.SetCheckable(false);
+		this.renameButton.SetChecked(false);
+		this.renameButton.SetTextColor(System.Drawing.Color.Black);
+		this.renameButton.SetSkinName("\u006cϛϐ");
+		this.renameButton.SetFlat(false);
 		this.renameButton.Name = "\u0068ׁכפתق٪";
 		this.renameButton.SetTextAlignment(TextAlignFormat.CenterMid);
 		this.renameButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.renameButton, resources.GetString("\u0068ׁכפתق٪.ToolTip"));
-		this.renameButton.SetUseMnemonic(false);
-		this.renameButton.SetWordWrap(false);
+		this.renameButton.SetAutoRepeat(false);
+		this.renameButton.SetHighlighted(false);
 		this.renameButton.Click += new System.EventHandler(this.AddOrRenameButton_Click);
 		// 
 		// presetListView
 		// 
 		resources.ApplyResources(this.presetListView, "\u0068֠؜أ༦ਫ");
-		this.presetListView.SetAlternateRows(false);
-		this.presetListView.SetBackgroundColor(System.Drawing.Color.Empty);
+		this.presetListView.SetHotTracking(false);
+		this.presetListView.SetItemBackColor(System.Drawing.Color.Empty);
 		this.presetListView.BorderStyle = BorderStyle.None;
-		this.presetListView.SetCheckedImageName(null);
-		this.presetListView.SetCollapseImageName(null);
-		this.presetListView.SetDrawBorder(false);
-		this.presetListView.SetDrawLines(false);
-		this.presetListView.SetEvenRowColor(System.Drawing.Color.Empty);
+		this.presetListView.SetHeaderText(null);
+		this.presetListView.SetStatusText(null);
+		this.presetListView.SetGridLines(false);
+		this.presetListView.SetFullRowHighlight(false);
+		this.presetListView.SetItemForeColor(System.Drawing.Color.Empty);
 		this.presetListView.FullRowSelect = true;
 		this.presetListView.HeaderStyle = ColumnHeaderStyle.None;
 		this.presetListView.HideSelection = false;
-		this.presetListView.SetItemSelectColor(Color.Red);
+		this.presetListView.SetCheckColor(Color.Red);
 		this.presetListView.Name = "\u0068֠؜أ༦ਫ";
 		this.presetListView.OwnerDraw = true;
-		this.presetListView.SetPatternColor(System.Drawing.Color.Empty);
+		this.presetListView.SetItemRectColor(System.Drawing.Color.Empty);
 		this.presetListView.ShowGroups = false;
 		this.presetListView.ShowItemToolTips = true;
 		this.presetListView.Sorting = System.Windows.Forms.SortOrder.Ascending;
 		this.ToolTips.SetToolTip(this.presetListView, resources.GetString("\u0068֠؜أ༦ਫ.ToolTip"));
 		this.presetListView.UseCompatibleStateImageBehavior = false;
 		this.presetListView.View = View.Details;
-		this.presetListView.SetDeleteKeyHandler(new System.EventHandler(this.RemoveButton_Click));
+		this.presetListView.AddDeleteRequested(new System.EventHandler(this.RemoveButton_Click));
 		this.presetListView.SelectedIndexChanged += new System.EventHandler(this.DrawPreview);
 		this.presetListView.DoubleClick += new System.EventHandler(this.PresetList_DoubleClick);
 		// 

@@ -76,7 +76,7 @@ public sealed partial class PresetEditor : BorderlessForm
         {
             // Column 1 holds each bank's count of checked entries. It is reset to 0 here and
             // rebuilt below, one increment per preset entry.
-            listDispCategoryList.Items[i].SubItems[1].Text = AlteTor.PL.ToText(0);
+            listDispCategoryList.Items[i].SubItems[1].Text = AlteTor.PlaylistForm.FormatInt(0);
         }
         for (int i = 0; i < listDispPlayList.Items.Count; i++)
         {
@@ -90,16 +90,16 @@ public sealed partial class PresetEditor : BorderlessForm
                 ListViewItem bank = listDispCategoryList.Items[bankIndex];
                 // Bank names are compared without case, and the loop breaks at the first match.
                 // Each entry counts toward one bank only.
-                if (string.Compare(bank.Text, entry.Folder, true, AppContext.GetInstance().Culture) == 0)
+                if (string.Compare(bank.Text, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
                 {
-                    bank.SubItems[1].Text = (Convert.ToInt32(bank.SubItems[1].Text, AppContext.GetInstance().Culture.NumberFormat) + 1).ToString(AppContext.GetInstance().Culture.NumberFormat);
+                    bank.SubItems[1].Text = (Convert.ToInt32(bank.SubItems[1].Text, AppContext.GetInstance().NumberCulture.NumberFormat) + 1).ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
                     // Check marks are shown only for the bank on display, because the entry list
                     // holds that bank's files alone.
                     if (bank.Selected)
                     {
                         for (int itemIndex = 0; itemIndex < listDispPlayList.Items.Count; itemIndex++)
                         {
-                            if (string.Compare(listDispPlayList.Items[itemIndex].Text, entry.Name, true, AppContext.GetInstance().Culture) == 0)
+                            if (string.Compare(listDispPlayList.Items[itemIndex].Text, entry.Name, true, AppContext.GetInstance().NumberCulture) == 0)
                             {
                                 listDispPlayList.Items[itemIndex].Checked = true;
                                 break;
@@ -247,7 +247,7 @@ public sealed partial class PresetEditor : BorderlessForm
         if (listDispCategoryList.SelectedItems.Count > 0)
         {
             presetFileDialog.Title = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590007));
-            presetFileDialog.Filter = AudioServices.Formats.GetFilter(false);
+            presetFileDialog.Filter = AudioServices.Formats.BuildOpenFilter(false);
             presetFileDialog.InitialDirectory = AudioServices.Settings.SampleOpenPath;
             presetFileDialog.FileName = string.Empty;
             if (presetFileDialog.ShowDialog() == DialogResult.OK)
@@ -323,8 +323,8 @@ public sealed partial class PresetEditor : BorderlessForm
                 for (int i = 0; i < checkedEntries.Count; i++)
                 {
                     DrawRecord entry = (DrawRecord)checkedEntries[i];
-                    if (string.Compare(entry.Folder, listDispCategoryList.SelectedItems[0].Text, true, AppContext.GetInstance().Culture) == 0
-                        && string.Compare(entry.Name, listDispPlayList.SelectedItems[0].Text, true, AppContext.GetInstance().Culture) == 0)
+                    if (string.Compare(entry.Folder, listDispCategoryList.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0
+                        && string.Compare(entry.Name, listDispPlayList.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
                     {
                         return entry;
                     }
@@ -409,8 +409,8 @@ public sealed partial class PresetEditor : BorderlessForm
                 for (int i = 0; i < checkedEntries.Count; i++)
                 {
                     DrawRecord entry = (DrawRecord)checkedEntries[i];
-                    if (string.Compare(entry.Name, listDispPlayList.Items[e.Index].Text, true, AppContext.GetInstance().Culture) == 0
-                        && string.Compare(entry.Folder, listDispCategoryList.SelectedItems[0].Text, true, AppContext.GetInstance().Culture) == 0)
+                    if (string.Compare(entry.Name, listDispPlayList.Items[e.Index].Text, true, AppContext.GetInstance().NumberCulture) == 0
+                        && string.Compare(entry.Folder, listDispCategoryList.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
                     {
                         checkedEntries.RemoveAt(i);
                         break;
@@ -622,10 +622,10 @@ public sealed partial class PresetEditor : BorderlessForm
         string destination;
         // Quality is stored from 1, so it is sent as one less. Resampling and down-mix options are
         // added only when they are enabled.
-        string parameters = StringDecoder.Decode(1657589951) + AlteTor.PL.ToText(AudioServices.Settings.OptRecQuality - 1);
+        string parameters = StringDecoder.Decode(1657589951) + AlteTor.PlaylistForm.FormatInt(AudioServices.Settings.OptRecQuality - 1);
         if (AudioServices.Settings.OptRecResampling)
         {
-            parameters = parameters + StringDecoder.Decode(1657589941) + AlteTor.PL.ToText(AudioServices.Settings.OptRecRate);
+            parameters = parameters + StringDecoder.Decode(1657589941) + AlteTor.PlaylistForm.FormatInt(AudioServices.Settings.OptRecRate);
         }
         if (AudioServices.Settings.OptRecDownMix)
         {
@@ -639,7 +639,7 @@ public sealed partial class PresetEditor : BorderlessForm
                 string[] subFiles = Directory.GetFiles(file, StringDecoder.Decode(1657587340), SearchOption.AllDirectories);
                 ImportFiles(subFiles);
             }
-            else if (!AlteTor.PL.GetExtensions(false).Contains(Path.GetExtension(file).ToLower(AppContext.GetInstance().Culture)))
+            else if (!AlteTor.PlaylistForm.BuildExtensionList(false).Contains(Path.GetExtension(file).ToLower(AppContext.GetInstance().NumberCulture)))
             {
                 // Cancel stops the whole import; OK skips just this file.
                 if (MessageBox.Show(AppContext.GetInstance().GetString(StringDecoder.Decode(1657589905)) + Environment.NewLine + Path.GetFileName(file), AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)),
@@ -687,7 +687,7 @@ public sealed partial class PresetEditor : BorderlessForm
                     destination = AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text + StringDecoder.Decode(1657596075) + frm.NameTextBox.Text + StringDecoder.Decode(1657601773);
                     // Files already in the bank's format are copied as they are. Anything else is
                     // converted with the parameters above.
-                    if (string.Compare(Path.GetExtension(file), StringDecoder.Decode(1657601773), true, AppContext.GetInstance().Culture) != 0)
+                    if (string.Compare(Path.GetExtension(file), StringDecoder.Decode(1657601773), true, AppContext.GetInstance().NumberCulture) != 0)
                     {
                         ProgressOverlayForm currDlg = new ProgressOverlayForm();
                         currDlg.SetMaximum(1L);
@@ -723,7 +723,7 @@ public sealed partial class PresetEditor : BorderlessForm
                     listDispPlayList.SelectedIndices.Clear();
                     listDispPlayList.Items.Add(frm.NameTextBox.Text).Selected = true;
                     // Column 2 is the bank's file count, read again from disk after the import.
-                    listDispCategoryList.SelectedItems[0].SubItems[2].Text = Directory.GetFiles(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text).Length.ToString(AppContext.GetInstance().Culture.NumberFormat);
+                    listDispCategoryList.SelectedItems[0].SubItems[2].Text = Directory.GetFiles(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text).Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
                 }
                 catch
                 {
@@ -790,7 +790,7 @@ public sealed partial class PresetEditor : BorderlessForm
     {
         // This shows 6000·e^(-0.064·v) rounded, then divided by 10. For example, v = 0 gives 600,
         // v = 50 gives 24.5, and v = 100 gives 1.
-        lblModeValue.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590270)) + (Math.Round(6000d * Math.Exp(-0.064 * sliderModeValue.GetValueAt(e.X, e.Y))) / 10d).ToString(StringDecoder.Decode(1657590248), AppContext.GetInstance().Culture.NumberFormat);
+        lblModeValue.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590270)) + (Math.Round(6000d * Math.Exp(-0.064 * sliderModeValue.GetValueAt(e.X, e.Y))) / 10d).ToString(StringDecoder.Decode(1657590248), AppContext.GetInstance().NumberCulture.NumberFormat);
     }
 
     private void OnModeValueMouseDown(object sender, MouseEventArgs e)
@@ -910,8 +910,8 @@ public sealed partial class PresetEditor : BorderlessForm
             {
                 ListViewItem lisItem = new ListViewItem(Path.GetFileName(cateFullPath), 0);
 
-                lisItem.SubItems.Add(AlteTor.PL.ToText(0));
-                lisItem.SubItems.Add(Directory.GetFiles(cateFullPath).Length.ToString(AppContext.GetInstance().Culture.NumberFormat));
+                lisItem.SubItems.Add(AlteTor.PlaylistForm.FormatInt(0));
+                lisItem.SubItems.Add(Directory.GetFiles(cateFullPath).Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat));
                 listDispCategoryList.Items.Add(lisItem);
             }
             if (listDispCategoryList.Items.Count > 0)
@@ -926,7 +926,7 @@ public sealed partial class PresetEditor : BorderlessForm
                 {
                     for (int i = 0; i < listDispCategoryList.Items.Count; i++)
                     {
-                        if (string.Compare(pendingBankSelect, listDispCategoryList.Items[i].Text, true, AppContext.GetInstance().Culture) == 0)
+                        if (string.Compare(pendingBankSelect, listDispCategoryList.Items[i].Text, true, AppContext.GetInstance().NumberCulture) == 0)
                         {
                             listDispCategoryList.Items[i].Selected = true;
                             break;
@@ -958,10 +958,10 @@ public sealed partial class PresetEditor : BorderlessForm
                 string[] spDir = Directory.GetFiles(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text);
                 // The file count counts every file, but only files with the bank's extension are
                 // listed as entries.
-                listDispCategoryList.SelectedItems[0].SubItems[2].Text = spDir.Length.ToString(AppContext.GetInstance().Culture.NumberFormat);
+                listDispCategoryList.SelectedItems[0].SubItems[2].Text = spDir.Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
                 foreach (string fullPath in spDir)
                 {
-                    if (string.Compare(Path.GetExtension(fullPath), StringDecoder.Decode(1657601773), true, AppContext.GetInstance().Culture) == 0)
+                    if (string.Compare(Path.GetExtension(fullPath), StringDecoder.Decode(1657601773), true, AppContext.GetInstance().NumberCulture) == 0)
                     {
                         listDispPlayList.Items.Add(Path.GetFileNameWithoutExtension(fullPath));
                     }
@@ -1016,7 +1016,7 @@ public sealed partial class PresetEditor : BorderlessForm
         // The timer can tick before the preset is loaded.
         if (checkedEntries != null)
         {
-            lblCheckedCount.Text = checkedEntries.Count.ToString(AppContext.GetInstance().Culture.NumberFormat);
+            lblCheckedCount.Text = checkedEntries.Count.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
         }
     }
 
@@ -1071,11 +1071,11 @@ public sealed partial class PresetEditor : BorderlessForm
                             {
                                 pp[i] = sr.ReadLine();
                             }
-                            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, pp[0], true, AppContext.GetInstance().Culture) == 0)
+                            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, pp[0], true, AppContext.GetInstance().NumberCulture) == 0)
                             {
                                 pp[0] = newCategory;
                             }
-                            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, pp[1], true, AppContext.GetInstance().Culture) == 0)
+                            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, pp[1], true, AppContext.GetInstance().NumberCulture) == 0)
                             {
                                 pp[1] = newPreset;
                             }
@@ -1122,11 +1122,11 @@ public sealed partial class PresetEditor : BorderlessForm
             DrawRecord entry = (DrawRecord)checkedEntries[i];
             // An empty old name means no rename, so an all-empty call only drops entries whose
             // files are gone.
-            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, entry.Folder, true, AppContext.GetInstance().Culture) == 0)
+            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
             {
                 entry.Folder = newCategory;
             }
-            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, entry.Name, true, AppContext.GetInstance().Culture) == 0)
+            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, entry.Name, true, AppContext.GetInstance().NumberCulture) == 0)
             {
                 entry.Name = newPreset;
             }
@@ -1176,7 +1176,7 @@ public sealed partial class PresetEditor : BorderlessForm
                     OnListDispCategoryListSelectedIndexChanged(null, null);
                     for (int i = 0; i < listDispPlayList.Items.Count; i++)
                     {
-                        if (string.Compare(listDispPlayList.Items[i].Text, frm.NameTextBox.Text, true, AppContext.GetInstance().Culture) == 0)
+                        if (string.Compare(listDispPlayList.Items[i].Text, frm.NameTextBox.Text, true, AppContext.GetInstance().NumberCulture) == 0)
                         {
                             listDispPlayList.SelectedIndices.Add(i);
                             break;
@@ -1206,9 +1206,9 @@ public sealed partial class PresetEditor : BorderlessForm
         if ((listDispCategoryList.Items[ncol].SubItems[1].Text == StringDecoder.Decode(1657587694))
             && (!listDispCategoryList.Items[ncol].Selected))
         {
-            listDispCategoryList.SetItemBackColor(Color.FromArgb(AppContext.GetInstance().Theme.PLItemPlayed.BackColor));
-            listDispCategoryList.SetItemRectColor(Color.FromArgb(AppContext.GetInstance().Theme.PLItemPlayed.RectColor));
-            listDispCategoryList.SetItemForeColor(Color.FromArgb(AppContext.GetInstance().Theme.PLItemPlayed.ForeColor));
+            listDispCategoryList.SetItemBackColor(Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.BackColor));
+            listDispCategoryList.SetItemRectColor(Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.RectColor));
+            listDispCategoryList.SetItemForeColor(Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.ForeColor));
         }
     }
 

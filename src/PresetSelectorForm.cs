@@ -56,7 +56,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 
 	private ActionButton helpButton;
 
-	private AppContext appContext = AppContext.aur();
+	private AppContext appContext = AppContext.GetInstance();
 
 	private string groupName = string.Empty;
 
@@ -99,7 +99,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 	{
 		// Below level 2 the open, export and help buttons are hidden and the group panel grows to
 		// fill their space.
-		if (AppContext.atz < 2)
+		if (AppContext.ViewMode < 2)
 		{
 			openFileButton.Visible = false;
 			exportButton.Visible = false;
@@ -107,13 +107,13 @@ public sealed class PresetSelectorForm : BorderlessForm
 			groupButtonPanel.Height = 455;
 			groupFlowPanel.Height = 421;
 		}
-		previewCheckBox.Checked = Options.qb.PresetSelectorPreview;
-		muteCheckBox.Checked = Options.qb.PresetSelectorMute;
+		previewCheckBox.Checked = AudioServices.Settings.PresetSelectorPreview;
+		muteCheckBox.Checked = AudioServices.Settings.PresetSelectorMute;
 		// Called directly because setting Checked to the value it already has raises no
 		// CheckedChanged event, and the mute state must still be pushed out.
 		OnMuteChanged(null, null);
 		// Drops the trailing separator from the preset root path before it is created and listed.
-		string rootPath = AppPaths.qc.Substring(0, AppPaths.qc.Length - 1);
+		string rootPath = AppPaths.DataRoot.Substring(0, AppPaths.DataRoot.Length - 1);
 		if (!Directory.Exists(rootPath))
 		{
 			Directory.CreateDirectory(rootPath);
@@ -123,7 +123,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		bool selectFirst = true;
 		// If the remembered group folder no longer exists, the first group found is selected
 		// instead.
-		if (Directory.Exists(AppPaths.qc + Options.qb.PresetSelectorGroup))
+		if (Directory.Exists(AppPaths.DataRoot + AudioServices.Settings.PresetSelectorGroup))
 		{
 			selectFirst = false;
 		}
@@ -135,24 +135,24 @@ public sealed class PresetSelectorForm : BorderlessForm
 			{
 				Text = name
 			};
-			button.aia(true);
+			button.SetFlat(true);
 			button.Name = "Grp_" + name.Replace("Tornebex", string.Empty);
-			button.ft("uiLstGroup");
-			button.aif(true);
-			button.aie(false);
+			button.SetSkinName("uiLstGroup");
+			button.SetCheckable(true);
+			button.SetChecked(false);
 			ActionButton groupButton = button;
-			Font font = new Font(appContext.aui.GroupButton.FontName, appContext.aui.GroupButton.FontSize, appContext.aui.GroupButton.FontStyle);
+			Font font = new Font(appContext.CurrentSkin.GroupButton.FontName, appContext.CurrentSkin.GroupButton.FontSize, appContext.CurrentSkin.GroupButton.FontStyle);
 			groupButton.Font = font;
-			groupButton.ForeColor = Color.FromArgb(appContext.aui.GroupButton.ForeColor);
-			groupButton.aia(Color.FromArgb(appContext.aui.GroupButton.ForeColorChecked));
-			groupButton.aia(appContext.aui.GroupButton.TextAllign);
-			groupButton.aia(3);
-			groupButton.aia(new EventHandler(OnGroupButtonClick));
+			groupButton.ForeColor = Color.FromArgb(appContext.CurrentSkin.GroupButton.ForeColor);
+			groupButton.SetTextColor(Color.FromArgb(appContext.CurrentSkin.GroupButton.ForeColorChecked));
+			groupButton.SetTextAlignment(appContext.CurrentSkin.GroupButton.TextAllign);
+			groupButton.SetPadding(3);
+			groupButton.AddCheckedChanged(new EventHandler(OnGroupButtonClick));
 			groupFlowPanel.Controls.Add(groupButton);
 			groupFlowPanel.SetFlowBreak(groupButton, value: true);
 			// Only the first match selects a group; selectFirst is cleared so later buttons are
 			// not clicked too.
-			if (selectFirst || string.Compare(Options.qb.PresetSelectorGroup, name, ignoreCase: true, AppContext.aur().aug) == 0)
+			if (selectFirst || string.Compare(AudioServices.Settings.PresetSelectorGroup, name, ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 			{
 				OnGroupButtonClick(groupButton, e);
 				selectFirst = false;
@@ -171,13 +171,13 @@ public sealed class PresetSelectorForm : BorderlessForm
 		{
 			if (sender != null)
 			{
-				control.aie(sender == control);
-				if (control.aie())
+				control.SetChecked(sender == control);
+				if (control.IsChecked())
 				{
 					groupFlowPanel.ScrollControlIntoView(control);
 				}
 			}
-			else if (control.aie())
+			else if (control.IsChecked())
 			{
 				sender = control;
 			}
@@ -191,7 +191,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		fileListView.SelectedIndices.Clear();
 		fileListView.Items.Clear();
 		groupName = (sender as ActionButton).Text;
-		string[] directories = Directory.GetDirectories(AppPaths.qc + groupName);
+		string[] directories = Directory.GetDirectories(AppPaths.DataRoot + groupName);
 		foreach (string path in directories)
 		{
 			string text = Path.GetFileName(path);
@@ -199,11 +199,11 @@ public sealed class PresetSelectorForm : BorderlessForm
 			if (!text.StartsWith("Tornebex"))
 			{
 				ListViewItem listViewItem = new ListViewItem(text);
-				directories = Directory.GetFiles(AppPaths.qc + groupName + "\\" + text, "*.prs");
+				directories = Directory.GetFiles(AppPaths.DataRoot + groupName + "\\" + text, "*.prs");
 				// The second column shows the number of .prs files in the folder.
-				listViewItem.SubItems.Add(directories.Length.ToString(AppContext.aur().aug.NumberFormat));
+				listViewItem.SubItems.Add(directories.Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat));
 				listViewItem = folderListView.Items.Add(listViewItem);
-				if (string.Compare(Options.qb.PresetSelectorFolder, text, ignoreCase: true, AppContext.aur().aug) == 0)
+				if (string.Compare(AudioServices.Settings.PresetSelectorFolder, text, ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 				{
 					listViewItem.Selected = true;
 				}
@@ -235,8 +235,8 @@ public sealed class PresetSelectorForm : BorderlessForm
 		if (folderListView.SelectedItems.Count > 0)
 		{
 			folderName = folderListView.SelectedItems[0].Text;
-			Options.qb.PresetSelectorFolder = folderName;
-			string[] files = Directory.GetFiles(AppPaths.qc + groupName + "\\" + folderListView.SelectedItems[0].Text, "*.prs");
+			AudioServices.Settings.PresetSelectorFolder = folderName;
+			string[] files = Directory.GetFiles(AppPaths.DataRoot + groupName + "\\" + folderListView.SelectedItems[0].Text, "*.prs");
 			foreach (string path in files)
 			{
 				fileListView.Items.Add(Path.GetFileNameWithoutExtension(path));
@@ -276,7 +276,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		listView.SelectedIndices.Clear();
 		for (int i = 0; i < listView.Items.Count; i++)
 		{
-			if (string.Compare(listView.Items[i].Text, text, ignoreCase: true, AppContext.aur().aug) == 0)
+			if (string.Compare(listView.Items[i].Text, text, ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 			{
 				listView.SelectedIndices.Add(i);
 				break;
@@ -301,7 +301,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		{
 			return;
 		}
-		if (MessageBox.Show(Options, AppContext.aur().aus("Dl_Preset_Delete_p1"), AppContext.aur().aus("Dl_Preset_Delete_p2"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+		if (MessageBox.Show(Options, AppContext.GetInstance().GetString("Dl_Preset_Delete_p1"), AppContext.GetInstance().GetString("Dl_Preset_Delete_p2"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 		{
 			try
 			{
@@ -314,7 +314,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 				while (fileListView.SelectedItems.Count > 0)
 				{
 					fileName = fileListView.SelectedItems[0].Text;
-					File.Delete(AppPaths.qc + groupName + "\\" + folderName + "\\" + fileName + ".prs");
+					File.Delete(AppPaths.DataRoot + groupName + "\\" + folderName + "\\" + fileName + ".prs");
 					fileListView.SelectedItems[0].Remove();
 				}
 				// With no rename, this call only removes references to the presets just deleted.
@@ -322,7 +322,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 			}
 			catch (Exception)
 			{
-				MessageBox.Show(Options, AppContext.aur().aus("Desc_Preset_FileDelete"), AppContext.aur().aus("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(Options, AppContext.GetInstance().GetString("Desc_Preset_FileDelete"), AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			isDeleting = false;
 			fileName = string.Empty;
@@ -343,10 +343,10 @@ public sealed class PresetSelectorForm : BorderlessForm
 		string tempFileName = Path.GetTempFileName();
 		string[] array = new string[6];
 		ProgressOverlayForm progress = new ProgressOverlayForm();
-		string[] files = Directory.GetFiles(Options.qe, "*.prg");
+		string[] files = Directory.GetFiles(Options.ProgramsPath, "*.prg");
 		progress.SetMaximum(files.GetLength(0));
 		progress.SetValue(0L);
-		progress.Text = AppContext.aur().aus("Msg_BatchUpdate_p2");
+		progress.Text = AppContext.GetInstance().GetString("Msg_BatchUpdate_p2");
 		progress.Show(Options);
 		Enabled = false;
 		progress.Refresh();
@@ -373,18 +373,18 @@ public sealed class PresetSelectorForm : BorderlessForm
 							}
 							// Names are compared case-insensitively with the app culture, matching
 							// how folder and file names are matched elsewhere in this form.
-							if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, array[1], ignoreCase: true, AppContext.aur().aug) == 0)
+							if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, array[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 							{
 								array[1] = newFolder;
 							}
-							if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, array[2], ignoreCase: true, AppContext.aur().aug) == 0)
+							if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, array[2], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 							{
 								array[2] = newFile;
 							}
 							// Program files are read as records of six lines: line 0 is the group,
 							// 1 the folder and 2 the preset file name; the other three are copied
 							// through unchanged.
-							if (File.Exists(AppPaths.qc + array[0] + "\\" + array[1] + "\\" + array[2] + ".prs"))
+							if (File.Exists(AppPaths.DataRoot + array[0] + "\\" + array[1] + "\\" + array[2] + ".prs"))
 							{
 								for (int num2 = 0; num2 < 6; num2++)
 								{
@@ -409,23 +409,23 @@ public sealed class PresetSelectorForm : BorderlessForm
 		int num3 = 0;
 		// The index advances only when a panel is kept, because removing a panel shifts the
 		// following ones down into the same slot.
-		while (num3 < Options.uw.Controls.Count)
+		while (num3 < Options.PresetsPanel.Controls.Count)
 		{
-			SoundPresetPanel panel = Options.uw.Controls[num3] as SoundPresetPanel;
-			if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, panel.atu(), ignoreCase: true, AppContext.aur().aug) == 0)
+			SoundPresetPanel panel = Options.PresetsPanel.Controls[num3] as SoundPresetPanel;
+			if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, panel.GetFolder(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 			{
-				panel.atv(newFolder);
+				panel.SetFolder(newFolder);
 			}
-			if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, panel.atw(), ignoreCase: true, AppContext.aur().aug) == 0)
+			if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, panel.GetFile(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 			{
-				panel.atx(newFile);
+				panel.SetFile(newFile);
 			}
 			// Open panels get the same treatment as saved programs: renamed names are applied
 			// first, then panels whose preset file is gone are removed.
-			if (!File.Exists(AppPaths.qc + panel.att() + "\\" + panel.atu() + "\\" + panel.atw() + ".prs"))
+			if (!File.Exists(AppPaths.DataRoot + panel.GetGroup() + "\\" + panel.GetFolder() + "\\" + panel.GetFile() + ".prs"))
 			{
-				Options.ye(panel);
-				Options.zc();
+				Options.RemovePresetPanel(panel);
+				Options.LayoutPresetPanels();
 			}
 			else
 			{
@@ -440,7 +440,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		{
 			folderName = folderListView.SelectedItems[0].Text;
 			fileName = fileListView.SelectedItems[0].Text;
-			Options.ye(ref groupName, ref folderName, ref fileName);
+			Options.EditPreset(ref groupName, ref folderName, ref fileName);
 			RefreshGroups();
 		}
 	}
@@ -451,7 +451,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		{
 			folderName = folderListView.SelectedItems[0].Text;
 			fileName = string.Empty;
-			Options.ye(ref groupName, ref folderName, ref fileName);
+			Options.EditPreset(ref groupName, ref folderName, ref fileName);
 			RefreshGroups();
 		}
 	}
@@ -461,32 +461,32 @@ public sealed class PresetSelectorForm : BorderlessForm
 		if (sender != renameFolderButton || folderListView.SelectedIndices.Count > 0)
 		{
 			ItemNameDialog dialog = new ItemNameDialog();
-			dialog.Text = ((sender != renameFolderButton) ? AppContext.aur().aus("Header_ListControl_AddGrp") : AppContext.aur().aus("Header_ListControl_RenameGrp"));
-			dialog.aiw(new string[folderListView.Items.Count]);
+			dialog.Text = ((sender != renameFolderButton) ? AppContext.GetInstance().GetString("Header_ListControl_AddGrp") : AppContext.GetInstance().GetString("Header_ListControl_RenameGrp"));
+			dialog.SetDisplayItems(new string[folderListView.Items.Count]);
 			for (int i = 0; i < folderListView.Items.Count; i++)
 			{
-				dialog.aiv()[i] = folderListView.Items[i].Text;
+				dialog.GetDisplayItems()[i] = folderListView.Items[i].Text;
 			}
-			dialog.ais.Header = AppContext.aur().aus("Hdr_CtrlCheckName");
+			dialog.ItemList.Header = AppContext.GetInstance().GetString("Hdr_CtrlCheckName");
 			if (sender == renameFolderButton)
 			{
-				dialog.aim.Text = folderListView.SelectedItems[0].Text;
+				dialog.NameTextBox.Text = folderListView.SelectedItems[0].Text;
 			}
 			dialog.ShowDialog(Options);
 			Activate();
-			if (!dialog.aiu())
+			if (!dialog.IsOK())
 			{
 				return;
 			}
 			try
 			{
-				string path = AppPaths.qc + groupName + "\\";
+				string path = AppPaths.DataRoot + groupName + "\\";
 				if (sender == renameFolderButton)
 				{
 					// The old folder name is still read from the list selection here, so the list
 					// must not be refreshed before UpdatePresetReferences runs.
-					Directory.Move(path + folderListView.SelectedItems[0].Text, path + dialog.aim.Text);
-					UpdatePresetReferences(folderListView.SelectedItems[0].Text, dialog.aim.Text, string.Empty, string.Empty);
+					Directory.Move(path + folderListView.SelectedItems[0].Text, path + dialog.NameTextBox.Text);
+					UpdatePresetReferences(folderListView.SelectedItems[0].Text, dialog.NameTextBox.Text, string.Empty, string.Empty);
 					// Keeps the selected preset name so RefreshGroups can reselect it inside the
 					// renamed folder.
 					if (fileListView.SelectedItems.Count > 0)
@@ -500,10 +500,10 @@ public sealed class PresetSelectorForm : BorderlessForm
 				}
 				else
 				{
-					Directory.CreateDirectory(path + dialog.aim.Text);
+					Directory.CreateDirectory(path + dialog.NameTextBox.Text);
 					fileName = string.Empty;
 				}
-				folderName = dialog.aim.Text;
+				folderName = dialog.NameTextBox.Text;
 				RefreshGroups();
 			}
 			catch
@@ -511,13 +511,13 @@ public sealed class PresetSelectorForm : BorderlessForm
 				string text;
 				if (sender == renameFolderButton)
 				{
-					text = AppContext.aur().aus("Desc_Folder_GrpRenameFolder");
+					text = AppContext.GetInstance().GetString("Desc_Folder_GrpRenameFolder");
 				}
 				else
 				{
-					text = AppContext.aur().aus("Desc_Folder_GrpCreateFolder");
+					text = AppContext.GetInstance().GetString("Desc_Folder_GrpCreateFolder");
 				}
-				MessageBox.Show(Options, text, AppContext.aur().aus("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(Options, text, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				Activate();
 			}
 		}
@@ -527,18 +527,18 @@ public sealed class PresetSelectorForm : BorderlessForm
 	{
 		if (folderListView.SelectedIndices.Count > 0)
 		{
-			if (MessageBox.Show(Options, AppContext.aur().aus("Desc_Preset_WarningDeleteFolder"), AppContext.aur().aus("Dl_Preset_Delete_p2"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+			if (MessageBox.Show(Options, AppContext.GetInstance().GetString("Desc_Preset_WarningDeleteFolder"), AppContext.GetInstance().GetString("Dl_Preset_Delete_p2"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 			{
 				try
 				{
-					Directory.Delete(AppPaths.qc + groupName + "\\" + folderListView.SelectedItems[0].Text, recursive: true);
+					Directory.Delete(AppPaths.DataRoot + groupName + "\\" + folderListView.SelectedItems[0].Text, recursive: true);
 					folderName = string.Empty;
 					fileName = string.Empty;
 					RefreshGroups();
 				}
 				catch
 				{
-					MessageBox.Show(Options, AppContext.aur().aus("Desc_Folder_Delete"), AppContext.aur().aus("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show(Options, AppContext.GetInstance().GetString("Desc_Folder_Delete"), AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
 			Activate();
@@ -554,11 +554,11 @@ public sealed class PresetSelectorForm : BorderlessForm
 			for (int i = 0; i < fileListView.SelectedItems.Count; i++)
 			{
 				fileName = fileListView.SelectedItems[i].Text;
-				SoundPresetPanel panel = Options.ye(GetGroupName(), GetFolderName(), GetFileName(), 90d, 50d);
+				SoundPresetPanel panel = Options.AddPresetPanel(GetGroupName(), GetFolderName(), GetFileName(), 90d, 50d);
 				panel.Select();
-				panel.ato.aie(true);
-				panel.atx(null, null);
-				Options.ze();
+				panel.PlayButton.SetChecked(true);
+				panel.OnPlayClick(null, null);
+				Options.LayoutPresetPanels();
 			}
 		}
 	}
@@ -577,19 +577,19 @@ public sealed class PresetSelectorForm : BorderlessForm
 			PresetSelectorForm form = this;
 			// The preview panel uses the remembered volume and pan, which ReleasePlayer stores
 			// back when the preview is replaced or the form closes.
-			SoundPresetPanel panel = new SoundPresetPanel(Options, groupName, folderListView.SelectedItems[0].Text, fileListView.SelectedItems[0].Text, 999996L, Options.qb.PresetSelectorVol, Options.qb.PresetSelectorPan);
+			SoundPresetPanel panel = new SoundPresetPanel(Options, groupName, folderListView.SelectedItems[0].Text, fileListView.SelectedItems[0].Text, 999996L, AudioServices.Settings.PresetSelectorVol, AudioServices.Settings.PresetSelectorPan);
 			panel.Name = "dummyPlayItem";
-			panel.atq("pm_dummyPlayItem");
+			panel.SetPlayerName("pm_dummyPlayItem");
 			panel.Location = new Point(17, 29);
-			panel.ats(true);
+			panel.SetPreview(true);
 			form.Player = panel;
 			playerPanel.Controls.Add(Player);
 			if (previewCheckBox.Checked)
 			{
-				Player.ato.fp = true;
-				Player.ato.aie(true);
-				Player.ato.fp = false;
-				Player.atx(null, null);
+				Player.PlayButton.SkipPaint = true;
+				Player.PlayButton.SetChecked(true);
+				Player.PlayButton.SkipPaint = false;
+				Player.OnPlayClick(null, null);
 			}
 		}
 		UpdateButtons();
@@ -603,10 +603,10 @@ public sealed class PresetSelectorForm : BorderlessForm
 	{
 		if (Player != null)
 		{
-			Player.ats(Player.atq());
+			Player.SetPreview(Player.IsPreview());
 			Player.Dispose();
-			Options.qb.PresetSelectorVol = Player.atm.gu();
-			Options.qb.PresetSelectorPan = Player.atn.gu();
+			AudioServices.Settings.PresetSelectorVol = Player.VolumeBar.GetValue();
+			AudioServices.Settings.PresetSelectorPan = Player.PanBar.GetValue();
 			Player = null;
 		}
 	}
@@ -616,11 +616,11 @@ public sealed class PresetSelectorForm : BorderlessForm
 		ReleasePlayer();
 		// Preview, mute, group and folder are saved here so the next opening restores the same
 		// view.
-		Options.qb.PresetSelectorPreview = previewCheckBox.Checked;
-		Options.qb.PresetSelectorMute = muteCheckBox.Checked;
-		Options.qb.PresetSelectorGroup = GetGroupName();
-		Options.qb.PresetSelectorFolder = GetFolderName();
-		Options.ur.aie(false);
+		AudioServices.Settings.PresetSelectorPreview = previewCheckBox.Checked;
+		AudioServices.Settings.PresetSelectorMute = muteCheckBox.Checked;
+		AudioServices.Settings.PresetSelectorGroup = GetGroupName();
+		AudioServices.Settings.PresetSelectorFolder = GetFolderName();
+		Options.MutePresetsButton.SetChecked(false);
 	}
 
 	private void OnRenamePresetClick(object sender, EventArgs e)
@@ -632,30 +632,30 @@ public sealed class PresetSelectorForm : BorderlessForm
 		folderName = folderListView.SelectedItems[0].Text;
 		fileName = fileListView.SelectedItems[0].Text;
 		ItemNameDialog dialog = new ItemNameDialog();
-		dialog.Text = AppContext.aur().aus("Msg_PresetRename");
-		dialog.aiw(new string[fileListView.Items.Count]);
+		dialog.Text = AppContext.GetInstance().GetString("Msg_PresetRename");
+		dialog.SetDisplayItems(new string[fileListView.Items.Count]);
 		ItemNameDialog nameDialog = dialog;
 		for (int i = 0; i < fileListView.Items.Count; i++)
 		{
-			nameDialog.aiv()[i] = fileListView.Items[i].Text;
+			nameDialog.GetDisplayItems()[i] = fileListView.Items[i].Text;
 		}
-		nameDialog.ais.Header = AppContext.aur().aus("Msg_PresetRename_Label");
-		nameDialog.aim.Text = fileName;
+		nameDialog.ItemList.Header = AppContext.GetInstance().GetString("Msg_PresetRename_Label");
+		nameDialog.NameTextBox.Text = fileName;
 		nameDialog.ShowDialog(Options);
-		if (nameDialog.aiu())
+		if (nameDialog.IsOK())
 		{
 			try
 			{
 				// The file is renamed on disk before programs are updated, so programs referencing
 				// the new name find an existing file and are kept.
-				File.Move(AppPaths.qc + groupName + "\\" + folderName + "\\" + fileName + ".prs", AppPaths.qc + groupName + "\\" + folderName + "\\" + nameDialog.aim.Text + ".prs");
-				UpdatePresetReferences(string.Empty, string.Empty, fileName, nameDialog.aim.Text);
-				fileName = nameDialog.aim.Text;
+				File.Move(AppPaths.DataRoot + groupName + "\\" + folderName + "\\" + fileName + ".prs", AppPaths.DataRoot + groupName + "\\" + folderName + "\\" + nameDialog.NameTextBox.Text + ".prs");
+				UpdatePresetReferences(string.Empty, string.Empty, fileName, nameDialog.NameTextBox.Text);
+				fileName = nameDialog.NameTextBox.Text;
 				RefreshGroups();
 			}
 			catch (Exception)
 			{
-				MessageBox.Show(Options, AppContext.aur().aus("Desc_Preset_Rename"), AppContext.aur().aus("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(Options, AppContext.GetInstance().GetString("Desc_Preset_Rename"), AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}
 		Activate();
@@ -663,51 +663,51 @@ public sealed class PresetSelectorForm : BorderlessForm
 
 	private void OnMuteChanged(object sender, EventArgs e)
 	{
-		Options.ur.aie(muteCheckBox.Checked);
+		Options.MutePresetsButton.SetChecked(muteCheckBox.Checked);
 	}
 
 	private void OnOpenFileClick(object sender, EventArgs e)
 	{
-		if (AppContext.atz >= 2)
+		if (AppContext.ViewMode >= 2)
 		{
-			Options.xe.Title = AppContext.aur().aus("Desc_Preset_PresetOpenTitle");
-			Options.xe.Filter = AppContext.aur().aus("Desc_Preset_PresetFilterName");
-			Options.xe.InitialDirectory = Options.qb.SkinOpenPath;
-			Options.xe.FileName = string.Empty;
-			Options.xe.Multiselect = true;
-			if (Options.xe.ShowDialog() == DialogResult.OK)
+			Options.PackageOpenDialog.Title = AppContext.GetInstance().GetString("Desc_Preset_PresetOpenTitle");
+			Options.PackageOpenDialog.Filter = AppContext.GetInstance().GetString("Desc_Preset_PresetFilterName");
+			Options.PackageOpenDialog.InitialDirectory = AudioServices.Settings.SkinOpenPath;
+			Options.PackageOpenDialog.FileName = string.Empty;
+			Options.PackageOpenDialog.Multiselect = true;
+			if (Options.PackageOpenDialog.ShowDialog() == DialogResult.OK)
 			{
 				// The folder of the first chosen file is remembered as the start folder for the
 				// next open dialog.
-				Options.qb.SkinOpenPath = Path.GetDirectoryName(Options.xe.FileNames[0]);
-				for (int i = 0; i < Options.xe.FileNames.Length; i++)
+				AudioServices.Settings.SkinOpenPath = Path.GetDirectoryName(Options.PackageOpenDialog.FileNames[0]);
+				for (int i = 0; i < Options.PackageOpenDialog.FileNames.Length; i++)
 				{
-					Options.ye(Options.xe.FileNames[i], 2);
+					Options.OpenPackage(Options.PackageOpenDialog.FileNames[i], 2);
 				}
 			}
 			// Multiselect is turned off again because this dialog object is shared through
 			// Options.
-			Options.xe.Multiselect = false;
+			Options.PackageOpenDialog.Multiselect = false;
 		}
 	}
 
 	private void OnHelpClick(object sender, EventArgs e)
 	{
-		if (AppContext.atz >= 2)
+		if (AppContext.ViewMode >= 2)
 		{
-			AppContext.aur().auq("https://tornebex.example/help/");
+			AppContext.GetInstance().OpenWebPage("https://tornebex.example/help/");
 		}
 	}
 
 	private void OnExportClick(object sender, EventArgs e)
 	{
-		if (AppContext.atz < 2 || !HasSelection())
+		if (AppContext.ViewMode < 2 || !HasSelection())
 		{
 			return;
 		}
-		Options.xd.Title = AppContext.aur().aus("Desc_Preset_ExportAs");
-		Options.xd.Filter = AppContext.aur().aus("Desc_Preset_PresetFilterName");
-		Options.xd.DefaultExt = "hps";
+		Options.PackageSaveDialog.Title = AppContext.GetInstance().GetString("Desc_Preset_ExportAs");
+		Options.PackageSaveDialog.Filter = AppContext.GetInstance().GetString("Desc_Preset_PresetFilterName");
+		Options.PackageSaveDialog.DefaultExt = "hps";
 		try
 		{
 			folderName = folderListView.SelectedItems[0].Text;
@@ -717,21 +717,21 @@ public sealed class PresetSelectorForm : BorderlessForm
 			for (int i = 0; i < fileListView.SelectedItems.Count; i++)
 			{
 				fileName = fileListView.SelectedItems[i].Text;
-				Options.xd.FileName = GetFileName();
-				if (Options.xd.ShowDialog() == DialogResult.OK)
+				Options.PackageSaveDialog.FileName = GetFileName();
+				if (Options.PackageSaveDialog.ShowDialog() == DialogResult.OK)
 				{
-					Options.xd.InitialDirectory = Path.GetDirectoryName(Options.xd.FileName);
+					Options.PackageSaveDialog.InitialDirectory = Path.GetDirectoryName(Options.PackageSaveDialog.FileName);
 					// The default extension is cleared after the first accepted save dialog; later
 					// saves in the same export use the names as typed.
-					Options.xd.DefaultExt = string.Empty;
+					Options.PackageSaveDialog.DefaultExt = string.Empty;
 					if (Directory.Exists(path))
 					{
 						Directory.Delete(path, recursive: true);
 					}
 					Directory.CreateDirectory(path);
 					string text = path + "\\" + GetGroupName() + "\\" + GetFolderName();
-					Options.yo(text);
-					string sourceFileName = AppPaths.qc + GetGroupName() + "\\" + GetFolderName() + "\\" + GetFileName() + ".prs";
+					Options.EnsureFolder(text);
+					string sourceFileName = AppPaths.DataRoot + GetGroupName() + "\\" + GetFolderName() + "\\" + GetFileName() + ".prs";
 					File.Copy(sourceFileName, text + "\\" + GetFileName() + ".prs", overwrite: true);
 					ArrayList records = new ArrayList();
 					// Every record read from the preset names an _ExtLib folder and file that is
@@ -740,15 +740,15 @@ public sealed class PresetSelectorForm : BorderlessForm
 					for (int j = 0; j < records.Count; j++)
 					{
 						text = path + "\\" + GetGroupName() + "\\_Imports";
-						Options.yo(text);
-						text = text + "\\" + ((DrawRecord)records[j]).arf;
-						Options.yo(text);
-						File.Copy(AppPaths.qc + GetGroupName() + "\\_ExtLib\\" + ((DrawRecord)records[j]).arf + "\\" + ((DrawRecord)records[j]).arg + ".prs", text + "\\" + ((DrawRecord)records[j]).arg + ".prs", overwrite: true);
+						Options.EnsureFolder(text);
+						text = text + "\\" + ((DrawRecord)records[j]).Folder;
+						Options.EnsureFolder(text);
+						File.Copy(AppPaths.DataRoot + GetGroupName() + "\\_ExtLib\\" + ((DrawRecord)records[j]).Folder + "\\" + ((DrawRecord)records[j]).Name + ".prs", text + "\\" + ((DrawRecord)records[j]).Name + ".prs", overwrite: true);
 					}
-					string text2 = AlteTor.MyPacker.bey(path, Options.xd.FileName, string.Empty, 2);
+					string text2 = AlteTor.MyPacker.Pack(path, Options.PackageSaveDialog.FileName, string.Empty, 2);
 					if (!string.IsNullOrEmpty(text2))
 					{
-						MessageBox.Show(text2, AppContext.aur().aus("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(text2, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 					Directory.Delete(path, recursive: true);
 				}
@@ -756,7 +756,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		}
 		catch (Exception ex)
 		{
-			MessageBox.Show(ex.Message, AppContext.aur().aus("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0);
+			MessageBox.Show(ex.Message, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0);
 		}
 	}
 
@@ -810,93 +810,93 @@ public sealed class PresetSelectorForm : BorderlessForm
 		this.fileListPanel.SetPadding(5);
 		this.ToolTips.SetToolTip(this.fileListPanel, resources.GetString("stgWrapper.ToolTip"));
 		resources.ApplyResources(this.renamePresetButton, "tkCtlPack");
-		this.renamePresetButton.aif(false);
-		this.renamePresetButton.aie(false);
-		this.renamePresetButton.aia(System.Drawing.Color.Black);
-		this.renamePresetButton.ft("bLstRename");
-		this.renamePresetButton.aia(false);
+		this.renamePresetButton.SetCheckable(false);
+		this.renamePresetButton.SetChecked(false);
+		this.renamePresetButton.SetTextColor(System.Drawing.Color.Black);
+		this.renamePresetButton.SetSkinName("bLstRename");
+		this.renamePresetButton.SetFlat(false);
 		this.renamePresetButton.Name = "tkCtlPack";
-		this.renamePresetButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.renamePresetButton.aia(2);
+		this.renamePresetButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.renamePresetButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.renamePresetButton, resources.GetString("tkCtlPack.ToolTip"));
-		this.renamePresetButton.aih(false);
-		this.renamePresetButton.aig(false);
+		this.renamePresetButton.SetAutoRepeat(false);
+		this.renamePresetButton.SetHighlighted(false);
 		this.renamePresetButton.Click += new System.EventHandler(this.OnRenamePresetClick);
 		resources.ApplyResources(this.insertPresetButton, "tkCtlReplace");
-		this.insertPresetButton.aif(false);
-		this.insertPresetButton.aie(false);
-		this.insertPresetButton.aia(System.Drawing.Color.Black);
-		this.insertPresetButton.ft("bLstReplace");
-		this.insertPresetButton.aia(false);
+		this.insertPresetButton.SetCheckable(false);
+		this.insertPresetButton.SetChecked(false);
+		this.insertPresetButton.SetTextColor(System.Drawing.Color.Black);
+		this.insertPresetButton.SetSkinName("bLstReplace");
+		this.insertPresetButton.SetFlat(false);
 		this.insertPresetButton.Name = "tkCtlReplace";
-		this.insertPresetButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.insertPresetButton.aia(2);
+		this.insertPresetButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.insertPresetButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.insertPresetButton, resources.GetString("tkCtlReplace.ToolTip"));
-		this.insertPresetButton.aih(false);
-		this.insertPresetButton.aig(false);
+		this.insertPresetButton.SetAutoRepeat(false);
+		this.insertPresetButton.SetHighlighted(false);
 		this.insertPresetButton.Click += new System.EventHandler(this.OnInsertPresetClick);
 		resources.ApplyResources(this.deletePresetButton, "tkCtlInsert");
-		this.deletePresetButton.aif(false);
-		this.deletePresetButton.aie(false);
-		this.deletePresetButton.aia(System.Drawing.Color.Black);
-		this.deletePresetButton.ft("bLstDelete");
-		this.deletePresetButton.aia(false);
+		this.deletePresetButton.SetCheckable(false);
+		this.deletePresetButton.SetChecked(false);
+		this.deletePresetButton.SetTextColor(System.Drawing.Color.Black);
+		this.deletePresetButton.SetSkinName("bLstDelete");
+		this.deletePresetButton.SetFlat(false);
 		this.deletePresetButton.Name = "tkCtlInsert";
-		this.deletePresetButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.deletePresetButton.aia(2);
+		this.deletePresetButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.deletePresetButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.deletePresetButton, resources.GetString("tkCtlInsert.ToolTip"));
-		this.deletePresetButton.aih(false);
-		this.deletePresetButton.aig(false);
+		this.deletePresetButton.SetAutoRepeat(false);
+		this.deletePresetButton.SetHighlighted(false);
 		this.deletePresetButton.Click += new System.EventHandler(this.OnDeletePresetClick);
 		resources.ApplyResources(this.editPresetButton, "tkCtlRename");
-		this.editPresetButton.aif(false);
-		this.editPresetButton.aie(false);
-		this.editPresetButton.aia(System.Drawing.Color.Black);
-		this.editPresetButton.ft("bLstRename");
-		this.editPresetButton.aia(false);
+		this.editPresetButton.SetCheckable(false);
+		this.editPresetButton.SetChecked(false);
+		this.editPresetButton.SetTextColor(System.Drawing.Color.Black);
+		this.editPresetButton.SetSkinName("bLstRename");
+		this.editPresetButton.SetFlat(false);
 		this.editPresetButton.Name = "tkCtlRename";
-		this.editPresetButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.editPresetButton.aia(2);
+		this.editPresetButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.editPresetButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.editPresetButton, resources.GetString("tkCtlRename.ToolTip"));
-		this.editPresetButton.aih(false);
-		this.editPresetButton.aig(false);
+		this.editPresetButton.SetAutoRepeat(false);
+		this.editPresetButton.SetHighlighted(false);
 		this.editPresetButton.Click += new System.EventHandler(this.OnEditPresetClick);
 		resources.ApplyResources(this.newPresetButton, "tkCtlDelete");
-		this.newPresetButton.aif(false);
-		this.newPresetButton.aie(false);
-		this.newPresetButton.aia(System.Drawing.Color.Black);
-		this.newPresetButton.ft("bLstAdd");
-		this.newPresetButton.aia(false);
+		this.newPresetButton.SetCheckable(false);
+		this.newPresetButton.SetChecked(false);
+		this.newPresetButton.SetTextColor(System.Drawing.Color.Black);
+		this.newPresetButton.SetSkinName("bLstAdd");
+		this.newPresetButton.SetFlat(false);
 		this.newPresetButton.Name = "tkCtlDelete";
-		this.newPresetButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.newPresetButton.aia(2);
+		this.newPresetButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.newPresetButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.newPresetButton, resources.GetString("tkCtlDelete.ToolTip"));
-		this.newPresetButton.aih(false);
-		this.newPresetButton.aig(false);
+		this.newPresetButton.SetAutoRepeat(false);
+		this.newPresetButton.SetHighlighted(false);
 		this.newPresetButton.Click += new System.EventHandler(this.OnNewPresetClick);
 		resources.ApplyResources(this.fileListView, "lstFile");
-		this.fileListView.hj(false);
-		this.fileListView.hm(System.Drawing.Color.Empty);
+		this.fileListView.SetHotTracking(false);
+		this.fileListView.SetItemBackColor(System.Drawing.Color.Empty);
 		this.fileListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-		this.fileListView.hj((string)null);
-		this.fileListView.hi((string)null);
-		this.fileListView.hm(false);
-		this.fileListView.hi(false);
-		this.fileListView.hi(System.Drawing.Color.Empty);
+		this.fileListView.SetHeaderText((string)null);
+		this.fileListView.SetStatusText((string)null);
+		this.fileListView.SetGridLines(false);
+		this.fileListView.SetFullRowHighlight(false);
+		this.fileListView.SetItemForeColor(System.Drawing.Color.Empty);
 		this.fileListView.FullRowSelect = true;
 		this.fileListView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
 		this.fileListView.HideSelection = false;
-		this.fileListView.hj(System.Drawing.Color.Red);
+		this.fileListView.SetCheckColor(System.Drawing.Color.Red);
 		this.fileListView.Name = "lstFile";
 		this.fileListView.OwnerDraw = true;
-		this.fileListView.hn(System.Drawing.Color.Empty);
+		this.fileListView.SetItemRectColor(System.Drawing.Color.Empty);
 		this.fileListView.ShowGroups = false;
 		this.fileListView.ShowItemToolTips = true;
 		this.fileListView.Sorting = System.Windows.Forms.SortOrder.Ascending;
 		this.ToolTips.SetToolTip(this.fileListView, resources.GetString("lstFile.ToolTip"));
 		this.fileListView.UseCompatibleStateImageBehavior = false;
 		this.fileListView.View = System.Windows.Forms.View.Details;
-		this.fileListView.hj(new System.EventHandler(this.OnDeletePresetClick));
+		this.fileListView.AddDeleteRequested(new System.EventHandler(this.OnDeletePresetClick));
 		this.fileListView.SelectedIndexChanged += new System.EventHandler(this.OnFileSelectionChanged);
 		this.fileListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.OnFileDoubleClick);
 		resources.ApplyResources(this.groupButtonPanel, "stgPNFile");
@@ -920,68 +920,68 @@ public sealed class PresetSelectorForm : BorderlessForm
 		this.folderListPanel.SetPadding(5);
 		this.ToolTips.SetToolTip(this.folderListPanel, resources.GetString("stgWrapper.ToolTip1"));
 		resources.ApplyResources(this.deleteFolderButton, "tkCtlDelete");
-		this.deleteFolderButton.aif(false);
-		this.deleteFolderButton.aie(false);
-		this.deleteFolderButton.aia(System.Drawing.Color.Black);
-		this.deleteFolderButton.ft("bLstDelete");
-		this.deleteFolderButton.aia(false);
+		this.deleteFolderButton.SetCheckable(false);
+		this.deleteFolderButton.SetChecked(false);
+		this.deleteFolderButton.SetTextColor(System.Drawing.Color.Black);
+		this.deleteFolderButton.SetSkinName("bLstDelete");
+		this.deleteFolderButton.SetFlat(false);
 		this.deleteFolderButton.Name = "tkCtlDelete";
-		this.deleteFolderButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.deleteFolderButton.aia(2);
+		this.deleteFolderButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.deleteFolderButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.deleteFolderButton, resources.GetString("tkCtlDelete.ToolTip1"));
-		this.deleteFolderButton.aih(false);
-		this.deleteFolderButton.aig(false);
+		this.deleteFolderButton.SetAutoRepeat(false);
+		this.deleteFolderButton.SetHighlighted(false);
 		this.deleteFolderButton.Click += new System.EventHandler(this.OnDeleteFolderClick);
 		resources.ApplyResources(this.renameFolderButton, "tkCtlRename");
-		this.renameFolderButton.aif(false);
-		this.renameFolderButton.aie(false);
-		this.renameFolderButton.aia(System.Drawing.Color.Black);
-		this.renameFolderButton.ft("bLstRename");
-		this.renameFolderButton.aia(false);
+		this.renameFolderButton.SetCheckable(false);
+		this.renameFolderButton.SetChecked(false);
+		this.renameFolderButton.SetTextColor(System.Drawing.Color.Black);
+		this.renameFolderButton.SetSkinName("bLstRename");
+		this.renameFolderButton.SetFlat(false);
 		this.renameFolderButton.Name = "tkCtlRename";
-		this.renameFolderButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.renameFolderButton.aia(2);
+		this.renameFolderButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.renameFolderButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.renameFolderButton, resources.GetString("tkCtlRename.ToolTip1"));
-		this.renameFolderButton.aih(false);
-		this.renameFolderButton.aig(false);
+		this.renameFolderButton.SetAutoRepeat(false);
+		this.renameFolderButton.SetHighlighted(false);
 		this.renameFolderButton.Click += new System.EventHandler(this.OnAddOrRenameFolderClick);
 		resources.ApplyResources(this.addFolderButton, "tkCtlAdd");
-		this.addFolderButton.aif(false);
-		this.addFolderButton.aie(false);
-		this.addFolderButton.aia(System.Drawing.Color.Black);
-		this.addFolderButton.ft("bLstAdd");
-		this.addFolderButton.aia(false);
+		this.addFolderButton.SetCheckable(false);
+		this.addFolderButton.SetChecked(false);
+		this.addFolderButton.SetTextColor(System.Drawing.Color.Black);
+		this.addFolderButton.SetSkinName("bLstAdd");
+		this.addFolderButton.SetFlat(false);
 		this.addFolderButton.Name = "tkCtlAdd";
-		this.addFolderButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.addFolderButton.aia(2);
+		this.addFolderButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.addFolderButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.addFolderButton, resources.GetString("tkCtlAdd.ToolTip"));
-		this.addFolderButton.aih(false);
-		this.addFolderButton.aig(false);
+		this.addFolderButton.SetAutoRepeat(false);
+		this.addFolderButton.SetHighlighted(false);
 		this.addFolderButton.Click += new System.EventHandler(this.OnAddOrRenameFolderClick);
 		resources.ApplyResources(this.folderListView, "lstGroup");
-		this.folderListView.hj(false);
-		this.folderListView.hm(System.Drawing.Color.Empty);
+		this.folderListView.SetHotTracking(false);
+		this.folderListView.SetItemBackColor(System.Drawing.Color.Empty);
 		this.folderListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-		this.folderListView.hj((string)null);
-		this.folderListView.hi((string)null);
-		this.folderListView.hm(false);
-		this.folderListView.hi(true);
-		this.folderListView.hi(System.Drawing.Color.Empty);
+		this.folderListView.SetHeaderText((string)null);
+		this.folderListView.SetStatusText((string)null);
+		this.folderListView.SetGridLines(false);
+		this.folderListView.SetFullRowHighlight(true);
+		this.folderListView.SetItemForeColor(System.Drawing.Color.Empty);
 		this.folderListView.FullRowSelect = true;
 		this.folderListView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
 		this.folderListView.HideSelection = false;
-		this.folderListView.hj(System.Drawing.Color.Red);
+		this.folderListView.SetCheckColor(System.Drawing.Color.Red);
 		this.folderListView.MultiSelect = false;
 		this.folderListView.Name = "lstGroup";
 		this.folderListView.OwnerDraw = true;
-		this.folderListView.hn(System.Drawing.Color.Empty);
+		this.folderListView.SetItemRectColor(System.Drawing.Color.Empty);
 		this.folderListView.ShowGroups = false;
 		this.folderListView.ShowItemToolTips = true;
 		this.folderListView.Sorting = System.Windows.Forms.SortOrder.Ascending;
 		this.ToolTips.SetToolTip(this.folderListView, resources.GetString("lstGroup.ToolTip"));
 		this.folderListView.UseCompatibleStateImageBehavior = false;
 		this.folderListView.View = System.Windows.Forms.View.Details;
-		this.folderListView.hj(new System.EventHandler(this.OnDeleteFolderClick));
+		this.folderListView.AddDeleteRequested(new System.EventHandler(this.OnDeleteFolderClick));
 		this.folderListView.SelectedIndexChanged += new System.EventHandler(this.OnFolderSelectionChanged);
 		resources.ApplyResources(this.playerPanel, "stgPlayer");
 		this.playerPanel.Controls.Add(this.muteCheckBox);
@@ -1007,43 +1007,43 @@ public sealed class PresetSelectorForm : BorderlessForm
 		this.ToolTips.SetToolTip(this.previewCheckBox, resources.GetString("cmPreview.ToolTip"));
 		this.previewCheckBox.UseVisualStyleBackColor = false;
 		resources.ApplyResources(this.openFileButton, "tkCtlOpenFile");
-		this.openFileButton.aif(false);
-		this.openFileButton.aie(false);
-		this.openFileButton.aia(System.Drawing.Color.Black);
-		this.openFileButton.ft("bLstOpen");
-		this.openFileButton.aia(false);
+		this.openFileButton.SetCheckable(false);
+		this.openFileButton.SetChecked(false);
+		this.openFileButton.SetTextColor(System.Drawing.Color.Black);
+		this.openFileButton.SetSkinName("bLstOpen");
+		this.openFileButton.SetFlat(false);
 		this.openFileButton.Name = "tkCtlOpenFile";
-		this.openFileButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.openFileButton.aia(2);
+		this.openFileButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.openFileButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.openFileButton, resources.GetString("tkCtlOpenFile.ToolTip"));
-		this.openFileButton.aih(false);
-		this.openFileButton.aig(false);
+		this.openFileButton.SetAutoRepeat(false);
+		this.openFileButton.SetHighlighted(false);
 		this.openFileButton.Click += new System.EventHandler(this.OnOpenFileClick);
 		resources.ApplyResources(this.exportButton, "tkCtlViewXLi");
-		this.exportButton.aif(false);
-		this.exportButton.aie(false);
-		this.exportButton.aia(System.Drawing.Color.Black);
-		this.exportButton.ft("bLstOpenExt");
-		this.exportButton.aia(false);
+		this.exportButton.SetCheckable(false);
+		this.exportButton.SetChecked(false);
+		this.exportButton.SetTextColor(System.Drawing.Color.Black);
+		this.exportButton.SetSkinName("bLstOpenExt");
+		this.exportButton.SetFlat(false);
 		this.exportButton.Name = "tkCtlViewXLi";
-		this.exportButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.exportButton.aia(2);
+		this.exportButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.exportButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.exportButton, resources.GetString("tkCtlViewXLi.ToolTip"));
-		this.exportButton.aih(false);
-		this.exportButton.aig(false);
+		this.exportButton.SetAutoRepeat(false);
+		this.exportButton.SetHighlighted(false);
 		this.exportButton.Click += new System.EventHandler(this.OnExportClick);
 		resources.ApplyResources(this.helpButton, "tkCtlHelp");
-		this.helpButton.aif(false);
-		this.helpButton.aie(false);
-		this.helpButton.aia(System.Drawing.Color.Black);
-		this.helpButton.ft("bLstHelp");
-		this.helpButton.aia(false);
+		this.helpButton.SetCheckable(false);
+		this.helpButton.SetChecked(false);
+		this.helpButton.SetTextColor(System.Drawing.Color.Black);
+		this.helpButton.SetSkinName("bLstHelp");
+		this.helpButton.SetFlat(false);
 		this.helpButton.Name = "tkCtlHelp";
-		this.helpButton.aia(AlteTor.TextAlignFormat.CenterMid);
-		this.helpButton.aia(2);
+		this.helpButton.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
+		this.helpButton.SetPadding(2);
 		this.ToolTips.SetToolTip(this.helpButton, resources.GetString("tkCtlHelp.ToolTip"));
-		this.helpButton.aih(false);
-		this.helpButton.aig(false);
+		this.helpButton.SetAutoRepeat(false);
+		this.helpButton.SetHighlighted(false);
 		this.helpButton.Click += new System.EventHandler(this.OnHelpClick);
 		resources.ApplyResources(this, "$this");
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

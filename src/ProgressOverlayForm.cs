@@ -69,8 +69,8 @@ public sealed class ProgressOverlayForm : BorderlessForm {
     }
 
     private void settingsForm_Load(object sender, EventArgs e) {
-        AppContext.In().readImageFromFile(ref this.vol10, "logo/volume10.png");
-        AppContext.In().readImageFromFile(ref this.vol48, "logo/volume48.png");
+        AppContext.GetInstance().LoadSkinImage(ref this.vol10, "logo/volume10.png");
+        AppContext.GetInstance().LoadSkinImage(ref this.vol48, "logo/volume48.png");
         // vol1 is a copy of the empty-bar image used as the off-screen buffer, so it has the same
         // size as volume48.png.
         this.vol1 = (Image)this.vol48.Clone();

@@ -22,22 +22,22 @@ public sealed class ScheduleForm : BorderlessForm {
     }
     //
     internal static readonly string[] SysActionNames = new string[] {
-        AppContext.GetInstance().RequestResourceString("frm.scheduler.lst.week.Mon"),
-        AppContext.GetInstance().RequestResourceString("frm.scheduler.lst.week.Tue"),
-        AppContext.GetInstance().RequestResourceString("frm.scheduler.lst.week.Wed"),
-        AppContext.GetInstance().RequestResourceString("frm.scheduler.lst.week.Thu"),
-        AppContext.GetInstance().RequestResourceString("frm.scheduler.lst.week.Fri"),
-        AppContext.GetInstance().RequestResourceString("frm.scheduler.lst.week.Sat")
+        AppContext.GetInstance().GetString("frm.scheduler.lst.week.Mon"),
+        AppContext.GetInstance().GetString("frm.scheduler.lst.week.Tue"),
+        AppContext.GetInstance().GetString("frm.scheduler.lst.week.Wed"),
+        AppContext.GetInstance().GetString("frm.scheduler.lst.week.Thu"),
+        AppContext.GetInstance().GetString("frm.scheduler.lst.week.Fri"),
+        AppContext.GetInstance().GetString("frm.scheduler.lst.week.Sat")
     };
     //
     internal static readonly string[] FrequencyNames = new string[] {
-        AppContext.GetInstance().RequestResourceString("frm.alarm.grp.0"),
-        AppContext.GetInstance().RequestResourceString("frm.alarm.grp.1"),
-        AppContext.GetInstance().RequestResourceString("frm.alarm.grp.2"),
-        AppContext.GetInstance().RequestResourceString("frm.alarm.grp.3"),
-        AppContext.GetInstance().RequestResourceString("frm.alarm.grp.4"),
-        AppContext.GetInstance().RequestResourceString("frm.alarm.grp.5"),
-        AppContext.GetInstance().RequestResourceString("frm.alarm.grp.6")
+        AppContext.GetInstance().GetString("frm.alarm.grp.0"),
+        AppContext.GetInstance().GetString("frm.alarm.grp.1"),
+        AppContext.GetInstance().GetString("frm.alarm.grp.2"),
+        AppContext.GetInstance().GetString("frm.alarm.grp.3"),
+        AppContext.GetInstance().GetString("frm.alarm.grp.4"),
+        AppContext.GetInstance().GetString("frm.alarm.grp.5"),
+        AppContext.GetInstance().GetString("frm.alarm.grp.6")
     };
     //
     internal static byte PackDays(bool b0, bool b1, bool b2, bool b3, bool b4, bool b5, bool b6, bool b7) {
@@ -85,11 +85,11 @@ public sealed class ScheduleForm : BorderlessForm {
         //
         dlSchedulerFormConfig(form);
         if (!edit) {
-            form.Text = AppContext.GetInstance().RequestResourceString("info.schedule.view");
+            form.Text = AppContext.GetInstance().GetString("info.schedule.view");
             form.tbDescription.Text = rcd.Descr;
         }
         else {
-            form.Text = AppContext.GetInstance().RequestResourceString("info.schedule.edit");
+            form.Text = AppContext.GetInstance().GetString("info.schedule.edit");
         }
         //
         form.tbMessage.Text = rcd.Message;
@@ -263,7 +263,7 @@ public sealed class ScheduleForm : BorderlessForm {
             break;
         case 1: // 每小时某分，DT.Minute
             int i = DT.Minute;
-            s = i.ToString(AppContext.GetInstance().Culture.NumberFormat);
+            s = i.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
             break;
         case 2: // 每天某时分秒，DT.TimeOfDay
             s = DT.TimeOfDay.ToString();
@@ -354,8 +354,8 @@ public sealed class ScheduleForm : BorderlessForm {
         if (scheduleList.SelectedItems.Count < 1) {
             return;
         }
-        if (MessageBox.Show((IWin32Window)Options, AppContext.GetInstance().RequestResourceString("wnd.schedule.msg.waitconfirm"),
-            AppContext.GetInstance().RequestResourceString("wnd.schedule.title.confirm"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning,
+        if (MessageBox.Show((IWin32Window)Options, AppContext.GetInstance().GetString("wnd.schedule.msg.waitconfirm"),
+            AppContext.GetInstance().GetString("wnd.schedule.title.confirm"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning,
             MessageBoxDefaultButton.Button2) == DialogResult.Yes) {
             // Items are removed one at a time from the front, because each removal shrinks
             // SelectedItems.
@@ -378,8 +378,8 @@ public sealed class ScheduleForm : BorderlessForm {
         // Closing with checked alarms but without Start asks the user: Yes closes as if Start was
         // pressed, Cancel keeps the form open, and No closes without starting.
         if (DialogResult != DialogResult.OK && scheduleList.CheckedItems.Count > 0) {
-            DialogResult dr = MessageBox.Show(AppContext.GetInstance().RequestResourceString("wnd.schedule.msg.enabledconfirm"),
-                AppContext.GetInstance().RequestResourceString("wnd.schedule.title.alarmlist"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning,
+            DialogResult dr = MessageBox.Show(AppContext.GetInstance().GetString("wnd.schedule.msg.enabledconfirm"),
+                AppContext.GetInstance().GetString("wnd.schedule.title.alarmlist"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning,
                 MessageBoxDefaultButton.Button1);
             //
             if (dr == DialogResult.Cancel) {
@@ -402,11 +402,11 @@ public sealed class ScheduleForm : BorderlessForm {
     private void LvSchedule_ItemHover(object sender, EventArgs e) {
         // The hover handler passes the item index as sender rather than the control.
         int index = (int)sender;
-        scheduleList.SetFooterText(scheduleList.Items[index].SubItems[1].Text);
+        scheduleList.SetStatusText(scheduleList.Items[index].SubItems[1].Text);
         // The action text is appended only when present, so an alarm with no action shows only its
         // time.
         if (!string.IsNullOrEmpty(scheduleList.Items[index].SubItems[2].Text)) {
-            scheduleList.SetFooterText(scheduleList.GetFooterText() +
+            scheduleList.SetStatusText(scheduleList.GetStatusText() +
                 ", " + scheduleList.Items[index].SubItems[2].Text);
         }
     }
@@ -434,37 +434,37 @@ public sealed class ScheduleForm : BorderlessForm {
         // lvSchedule
         // 
         resources.ApplyResources(this.scheduleList, "lvSchedule");
-        this.scheduleList.SetAlternateRows(false);
-        this.scheduleList.SetBorderColor(System.Drawing.Color.Empty);
+        this.scheduleList.SetHotTracking(false);
+        this.scheduleList.SetItemBackColor(System.Drawing.Color.Empty);
         this.scheduleList.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.scheduleList.CheckBoxes = true;
-        this.scheduleList.SetEmptyText(null);
-        this.scheduleList.SetFooterText(null);
-        this.scheduleList.SetFooterVisible(false);
-        this.scheduleList.SetFullRowHover(true);
-        this.scheduleList.SetFrameColor(System.Drawing.Color.Empty);
+        this.scheduleList.SetHeaderText(null);
+        this.scheduleList.SetStatusText(null);
+        this.scheduleList.SetGridLines(false);
+        this.scheduleList.SetFullRowHighlight(true);
+        this.scheduleList.SetItemForeColor(System.Drawing.Color.Empty);
         this.scheduleList.FullRowSelect = true;
         this.scheduleList.Groups.AddRange(new ListViewGroup[] {
-        ((ListViewGroup)(resources.GetObject("lvSchedule.Groups"))),
-        ((ListViewGroup)(resources.GetObject("lvSchedule.Groups1"))),
-        ((ListViewGroup)(resources.GetObject("lvSchedule.Groups2"))),
-        ((ListViewGroup)(resources.GetObject("lvSchedule.Groups3"))),
-        ((ListViewGroup)(resources.GetObject("lvSchedule.Groups4"))),
-        ((ListViewGroup)(resources.GetObject("lvSchedule.Groups5"))),
-        ((ListViewGroup)(resources.GetObject("lvSchedule.Groups6")))});
+        new ListViewGroup(),
+        new ListViewGroup(),
+        new ListViewGroup(),
+        new ListViewGroup(),
+        new ListViewGroup(),
+        new ListViewGroup(),
+        new ListViewGroup()});
         this.scheduleList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
         this.scheduleList.HideSelection = false;
-        this.scheduleList.SetHoverColor(System.Drawing.Color.Red);
+        this.scheduleList.SetCheckColor(System.Drawing.Color.Red);
         this.scheduleList.Name = "lvSchedule";
         this.scheduleList.OwnerDraw = true;
-        this.scheduleList.SetScrollBarBackColor(System.Drawing.Color.Empty);
+        this.scheduleList.SetItemRectColor(System.Drawing.Color.Empty);
         this.scheduleList.ShowItemToolTips = true;
         this.scheduleList.Sorting = System.Windows.Forms.SortOrder.Ascending;
         ToolTips.SetToolTip(this.scheduleList, resources.GetString("lvSchedule.ToolTip"));
         this.scheduleList.UseCompatibleStateImageBehavior = false;
         this.scheduleList.View = System.Windows.Forms.View.Details;
-        this.scheduleList.AddDeleteKeyHandler(new System.EventHandler(this.BtDel_Click));
-        this.scheduleList.AddItemHoverHandler(new System.EventHandler(this.LvSchedule_ItemHover));
+        this.scheduleList.AddDeleteRequested(new System.EventHandler(this.BtDel_Click));
+        this.scheduleList.AddItemPainting(new System.EventHandler(this.LvSchedule_ItemHover));
         this.scheduleList.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.LvSchedule_ItemChecked);
         this.scheduleList.SelectedIndexChanged += new System.EventHandler(this.LvSchedule_SelectedIndexChanged);
         // 
@@ -487,97 +487,97 @@ public sealed class ScheduleForm : BorderlessForm {
         // btData
         //
         resources.ApplyResources(this.btData, "btData");
-        this.btData.SetAutoCheck(false);
+        this.btData.SetCheckable(false);
         this.btData.SetChecked(false);
         this.btData.SetTextColor(System.Drawing.Color.Black);
-        this.btData.SetTextKey("wnd.schedule.func.data");
-        this.btData.SetTextShadow(false);
+        this.btData.SetSkinName("wnd.schedule.func.data");
+        this.btData.SetFlat(false);
         this.btData.Name = "btData";
         this.btData.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
         this.btData.SetPadding(2);
         ToolTips.SetToolTip(this.btData, resources.GetString("btData.ToolTip"));
-        this.btData.SetIgnorePaint(false);
-        this.btData.SetIgnoreText(false);
+        this.btData.SetAutoRepeat(false);
+        this.btData.SetHighlighted(false);
         this.btData.Click += new System.EventHandler(this.BtData_Click);
         // 
         // btEdit
         //
         resources.ApplyResources(this.btEdit, "btEdit");
-        this.btEdit.SetAutoCheck(false);
+        this.btEdit.SetCheckable(false);
         this.btEdit.SetChecked(false);
         this.btEdit.SetTextColor(System.Drawing.Color.Black);
-        this.btEdit.SetTextKey("wnd.schedule.func.edit");
-        this.btEdit.SetTextShadow(false);
+        this.btEdit.SetSkinName("wnd.schedule.func.edit");
+        this.btEdit.SetFlat(false);
         this.btEdit.Name = "btEdit";
         this.btEdit.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
         this.btEdit.SetPadding(2);
         ToolTips.SetToolTip(this.btEdit, resources.GetString("btEdit.ToolTip"));
-        this.btEdit.SetIgnorePaint(false);
-        this.btEdit.SetIgnoreText(false);
+        this.btEdit.SetAutoRepeat(false);
+        this.btEdit.SetHighlighted(false);
         this.btEdit.Click += new System.EventHandler(this.BtView_Click);
         // 
         // btStart
         //
         resources.ApplyResources(this.btStart, "btStart");
-        this.btStart.SetAutoCheck(false);
+        this.btStart.SetCheckable(false);
         this.btStart.SetChecked(false);
         this.btStart.SetTextColor(System.Drawing.Color.Black);
-        this.btStart.SetTextKey("wnd.schedule.func.start");
-        this.btStart.SetTextShadow(false);
+        this.btStart.SetSkinName("wnd.schedule.func.start");
+        this.btStart.SetFlat(false);
         this.btStart.Name = "btStart";
         this.btStart.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
         this.btStart.SetPadding(2);
         ToolTips.SetToolTip(this.btStart, resources.GetString("btStart.ToolTip"));
-        this.btStart.SetIgnorePaint(false);
-        this.btStart.SetIgnoreText(false);
+        this.btStart.SetAutoRepeat(false);
+        this.btStart.SetHighlighted(false);
         this.btStart.Click += new System.EventHandler(this.BtOK_Click);
         // 
         // btDel
         //
         resources.ApplyResources(this.btDel, "btDel");
-        this.btDel.SetAutoCheck(false);
+        this.btDel.SetCheckable(false);
         this.btDel.SetChecked(false);
         this.btDel.SetTextColor(System.Drawing.Color.Black);
-        this.btDel.SetTextKey("wnd.schedule.func.del");
-        this.btDel.SetTextShadow(false);
+        this.btDel.SetSkinName("wnd.schedule.func.del");
+        this.btDel.SetFlat(false);
         this.btDel.Name = "btDel";
         this.btDel.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
         this.btDel.SetPadding(2);
         ToolTips.SetToolTip(this.btDel, resources.GetString("btDel.ToolTip"));
-        this.btDel.SetIgnorePaint(false);
-        this.btDel.SetIgnoreText(false);
+        this.btDel.SetAutoRepeat(false);
+        this.btDel.SetHighlighted(false);
         this.btDel.Click += new System.EventHandler(this.BtDel_Click);
         // 
         // btView
         //
         resources.ApplyResources(this.btView, "btView");
-        this.btView.SetAutoCheck(false);
+        this.btView.SetCheckable(false);
         this.btView.SetChecked(false);
         this.btView.SetTextColor(System.Drawing.Color.Black);
-        this.btView.SetTextKey("wnd.schedule.func.view");
-        this.btView.SetTextShadow(false);
+        this.btView.SetSkinName("wnd.schedule.func.view");
+        this.btView.SetFlat(false);
         this.btView.Name = "btView";
         this.btView.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
         this.btView.SetPadding(2);
         ToolTips.SetToolTip(this.btView, resources.GetString("btView.ToolTip"));
-        this.btView.SetIgnorePaint(false);
-        this.btView.SetIgnoreText(false);
+        this.btView.SetAutoRepeat(false);
+        this.btView.SetHighlighted(false);
         this.btView.Click += new System.EventHandler(this.BtView_Click);
         // 
         // btAdd
         //
         resources.ApplyResources(this.btAdd, "btAdd");
-        this.btAdd.SetAutoCheck(false);
+        this.btAdd.SetCheckable(false);
         this.btAdd.SetChecked(false);
         this.btAdd.SetTextColor(System.Drawing.Color.Black);
-        this.btAdd.SetTextKey("wnd.schedule.func.add");
-        this.btAdd.SetTextShadow(false);
+        this.btAdd.SetSkinName("wnd.schedule.func.add");
+        this.btAdd.SetFlat(false);
         this.btAdd.Name = "btAdd";
         this.btAdd.SetTextAlignment(AlteTor.TextAlignFormat.CenterMid);
         this.btAdd.SetPadding(2);
         ToolTips.SetToolTip(this.btAdd, resources.GetString("btAdd.ToolTip"));
-        this.btAdd.SetIgnorePaint(false);
-        this.btAdd.SetIgnoreText(false);
+        this.btAdd.SetAutoRepeat(false);
+        this.btAdd.SetHighlighted(false);
         this.btAdd.Click += new System.EventHandler(this.BtAdd_Click);
         // 
         // AlarmForm

@@ -95,11 +95,50 @@ public class SkinnedControl : System.Windows.Forms.Control
         // paint.
         if (this.CachedImage == null)
         {
-            this.CachedImage = this.appContext.RenderBackground(this);
+            this.CachedImage = this.appContext.GetParentBackground(this);
         }
         if (this.CachedImage != null)
         {
             graphics.DrawImageUnscaled(this.CachedImage, 0, 0);
         }
+    }
+
+    /// <summary>
+    /// Ends a SkipPaint batch: the cached background is dropped and the control repaints at once.
+    /// </summary>
+    internal void RedrawSkin()
+    {
+        this.SkipPaint = false;
+        this.CachedImage = null;
+        this.Refresh();
+    }
+
+    /// <summary>
+    /// Draws the image unscaled at (x, y); a disabled control draws it through GrayscaleMatrix.
+    /// </summary>
+    protected void DrawSkinImage(System.Drawing.Graphics graphics, System.Drawing.Image image, int x, int y)
+    {
+        if (this.Enabled)
+        {
+            graphics.DrawImageUnscaled(image, x, y);
+            return;
+        }
+        System.Drawing.Imaging.ImageAttributes attributes = new System.Drawing.Imaging.ImageAttributes();
+        attributes.SetColorMatrix(this.GrayscaleMatrix);
+        graphics.DrawImage(image, new System.Drawing.Rectangle(x, y, image.Width, image.Height), 0, 0, image.Width, image.Height, System.Drawing.GraphicsUnit.Pixel, attributes);
+        attributes.Dispose();
+    }
+
+    /// <summary>
+    /// Returns the colour as it is, or greyed like GrayscaleMatrix when the control is disabled.
+    /// </summary>
+    protected System.Drawing.Color GetDisplayColor(System.Drawing.Color color)
+    {
+        if (this.Enabled)
+        {
+            return color;
+        }
+        int grey = (color.R + color.G + color.B) / 3;
+        return System.Drawing.Color.FromArgb(color.A / 2, grey, grey, grey);
     }
 }

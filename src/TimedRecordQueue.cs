@@ -50,7 +50,7 @@ internal sealed class TimedRecordQueue : IDisposable
 	/// </summary>
 	public void RecordSample(string type, long stackid, double numqs, double Speed)
 	{
-		string ctID = type.ToUpper(AppContext.GetCS().m_nfIndo) + stackid.ToString(AppContext.GetCS().m_nfIndo.NumberFormat);
+		string ctID = type.ToUpper(AppContext.GetInstance().NumberCulture) + stackid.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
 		if(Sink.m_htStacks.Contains( ctID + "CTList"))
 			Sink.m_htStacks[ctID + "CTList"] = numqs;
 		else 
@@ -78,22 +78,22 @@ internal sealed class TimedRecordQueue : IDisposable
 			else
 			{
 				PendingDraw apl = (PendingDraw)m_arStreams[i];
-				apl.iTimeToNextAuto = GetStartDelay(apl.m_iRndmType, apl.m_mPlayTime, apl.m_dTimer, apl.dInterval);
+				apl.iTimeToNextAuto = GetStartDelay(apl.Mode, apl.ModeCount, apl.ModeValue, apl.dInterval);
 				DrawRecord pl = new DrawRecord(); 
-				pl.m_sAnswer = apl.m_sAnswer;
-				pl.m_sQuestion = apl.m_sQuestion;
-				pl.m_iAnsOffsetX = apl.m_iAnsOffsetX;
-				pl.m_iQuestOffset = apl.m_iQuestOffset;
-				pl.m_iSourceOffsetX = apl.m_iSourceOffsetX;
-				pl.m_iSourceOffsetY = apl.m_iSourceOffsetY;
+				pl.Name = apl.Name;
+				pl.Folder = apl.Folder;
+				pl.Level1 = apl.Level1;
+				pl.Level2 = apl.Level2;
+				pl.Level3 = apl.Level3;
+				pl.Level4 = apl.Level4;
 				for(int t=0; t<10; t++)
 				{
-					pl.m_arrChannelData[t] = apl.m_arrChannelData[t];
-					pl.m_arrChanInfo[t] = apl.m_arrChanInfo[t];
+					pl.Bands[t] = apl.Bands[t];
+					pl.BandOffsets[t] = apl.BandOffsets[t];
 				}
-				pl.m_iRndmType = apl.m_iRndmType;
-				pl.m_mPlayTime = apl.m_mPlayTime;
-				pl.m_dTimer = apl.m_dTimer;
+				pl.Mode = apl.Mode;
+				pl.ModeCount = apl.ModeCount;
+				pl.ModeValue = apl.ModeValue;
 				SendDraw(pl,apl.stackType,apl.stackID,false);
 			}
 		}
@@ -108,7 +108,7 @@ internal sealed class TimedRecordQueue : IDisposable
 		for(int j = 0; j < items.Count; j++)
 		{
 			DrawRecord item = (DrawRecord)items[j];
-			if(item.m_iRndmType == 0)
+			if(item.Mode == 0)
 			{
 				SendDraw(item,stackType,stackID,true);
 			}
@@ -117,26 +117,26 @@ internal sealed class TimedRecordQueue : IDisposable
 				PendingDraw apl = new PendingDraw();
 				apl.stackType = stackType;
 				apl.stackID = stackID;
-				apl.m_sAnswer = item.m_sAnswer;
-				apl.m_sQuestion = item.m_sQuestion;
-				apl.m_iAnsOffsetX = item.m_iAnsOffsetX;
-				apl.m_iQuestOffset = item.m_iQuestOffset;
-				apl.m_iSourceOffsetX = item.m_iSourceOffsetX;
-				apl.m_iSourceOffsetY = item.m_iSourceOffsetY;
+				apl.Name = item.Name;
+				apl.Folder = item.Folder;
+				apl.Level1 = item.Level1;
+				apl.Level2 = item.Level2;
+				apl.Level3 = item.Level3;
+				apl.Level4 = item.Level4;
 				for(int t=0; t<10; t++)
 				{
-					apl.m_arrChannelData[t] = item.m_arrChannelData[t];
-					apl.m_arrChanInfo[t] = item.m_arrChanInfo[t];
+					apl.Bands[t] = item.Bands[t];
+					apl.BandOffsets[t] = item.BandOffsets[t];
 				}
-				apl.m_iRndmType = item.m_iRndmType;
-				apl.m_mPlayTime = item.m_mPlayTime;
-				apl.m_dTimer = item.m_dTimer;
+				apl.Mode = item.Mode;
+				apl.ModeCount = item.ModeCount;
+				apl.ModeValue = item.ModeValue;
 				// The minimum gap is the clip length plus one second.
 				apl.dInterval = FileInfoFormatter.GetSliceSec(GetFilePath(item,stackType)) + 1.0;
 				// The clip length is subtracted in whole ticks, so the first play comes sooner
 				// than the repeat gap. The result can be zero or negative, and then the item plays
 				// on the next tick.
-				apl.iTimeToNextAuto = GetStartDelay(apl.m_iRndmType, apl.m_mPlayTime, apl.m_dTimer, apl.dInterval) - (long)System.Math.Round(apl.dInterval);
+				apl.iTimeToNextAuto = GetStartDelay(apl.Mode, apl.ModeCount, apl.ModeValue, apl.dInterval) - (long)System.Math.Round(apl.dInterval);
 				m_arStreams.Add(apl);
 			}
 		}
@@ -205,7 +205,7 @@ internal sealed class TimedRecordQueue : IDisposable
 	{
 		// The sound file name is built from the question, then "_", then the answer, in the type's
 		// folder under SoundFolder.
-		return AppPaths.SoundFolder + type + "\\" + quest.m_sQuestion + "_" + quest.m_sAnswer + ".mp3";
+		return AppPaths.SoundFolder + type + "\\" + quest.Folder + "_" + quest.Name + ".mp3";
 	}
 	public bool SendDraw(DrawRecord quest, string type, long stackID, bool removePrevious)
 	{	
@@ -214,35 +214,35 @@ internal sealed class TimedRecordQueue : IDisposable
 		if(type != "autoplay")
 			path = GetFilePath(quest,type);
 		else
-			path = quest.m_sAnswer;
+			path = quest.Name;
 		
 		int offsetX;
 		// The value 500 stands for a random choice. For offsetY both the stored and the random
 		// value are shifted so that 50 maps to 0 and then doubled: 75 gives 50 and 0 gives -100.
-		if(quest.m_iAnsOffsetX == 500)
+		if(quest.Level1 == 500)
 			offsetX = m_pstartRnd.Next(100);
 		else
-			offsetX = (int)System.Math.Round(quest.m_iAnsOffsetX);
+			offsetX = (int)System.Math.Round(quest.Level1);
 
 		int offsetY;
-		if(quest.m_iQuestOffset == 500)
+		if(quest.Level2 == 500)
 			offsetY = (m_pstartRnd.Next(100)-50) * 2;
 		else
-			offsetY = (int)System.Math.Round(quest.m_iQuestOffset-50.0) * 2;
+			offsetY = (int)System.Math.Round(quest.Level2-50.0) * 2;
 		
 		int sourceX;
-		if(quest.m_iSourceOffsetX == 500)
+		if(quest.Level3 == 500)
 			sourceX = (int)System.Math.Round(m_pstartRnd.Next(100)*SourceScale);
 		else
-			sourceX = (int)System.Math.Round(quest.m_iSourceOffsetX*SourceScale);
+			sourceX = (int)System.Math.Round(quest.Level3*SourceScale);
 
 		int sourceY;
-		if(quest.m_iSourceOffsetY == 500)
+		if(quest.Level4 == 500)
 			sourceY = (int)System.Math.Round(m_pstartRnd.Next(100)*SourceScale);
 		else
-			sourceY = (int)System.Math.Round(quest.m_iSourceOffsetY*SourceScale);
+			sourceY = (int)System.Math.Round(quest.Level4*SourceScale);
 
-		DrawRequest request = new DrawRequest(path,type,stackID,offsetX,offsetY,sourceX,sourceY,quest.m_arrChannelData,quest.m_arrChanInfo);
+		DrawRequest request = new DrawRequest(path,type,stackID,offsetX,offsetY,sourceX,sourceY,quest.Bands,quest.BandOffsets);
 
 		return Sink.Play(request,removePrevious);
 	}
@@ -268,27 +268,27 @@ internal sealed class TimedRecordQueue : IDisposable
 				while(!sr.EndOfStream)
 				{
 					DrawRecord tempItem = new DrawRecord();
-					tempItem.m_sQuestion = sr.ReadLine();
-					tempItem.m_sAnswer = sr.ReadLine();
-					tempItem.m_iAnsOffsetX = Convert.ToDouble(sr.ReadLine(), nfEng);
-					tempItem.m_iQuestOffset = Convert.ToDouble(sr.ReadLine(), nfEng);
-					tempItem.m_iSourceOffsetX = Convert.ToDouble(sr.ReadLine(), nfEng);
-					tempItem.m_iSourceOffsetY = Convert.ToDouble(sr.ReadLine(), nfEng);
+					tempItem.Folder = sr.ReadLine();
+					tempItem.Name = sr.ReadLine();
+					tempItem.Level1 = Convert.ToDouble(sr.ReadLine(), nfEng);
+					tempItem.Level2 = Convert.ToDouble(sr.ReadLine(), nfEng);
+					tempItem.Level3 = Convert.ToDouble(sr.ReadLine(), nfEng);
+					tempItem.Level4 = Convert.ToDouble(sr.ReadLine(), nfEng);
 
 					int j = 0;
 					for(;j<10;j++)
 					{
-						tempItem.m_arrChannelData[j] = Convert.ToDouble(sr.ReadLine(),nfEng);
+						tempItem.Bands[j] = Convert.ToDouble(sr.ReadLine(),nfEng);
 					}
 					j = 0;
 					for(;j<10;j++)
 					{
-						tempItem.m_arrChanInfo[j] = Convert.ToDouble(sr.ReadLine(),nfEng);
+						tempItem.BandOffsets[j] = Convert.ToDouble(sr.ReadLine(),nfEng);
 					}
 					
-					tempItem.m_iRndmType = Convert.ToInt32(sr.ReadLine(), AppContext.GetCS().m_nfIndo.NumberFormat);
-					tempItem.m_mPlayTime = Convert.ToDecimal(sr.ReadLine(), nfEng);
-					tempItem.m_dTimer = Convert.ToDouble(sr.ReadLine(), nfEng);
+					tempItem.Mode = Convert.ToInt32(sr.ReadLine(), AppContext.GetInstance().NumberCulture.NumberFormat);
+					tempItem.ModeCount = Convert.ToDecimal(sr.ReadLine(), nfEng);
+					tempItem.ModeValue = Convert.ToDouble(sr.ReadLine() ?? throw new System.IO.EndOfStreamException(), nfEng);
 					autoPL.Add(tempItem);
 				}
 			}
@@ -299,9 +299,9 @@ internal sealed class TimedRecordQueue : IDisposable
 			// On any failure, including a file cut off inside a record, the caller's list is
 			// replaced by an empty list, so no half-loaded records remain.
 			autoPL = new ArrayList();
-			MessageBox.Show(AppContext.GetCS().GetCfgText("errorLPlist") 
+			MessageBox.Show(AppContext.GetInstance().GetString("errorLPlist") 
 				+ System.Environment.NewLine + System.IO.Path.GetFileNameWithoutExtension(filename) 
-				,AppContext.GetCS().GetCfgText("errorTitle"),MessageBoxButtons.OK,MessageBoxIcon.Hand);
+				,AppContext.GetInstance().GetString("errorTitle"),MessageBoxButtons.OK,MessageBoxIcon.Hand);
 			return false;
 		}
 	}
@@ -320,35 +320,35 @@ internal sealed class TimedRecordQueue : IDisposable
 			{
 				foreach(DrawRecord question in autoPL)
 				{
-					writer.WriteLine(question.m_sQuestion);
-					writer.WriteLine(question.m_sAnswer);
-					writer.WriteLine(question.m_iAnsOffsetX.ToString(nfEng));
-					writer.WriteLine(question.m_iQuestOffset.ToString(nfEng));
-					writer.WriteLine(question.m_iSourceOffsetX.ToString(nfEng));
-					writer.WriteLine(question.m_iSourceOffsetY.ToString(nfEng));
+					writer.WriteLine(question.Folder);
+					writer.WriteLine(question.Name);
+					writer.WriteLine(question.Level1.ToString(nfEng));
+					writer.WriteLine(question.Level2.ToString(nfEng));
+					writer.WriteLine(question.Level3.ToString(nfEng));
+					writer.WriteLine(question.Level4.ToString(nfEng));
 
 					int j = 0;
 					for(;j<10;j++)
 					{
-						writer.WriteLine(question.m_arrChannelData[j].ToString(nfEng));
+						writer.WriteLine(question.Bands[j].ToString(nfEng));
 					}
 					j = 0;
 					for(;j<10;j++)
 					{
-						writer.WriteLine(question.m_arrChanInfo[j].ToString(nfEng));
+						writer.WriteLine(question.BandOffsets[j].ToString(nfEng));
 					}
 
-					writer.WriteLine(question.m_iRndmType.ToString(nfEng));
-					writer.WriteLine(question.m_mPlayTime.ToString(nfEng));
-					writer.WriteLine(question.m_dTimer.ToString(nfEng));
+					writer.WriteLine(question.Mode.ToString(nfEng));
+					writer.WriteLine(question.ModeCount.ToString(nfEng));
+					writer.WriteLine(question.ModeValue.ToString(nfEng));
 				}
 			}
 			return true;
 		}
 		catch
 		{
-			MessageBox.Show(AppContext.GetCS().GetCfgText("errorSPlist")
-				,AppContext.GetCS().GetCfgText("errorTitle"),MessageBoxButtons.OK,MessageBoxIcon.Hand);
+			MessageBox.Show(AppContext.GetInstance().GetString("errorSPlist")
+				,AppContext.GetInstance().GetString("errorTitle"),MessageBoxButtons.OK,MessageBoxIcon.Hand);
 			return false;
 		}
 

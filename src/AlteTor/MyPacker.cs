@@ -11,15 +11,15 @@ namespace AlteTor
 {
     public class DragItemData : object
     {
-        private AlteTor.CustomListView listView;
+        private CustomListView listView;
         private System.Collections.ArrayList dragItems;
-        public DragItemData(AlteTor.CustomListView listView)
+        public DragItemData(CustomListView listView)
         {
             this.listView = listView;
             this.dragItems = new System.Collections.ArrayList();
         }
 
-        public AlteTor.CustomListView ListView
+        public CustomListView ListView
         {
             get
             {

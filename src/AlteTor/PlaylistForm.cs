@@ -419,7 +419,7 @@ namespace AlteTor
 			this.UpdateCountLabel();
 			// With shuffle on, if the playing row was removed, the return value of
 			// RefreshPlayingLabel becomes the playing index.
-			if (selectedPLItem && Options.ShuffleButton.Checked)
+			if (selectedPLItem && Options.ShuffleButton.IsChecked())
 			{
 				Options.m_playingitemindex = Options.RefreshPlayingLabel(Options.m_selecteditemindex);
 			}
@@ -427,7 +427,7 @@ namespace AlteTor
 			{
 				Options.FormatPlayingLabel();
 			}
-			if ((this.PlaylistView.Items.Count > 0) && Options.ShuffleButton.Checked)
+			if ((this.PlaylistView.Items.Count > 0) && Options.ShuffleButton.IsChecked())
 			{
 				Options.RefreshPlayingLabel(Options.m_selecteditemindex);
 			}
@@ -437,7 +437,7 @@ namespace AlteTor
 
 		internal void UpdateCountLabel()
 		{
-			StatusLabel.Text = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591321)) + FormatInt(this.PlaylistView.Items.Count);
+			StatusLabel.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591321)) + FormatInt(this.PlaylistView.Items.Count);
 		}
 
 		internal void ClearPlaylist(object sender, EventArgs e)
@@ -456,7 +456,7 @@ namespace AlteTor
 		{
 			SavePlaylistDialog.FileName = string.Empty;
 			SavePlaylistDialog.InitialDirectory = SavePlaylistDialog.InitialDirectory;
-			SavePlaylistDialog.Filter = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591551));
+			SavePlaylistDialog.Filter = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591551));
 			if (SavePlaylistDialog.ShowDialog(Options) == DialogResult.OK)
 			{
 				SavePlaylistDialog.InitialDirectory = Path.GetDirectoryName(SavePlaylistDialog.FileName);
@@ -498,7 +498,7 @@ namespace AlteTor
 				}
 				catch (Exception ex)
 				{
-					MessageBox.Show(Options, AppContext.GetInstance().Translate(StringDecoder.Decode(1657591493)) + Environment.NewLine + ex.Message, AppContext.GetInstance().Translate(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show(Options, AppContext.GetInstance().GetString(StringDecoder.Decode(1657591493)) + Environment.NewLine + ex.Message, AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
 
@@ -516,7 +516,7 @@ namespace AlteTor
 			m_oneditstatus = true;
 
 			bool m_playitem = false;
-			this.OpenMediaDialog.Title = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591469));
+			this.OpenMediaDialog.Title = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591469));
 			this.OpenMediaDialog.FileName = string.Empty;
 			this.OpenMediaDialog.Multiselect = true;
 			this.OpenMediaDialog.Filter = BuildOpenFilter(true);
@@ -540,7 +540,7 @@ namespace AlteTor
 				bool emptyPL = (this.PlaylistView.Items.Count == 0);
 				if (!this.AddPaths(this.OpenMediaDialog.FileNames))
 				{
-					MessageBox.Show(Options, AppContext.GetInstance().Translate(StringDecoder.Decode(1657595827)), AppContext.GetInstance().Translate(StringDecoder.Decode(1657595803)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(Options, AppContext.GetInstance().GetString(StringDecoder.Decode(1657595827)), AppContext.GetInstance().GetString(StringDecoder.Decode(1657595803)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 				this.UpdateCountLabel();
 				if (emptyPL && (this.PlaylistView.Items.Count > 0))
@@ -582,7 +582,7 @@ namespace AlteTor
 			string sAux2 = sAux.ToString();
 			// The combined pattern of all kept entries heads the filter, before the per-type
 			// pairs.
-			sAux2 = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591676)) + StringDecoder.Decode(1657591644) + res + StringDecoder.Decode(1657591635) + res + sAux2;
+			sAux2 = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591676)) + StringDecoder.Decode(1657591644) + res + StringDecoder.Decode(1657591635) + res + sAux2;
 			return sAux2;
 		}
 
@@ -620,7 +620,7 @@ namespace AlteTor
 		internal void LoadLogo()
 		{
 			Image logo = null;
-			m_appContext.LoadImage(ref logo, StringDecoder.Decode(1657591626));
+			m_appContext.LoadSkinImage(ref logo, StringDecoder.Decode(1657591626));
 			this.frmPLMovePLPic.Image = logo;
 			// Resize_MouseUp also shows the list hidden in PlaylistForm_Load.
 			this.Resize_MouseUp();
@@ -661,7 +661,7 @@ namespace AlteTor
 			{
 				// Shows progress as i+1 of the path count, e.g. 3 of 10; callers restore the count
 				// afterwards with UpdateCountLabel.
-				this.StatusLabel.Text = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591613)) + FormatInt(i + 1) + Path.DirectorySeparatorChar + FormatInt(strArray.GetUpperBound(0) + 1);
+				this.StatusLabel.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591613)) + FormatInt(i + 1) + Path.DirectorySeparatorChar + FormatInt(strArray.GetUpperBound(0) + 1);
 				StatusLabel.Refresh();
 				if (ToUpperSafe(Path.GetExtension(strArray[i])) != StringDecoder.Decode(1657595839) && ToUpperSafe(strArray[i]) != StringDecoder.Decode(1657596199) && ExtensionIsSupported(strArray[i]))
 				{
@@ -683,7 +683,7 @@ namespace AlteTor
 					else
 					{
 						ListViewItem item = this.CreateListViewItem(strArray[i]);
-						if (item.Text != AppContext.GetInstance().Translate(StringDecoder.Decode(1657591562)))
+						if (item.Text != AppContext.GetInstance().GetString(StringDecoder.Decode(1657591562)))
 						{
 							this.AddPLItem(item);
 						}
@@ -738,7 +738,7 @@ namespace AlteTor
 				item.Text = title;
 				if (!string.IsNullOrEmpty(item.Text) && !string.IsNullOrEmpty(album))
 				{
-					item.Text += AppContext.GetInstance().Translate(StringDecoder.Decode(1657591769));
+					item.Text += AppContext.GetInstance().GetString(StringDecoder.Decode(1657591769));
 				}
 				item.Text += album;
 				if (string.IsNullOrEmpty(item.Text))
@@ -769,10 +769,10 @@ namespace AlteTor
 			{
 				// A failed row is marked by setting its text to the translated failure string;
 				// callers compare Text with the same string to skip it.
-				item.Text = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591562));
+				item.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591562));
 				if (ex.Message != StringDecoder.Decode(1657591794) && ex.Message != StringDecoder.Decode(1657591784))
 				{
-					MessageBox.Show(Options, ex.Message, AppContext.GetInstance().Translate(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show(Options, ex.Message, AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					this.Activate();
 				}
 			}
@@ -836,7 +836,7 @@ namespace AlteTor
 					progressWindow = new ProgressOverlayForm();
 					progressWindow.SetMaximum(sr.BaseStream.Length);
 					progressWindow.SetValue(0L);
-					progressWindow.Text = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591752)) + Path.GetFileNameWithoutExtension(fpath);
+					progressWindow.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591752)) + Path.GetFileNameWithoutExtension(fpath);
 					progressWindow.Show(Options);
 					this.Enabled = false;
 					Options.Enabled = false;
@@ -901,7 +901,7 @@ namespace AlteTor
 								// Any other line is a plain path read like a single file. A failed
 								// row sets the result but the import goes on.
 								ListViewItem item2 = this.CreateListViewItem(FixSongPath(text, fpath));
-								if (item2.Text != AppContext.GetInstance().Translate(StringDecoder.Decode(1657591562)))
+								if (item2.Text != AppContext.GetInstance().GetString(StringDecoder.Decode(1657591562)))
 								{
 									this.AddPLItem(item2);
 								}
@@ -961,7 +961,7 @@ namespace AlteTor
 					progressWindow = new ProgressOverlayForm();
 					progressWindow.SetMaximum(sr.BaseStream.Length);
 					progressWindow.SetValue(0L);
-					progressWindow.Text = AppContext.GetInstance().Translate(StringDecoder.Decode(1657591752)) + Path.GetFileNameWithoutExtension(fullpath);
+					progressWindow.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657591752)) + Path.GetFileNameWithoutExtension(fullpath);
 					progressWindow.Show(Options);
 					this.Enabled = false;
 					Options.Enabled = false;
@@ -1139,7 +1139,7 @@ namespace AlteTor
 						#region
 						thisHTL = (PlaylistEntry)itemsToAdd[i];
 						string tmp_Path = thisHTL.FilePath;
-						string tmp_Tag = thisHTL.Title + AppContext.GetInstance().Translate(StringDecoder.Decode(1657591769)) + thisHTL.Performer;
+						string tmp_Tag = thisHTL.Title + AppContext.GetInstance().GetString(StringDecoder.Decode(1657591769)) + thisHTL.Performer;
 						if (string.IsNullOrEmpty(tmp_Tag))
 						{
 							// If no tag (no title and no artist) info exists -> File path.
@@ -1151,7 +1151,7 @@ namespace AlteTor
 						item.SubItems.Add(tmp_Length);
 						// Column 2 carries start, duration and path together, so tracks sharing
 						// one file differ there and AddPLItem does not take them as duplicates.
-						item.SubItems.Add(AppContext.GetInstance().Translate(StringDecoder.Decode(1657591008)) + thisHTL.IndexTime + AppContext.GetInstance().Translate(StringDecoder.Decode(1657590995)) + thisHTL.Duration + AppContext.GetInstance().Translate(StringDecoder.Decode(1657590980)) + tmp_Path);
+						item.SubItems.Add(AppContext.GetInstance().GetString(StringDecoder.Decode(1657591008)) + thisHTL.IndexTime + AppContext.GetInstance().GetString(StringDecoder.Decode(1657590995)) + thisHTL.Duration + AppContext.GetInstance().GetString(StringDecoder.Decode(1657590980)) + tmp_Path);
 						item.ToolTipText = tmp_Path;
 						// Random number -> Position
 						int rnd = Options.m_random.Next(this.PlaylistView.Items.Count + 1);
@@ -1198,7 +1198,7 @@ namespace AlteTor
 			// With OptDontAddDuplicates set, a row whose column 2 equals an existing row's is
 			// dropped silently. Each add scans the whole list.
 			bool Dismiss = false;
-			if (Options.m_users_options.OptDontAddDuplicates)
+			if (AudioServices.Settings.OptDontAddDuplicates)
 			{
 				for (int i = 0; i < this.PlaylistView.Items.Count; i++)
 				{
@@ -1282,7 +1282,7 @@ namespace AlteTor
 			if (e.CloseReason == CloseReason.UserClosing)
 			{
 				e.Cancel = true;
-				Options.PlaylistButton.Checked = false;
+				Options.PlaylistButton.SetChecked(false);
 			}
 		}
 
@@ -1311,7 +1311,7 @@ namespace AlteTor
 			{
 				int mouse_snap;
 				// Snap distance in pixels: 10 with snapping on, else 1.
-				if (Options.m_users_options.OptSnapWindows)
+				if (AudioServices.Settings.OptSnapWindows)
 				{
 					mouse_snap = 10;
 				}
@@ -1583,7 +1583,7 @@ namespace AlteTor
 				// 3 number, the playing one read from the m_playeditemindex row. Rows at or before
 				// the playing one get active or played tip colours; later rows keep the colours
 				// last set.
-				if (!Options.ShuffleButton.Checked)
+				if (!Options.ShuffleButton.IsChecked())
 				{
 					plPlayingPos = Options.m_playingitemindex;
 					plSelectedPos = over_item_pos;
@@ -1597,21 +1597,21 @@ namespace AlteTor
 				{
 					if (plSelectedPos == plPlayingPos)
 					{
-						this.PlaylistView.BackColorTip = System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemActive.BackColor);
-						this.PlaylistView.RectColorTip = System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemActive.RectColor);
-						this.PlaylistView.ForeColorTip = System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemActive.ForeColor);
+						this.PlaylistView.SetItemBackColor(System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemActive.BackColor));
+						this.PlaylistView.SetItemRectColor(System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemActive.RectColor));
+						this.PlaylistView.SetItemForeColor(System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemActive.ForeColor));
 					}
 					else
 					{
-						this.PlaylistView.BackColorTip = System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.BackColor);
-						this.PlaylistView.RectColorTip = System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.RectColor);
-						this.PlaylistView.ForeColorTip = System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.ForeColor);
+						this.PlaylistView.SetItemBackColor(System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.BackColor));
+						this.PlaylistView.SetItemRectColor(System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.RectColor));
+						this.PlaylistView.SetItemForeColor(System.Drawing.Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.ForeColor));
 					}
 				}
 
 				// The tip caption shows the 1-based row number.
-				this.PlaylistView.CaptionTip = FormatInt(over_item_pos + 1) + StringDecoder.Decode(1657591698) + this.PlaylistView.Items[over_item_pos].SubItems[0].Text;
-				this.PlaylistView.DescriptionTip = this.PlaylistView.Items[over_item_pos].SubItems[1].Text;
+				this.PlaylistView.SetHeaderText(FormatInt(over_item_pos + 1) + StringDecoder.Decode(1657591698) + this.PlaylistView.Items[over_item_pos].SubItems[0].Text);
+				this.PlaylistView.SetStatusText(this.PlaylistView.Items[over_item_pos].SubItems[1].Text);
 			}
 			catch
 			{
@@ -1665,9 +1665,9 @@ namespace AlteTor
 			this.frmPLResizeRightPic = new System.Windows.Forms.PictureBox();
 			this.frmPLResizeBotPic = new System.Windows.Forms.PictureBox();
 			this.StatusLabel = new System.Windows.Forms.Label();
-			this.PlaylistView = new AlteTor.CustomListView();
-			this.TitleBar = new AlteTor.ActionButton();
-			this.frmPLPanel = new AlteTor.CaptionPanel();
+			this.PlaylistView = new CustomListView();
+			this.TitleBar = new ActionButton();
+			this.frmPLPanel = new CaptionPanel();
 			((System.ComponentModel.ISupportInitialize)(this.frmPLMovePLPic)).BeginInit();
 			this.PlaylistContextMenu.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.frmPLResizeTopPic)).BeginInit();
@@ -1890,31 +1890,31 @@ namespace AlteTor
 			// 
 			resources.ApplyResources(this.PlaylistView, StringDecoder.Decode(1657596894));
 			this.PlaylistView.AllowDrop = true;
-			this.PlaylistView.AllowRowReorder = true;
+			this.PlaylistView.SetHotTracking(true);
 			this.PlaylistView.AutoArrange = false;
-			this.PlaylistView.BackColorTip = System.Drawing.Color.Empty;
+			this.PlaylistView.SetItemBackColor(System.Drawing.Color.Empty);
 			this.PlaylistView.BackgroundImageTiled = true;
 			this.PlaylistView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.PlaylistView.CaptionTip = null;
-			this.PlaylistView.DescriptionTip = null;
-			this.PlaylistView.EnableTip = true;
-			this.PlaylistView.FirstCharEnabled = true;
+			this.PlaylistView.SetHeaderText(null);
+			this.PlaylistView.SetStatusText(null);
+			this.PlaylistView.SetGridLines(true);
+			this.PlaylistView.SetFullRowHighlight(true);
 			this.PlaylistView.ForeColor = System.Drawing.Color.GhostWhite;
-			this.PlaylistView.ForeColorTip = System.Drawing.Color.Empty;
+			this.PlaylistView.SetItemForeColor(System.Drawing.Color.Empty);
 			this.PlaylistView.FullRowSelect = true;
 			this.PlaylistView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
 			this.PlaylistView.HideSelection = false;
-			this.PlaylistView.InsertionLineColor = System.Drawing.Color.Red;
+			this.PlaylistView.SetCheckColor(System.Drawing.Color.Red);
 			this.PlaylistView.Name = StringDecoder.Decode(1657596894);
 			this.PlaylistView.OwnerDraw = true;
-			this.PlaylistView.RectColorTip = System.Drawing.Color.Empty;
+			this.PlaylistView.SetItemRectColor(System.Drawing.Color.Empty);
 			this.PlaylistView.ShowGroups = false;
 			this.PlaylistView.ShowItemToolTips = true;
 			this.ToolTips.SetToolTip(this.PlaylistView, resources.GetString(StringDecoder.Decode(1657596878)));
 			this.PlaylistView.UseCompatibleStateImageBehavior = false;
 			this.PlaylistView.View = System.Windows.Forms.View.Details;
-			this.PlaylistView.DeleteRequested += new System.EventHandler(this.RemoveSelectedItems);
-			this.PlaylistView.MouseOverItem += new System.EventHandler(this.PlaylistView_MouseOverItem);
+			this.PlaylistView.AddDeleteRequested(new System.EventHandler(this.RemoveSelectedItems));
+			this.PlaylistView.AddItemPainting(new System.EventHandler(this.PlaylistView_MouseOverItem));
 			this.PlaylistView.ClientSizeChanged += new System.EventHandler(this.PlaylistView_ClientSizeChanged);
 			this.PlaylistView.DragDrop += new System.Windows.Forms.DragEventHandler(this.PL_DragDrop);
 			this.PlaylistView.DragEnter += new System.Windows.Forms.DragEventHandler(this.PL_DragEnter);
@@ -1926,19 +1926,19 @@ namespace AlteTor
 			// TitleBar
 			// 
 			resources.ApplyResources(this.TitleBar, StringDecoder.Decode(1657590570));
-			this.TitleBar.CheckOnClick = false;
-			this.TitleBar.Checked = false;
+			this.TitleBar.SetCheckable(false);
+			this.TitleBar.SetChecked(false);
 			this.TitleBar.ContextMenuStrip = this.PlaylistContextMenu;
 			this.TitleBar.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(27)))), ((int)(((byte)(92)))), ((int)(((byte)(137)))));
-			this.TitleBar.HighLightColor = System.Drawing.Color.White;
-			this.TitleBar.ImageName = StringDecoder.Decode(1657590546);
-			this.TitleBar.ImageTransparent = false;
+			this.TitleBar.SetTextColor(System.Drawing.Color.White);
+			this.TitleBar.SetSkinName(StringDecoder.Decode(1657590546));
+			this.TitleBar.SetFlat(false);
 			this.TitleBar.Name = StringDecoder.Decode(1657590570);
-			this.TitleBar.TextAlign = AlteTor.TextAlignFormat.LeftMid;
-			this.TitleBar.TextPaddingLeft = 1;
+			this.TitleBar.SetTextAlignment(AlteTor.TextAlignFormat.LeftMid);
+			this.TitleBar.SetPadding(1);
 			this.ToolTips.SetToolTip(this.TitleBar, resources.GetString(StringDecoder.Decode(1657590531)));
-			this.TitleBar.UseFadeEffect = false;
-			this.TitleBar.HighlightOnMouseOver = false;
+			this.TitleBar.SetAutoRepeat(false);
+			this.TitleBar.SetHighlighted(false);
 			this.TitleBar.MouseDown += new System.Windows.Forms.MouseEventHandler(this.TitleBar_MouseDown);
 			// 
 			// frmPLPanel

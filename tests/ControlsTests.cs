@@ -1,0 +1,118 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// Job 17: sliders, skinned buttons and owner-drawn lists, driven through their own event overrides.
+public class ControlsTests
+{
+    private static void Raise(object control, string method, EventArgs e)
+    {
+        control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+    }
+
+    private static MouseEventArgs At(int x, int y)
+    {
+        return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+    }
+
+    [Theory]
+    [InlineData(true, false, false, 150, 0, 75)]   // horizontal: x over the width
+    [InlineData(true, false, true, 103, 0, 50)]    // within 3 px of the centre it snaps to 50
+    [InlineData(false, false, false, 0, 20, 80)]   // vertical: 0 at the bottom
+    [InlineData(false, true, false, 0, 0, 25)]     // round: 135° from the right
+    public void SliderDragCommitsOnRelease(bool horizontal, bool round, bool centred, int x, int y, double expected)
+    {
+        ParameterSlider slider = new ParameterSlider { Size = new Size(200, 100) };
+        slider.SetHorizontal(horizontal);
+        slider.SetInverted(round);
+        slider.SetCentered(centred);
+        int changes = 0;
+        slider.AddValueChanged((s, e) => changes++);
+        Raise(slider, "OnMouseDown", At(10, 90));
+        Raise(slider, "OnMouseMove", At(x, y));
+        Assert.Equal(0d, slider.GetValue());
+        Raise(slider, "OnMouseUp", At(199, 99));
+        Assert.Equal(expected, slider.GetValue(), 3);
+        Assert.Equal(1, changes);
+    }
+
+    [Fact]
+    public void UserClickTogglesCheckableButtonButSetCheckedRaisesNothing()
+    {
+        ActionButton button = new ActionButton();
+        button.SetCheckable(true);
+        int changes = 0;
+        button.AddCheckedChanged((s, e) => changes++);
+        button.SetChecked(true);
+        Assert.Equal(0, changes);
+        Raise(button, "OnClick", EventArgs.Empty);
+        Assert.False(button.IsChecked());
+        Assert.Equal(1, changes);
+        ActionButton plain = new ActionButton();
+        Raise(plain, "OnClick", EventArgs.Empty);
+        Assert.False(plain.IsChecked());
+    }
+
+    [Fact]
+    public void CheckedButtonDrawsItsTextInTheCheckedColour()
+    {
+        ActionButton button = new ActionButton { Size = new Size(60, 40), Text = "W", Font = new Font(FontFamily.GenericSansSerif, 24f, FontStyle.Bold), ForeColor = Color.Blue };
+        button.SetTextColor(Color.Red);
+        Func<Color, bool> drawn = colour =>
+        {
+            Bitmap bitmap = new Bitmap(60, 40);
+            button.DrawToBitmap(bitmap, new Rectangle(0, 0, 60, 40));
+            for (int i = 0; i < 60 * 40; i++)
+            {
+                if (bitmap.GetPixel(i % 60, i / 60).ToArgb() == colour.ToArgb())
+                {
+                    return true;
+                }
+            }
+            return false;
+        };
+        Assert.False(drawn(Color.Red));
+        button.SetChecked(true);
+        Assert.True(drawn(Color.Red));
+    }
+
+    [Fact]
+    public void CtrlASelectsAllAndDeleteIsOnlyReported()
+    {
+        CustomListView list = new CustomListView { MultiSelect = true };
+        list.Items.Add("a");
+        list.Items.Add("b");
+        int requests = 0;
+        list.AddDeleteRequested((s, e) => requests++);
+        Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
+        Assert.True(list.Items[0].Selected && list.Items[1].Selected);
+        Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+        Assert.Equal(1, requests);
+        Assert.Equal(2, list.Items.Count);
+    }
+
+    [Fact]
+    public void DraggedRowLandsAboveTheTargetRow()
+    {
+        Form form = new Form();
+        CustomListView list = new CustomListView { View = View.Details, Dock = DockStyle.Fill };
+        form.Controls.Add(list);
+        list.Items.AddRange(new[] { new ListViewItem("A"), new ListViewItem("B"), new ListViewItem("C"), new ListViewItem("D") });
+        form.Show();
+        list.Items[0].Selected = true;
+        object data = list.GetType().GetMethod("CreateDragData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, null);
+        Rectangle target = list.Items[2].Bounds;
+        Point p = list.PointToScreen(new Point(target.X + 5, target.Y + (target.Height / 2)));
+        Raise(list, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+        string order = string.Empty;
+        foreach (ListViewItem item in list.Items)
+        {
+            order += item.Text;
+        }
+        form.Close();
+        Assert.Equal("BACD", order);
+        Assert.True(list.Items[1].Selected);
+    }
+}
