@@ -71,7 +71,7 @@ public partial class AppPaths : BorderlessForm
 		this.Playlist.Options = this;
 		this.Playlist.StartPosition = FormStartPosition.Manual;
 		// A user's close unchecks the playlist button; this handler runs after the playlist's own.
-		this.Playlist.FormClosing += delegate { this.PlaylistButton_CheckedChanged(null, null); };
+		this.Playlist.FormClosing += delegate(object sender, FormClosingEventArgs e) { if (e.Cancel) { this.PlaylistButton_CheckedChanged(null, null); } };
 		AudioServices.Formats = this.Playlist;
 		AppContext context = AppContext.GetInstance();
 		Directory.CreateDirectory(SkinsPath);
@@ -230,13 +230,11 @@ public partial class AppPaths : BorderlessForm
 	}
 
 	/// <summary>
-	/// Equalizer band slider; moving one by hand leaves the applied equalizer preset.
+	/// Equalizer band slider; moving one by hand keeps the applied equalizer preset active.
 	/// </summary>
 	private ParameterSlider AddBand(int index)
 	{
-		ParameterSlider band = this.AddSlider(StringDecoder.Decode(1657580697), 4 + index * 22, 156, 16, 84, 50d);
-		band.AddValueChanged(delegate { this.activeEqualizer = string.Empty; });
-		return band;
+		return this.AddSlider(StringDecoder.Decode(1657580697), 4 + index * 22, 156, 16, 84, 50d);
 	}
 
 	private Label AddLabel(int x, int y, int width)
@@ -320,7 +318,7 @@ public partial class AppPaths : BorderlessForm
 	}
 
 	/// <summary>
-	/// Title of the applied equalizer preset, or empty once none is applied.
+	/// Title of the last applied equalizer preset, or empty while none has been applied.
 	/// </summary>
 	internal string GetActiveEqualizer()
 	{

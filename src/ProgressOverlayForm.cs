@@ -73,8 +73,11 @@ public sealed class ProgressOverlayForm : BorderlessForm {
         AppContext.GetInstance().LoadSkinImage(ref this.vol48, "logo/volume48.png");
         // vol1 is a copy of the empty-bar image used as the off-screen buffer, so it has the same
         // size as volume48.png.
-        this.vol1 = (Image)this.vol48.Clone();
-        this.volc = this.CreateGraphics();
+        // Without that image, as in a skin that lacks it, volc stays null and no bar is drawn.
+        if (this.vol48 != null) {
+            this.vol1 = (Image)this.vol48.Clone();
+            this.volc = this.CreateGraphics();
+        }
         this.CloseButton.Visible = false;
     }
 
