@@ -37,7 +37,7 @@ public partial class AppPaths : BorderlessForm
 	private Timer positionTimer;
 
 	internal ArrayList EqualizerPresets = new ArrayList();
-	private string activeEqualizer = string.Empty;
+	private EQSettings activeEqualizer;
 	/// <summary>
 	/// Number of the cover shown; AppContext.LoadCover corrects it.
 	/// </summary>
@@ -160,6 +160,7 @@ public partial class AppPaths : BorderlessForm
 		this.NextImageButton = this.AddButton(">", 536, 240, 60);
 		this.MainListView = new CustomListView();
 		this.MainListView.SetBounds(4, 266, 306, 114);
+		this.MainListView.BackColor = Color.FromArgb(103, 128, 152);
 		this.Controls.Add(this.MainListView);
 		this.NewThemeButton = this.AddButton("New", 4, 386, 58);
 		this.StopThemeButton = this.AddButton("Stop", 66, 386, 58);
@@ -318,11 +319,16 @@ public partial class AppPaths : BorderlessForm
 	}
 
 	/// <summary>
-	/// Title of the last applied equalizer preset, or empty while none has been applied.
+	/// Title of the last applied equalizer preset, or empty while none has been applied or it has
+	/// been removed since. A rename of the applied preset keeps it applied under its new title.
 	/// </summary>
 	internal string GetActiveEqualizer()
 	{
-		return this.activeEqualizer;
+		if (this.activeEqualizer != null && this.EqualizerPresets.Contains(this.activeEqualizer))
+		{
+			return this.activeEqualizer.Title;
+		}
+		return string.Empty;
 	}
 
 	/// <summary>
@@ -340,7 +346,7 @@ public partial class AppPaths : BorderlessForm
 				{
 					bands[i].SetValue(preset.bands[i]);
 				}
-				this.activeEqualizer = preset.Title;
+				this.activeEqualizer = preset;
 				return;
 			}
 		}

@@ -30,6 +30,7 @@ public sealed class PopupForm : ThemedBaseForm {
         this.Label5 = this.AddLabel(138, 20);
         this.Label6 = this.AddLabel(160, 20);
         this.ClientSize = new Size(300, 188);
+        this.ForeColor = Color.FromArgb(205, 228, 255);
         this.Name = "PopupForm";
         this.TopMost = true;
         this.ResumeLayout(false);

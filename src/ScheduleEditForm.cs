@@ -86,7 +86,7 @@ public sealed class ScheduleEditForm : BorderlessForm {
         this.chkDayFri = days[4];
         this.chkDaySat = days[5];
         this.chkDaySun = days[6];
-        this.chkAct = this.Place(new CheckBox() { Text = "Active" }, 10, 262, 88, null);
+        this.chkAct = this.Place(new CheckBox() { Text = "Active", Checked = true }, 10, 262, 88, null);
         ActionButton btOK = this.Place(new ActionButton(), 270, 262, 80, null);
         btOK.Caption = "OK";
         btOK.Click += new EventHandler(this.BtOK_Click);

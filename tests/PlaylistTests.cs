@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// Jobs 4 to 7: the playlist window of a started main window.
+public class PlaylistTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "PlaylistTests" + Guid.NewGuid().ToString("N"));
+	private readonly AppPaths app = new AppPaths();
+
+	public PlaylistTests()
+	{
+		Directory.CreateDirectory(dir);
+	}
+
+	public void Dispose()
+	{
+		app.Dispose();
+		Directory.Delete(dir, true);
+	}
+
+	private static T Field<T>(object form, string name)
+	{
+		return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+	}
+
+	private static void Invoke(object target, string method, params object[] args)
+	{
+		target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+	}
+
+	private ListViewItem Row(string title, string length, string path, string shuffle)
+	{
+		return app.Playlist.PlaylistView.Items.Add(new ListViewItem(new[] { title, length, path, shuffle }));
+	}
+
+	private string[] Column(int index)
+	{
+		return app.Playlist.PlaylistView.Items.Cast<ListViewItem>().Select(item => item.SubItems[index].Text).ToArray();
+	}
+
+	private string Song(string name)
+	{
+		string path = Path.Combine(dir, name);
+		File.WriteAllText(path, string.Empty);
+		return path;
+	}
+
+	[Fact]
+	public void AddPathsTakesNoFileSinceTheSupportedExtensionsAreHidden()
+	{
+		Assert.True(app.Playlist.AddPaths(new[] { Song("a.wav") }));
+		Assert.Empty(app.Playlist.PlaylistView.Items);
+	}
+
+	[Fact]
+	public void SortByTitleIgnoresCaseAndKeepsThePlayingRow()
+	{
+		app.Show();
+		Row("b", "00:01", "b", "0");
+		Row("C", "00:01", "c", "1");
+		Row("a", "00:01", "a", "2");
+		app.m_playingitemindex = 1;
+		Invoke(Field<ToolStripMenuItem>(app.Playlist, "SortByTitleMenuItem"), "OnClick", EventArgs.Empty);
+		Assert.Equal(new[] { "a", "b", "C" }, Column(0));
+		Assert.Equal(2, app.m_playingitemindex);
+	}
+
+	[Fact]
+	public void RemovingRowsRenumbersTheShuffleColumnAndTheIndices()
+	{
+		app.Show();
+		Row("w", "00:01", "w", "0");
+		Row("x", "00:01", "x", "3");
+		Row("y", "00:01", "y", "1").Selected = true;
+		Row("z", "00:01", "z", "2");
+		app.m_playingitemindex = 3;
+		app.m_selecteditemindex = 2;
+		Invoke(Field<ToolStripMenuItem>(app.Playlist, "RemoveMenuItem"), "OnClick", EventArgs.Empty);
+		Assert.Equal(new[] { "0", "2", "1" }, Column(3));
+		Assert.Equal(2, app.m_playingitemindex);
+		Assert.Equal(1, app.m_selecteditemindex);
+	}
+
+	[Fact]
+	public void SavedListWritesPathsRelativeToItsFolderThatFixSongPathTurnsBack()
+	{
+		string list = Path.Combine(dir, "list.m3u");
+		// A song beside the list: under Mono the volume separator is "/", so FixSongPath rebases
+		// only a path without one.
+		string song = Song("s.wav");
+		Row("s", "01:05", song, "0");
+		// Answers the save dialog with the list's path.
+		SaveFileDialog dialog = app.Playlist.SavePlaylistDialog;
+		EventHandler answer = null;
+		answer = delegate
+		{
+			if (Application.OpenForms.Cast<Form>().Any(form => form.Modal))
+			{
+				Application.Idle -= answer;
+				// Mono's dialog: its name box and its save button.
+				((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = list;
+				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+			}
+		};
+		Application.Idle += answer;
+		app.Playlist.SavePlaylist(null, EventArgs.Empty);
+		string[] lines = File.ReadAllLines(list);
+		Assert.Equal(StringDecoder.Decode(1657591516) + "65" + StringDecoder.Decode(1657591501) + "s", lines[1]);
+		Assert.Equal("s.wav", lines[2]);
+		// FixSongPath, which the list loaders run on each path line, turns it back.
+		Assert.Equal(song, typeof(AlteTor.PlaylistForm).GetMethod("FixSongPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { lines[2], list }));
+	}
+
+	[Fact]
+	public void ResizingKeepsTheMinimumSizeAndSnapsToTheMainWindow()
+	{
+		app.Location = new System.Drawing.Point(500, 100);
+		app.Playlist.Bounds = new System.Drawing.Rectangle(100, 100, 400, 300);
+		PictureBox right = Field<PictureBox>(app.Playlist, "frmPLResizeRightPic");
+		Invoke(right, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+		Invoke(right, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -200, 0, 0));
+		Assert.Equal(335, app.Playlist.Width);
+		// The right edge lands 5 px short of the main window's left edge and snaps to it.
+		Invoke(right, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 60, 0, 0));
+		Assert.Equal(400, app.Playlist.Width);
+		PictureBox bottom = Field<PictureBox>(app.Playlist, "frmPLResizeBotPic");
+		Invoke(bottom, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+		Invoke(bottom, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 0, -150, 0));
+		Assert.Equal(200, app.Playlist.Height);
+	}
+}
