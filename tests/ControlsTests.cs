@@ -115,4 +115,29 @@ public class ControlsTests
         Assert.Equal("BACD", order);
         Assert.True(list.Items[1].Selected);
     }
+
+    // Job 16: a dragged window snaps to the screen edge and to another window's edge; its caption
+    // takes the inactive colour when it loses focus and the header colour when it gets it back.
+    [Fact]
+    public void DraggedWindowSnapsToEdgesAndItsCaptionFollowsActivation()
+    {
+        using (AppPaths app = new AppPaths())
+        using (BorderlessForm form = new BorderlessForm { Options = app, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(100, 300, 200, 150) })
+        {
+            app.Show();
+            app.Bounds = new Rectangle(400, 300, 300, 200);
+            form.Show();
+            Raise(form, "OnMouseDown", At(50, 50));
+            Raise(form, "OnMouseMove", At(-42, 50));
+            Assert.Equal(0, form.Left);
+            // The right edge lands 6 px short of the main window's left edge.
+            Raise(form, "OnMouseMove", At(244, 50));
+            Assert.Equal(200, form.Left);
+            FieldInfo caption = typeof(BorderlessForm).GetField("m_clrCaptionText", BindingFlags.Instance | BindingFlags.NonPublic);
+            Raise(form, "OnDeactivate", EventArgs.Empty);
+            Assert.Equal(Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().InactiveHeaderColor)), caption.GetValue(form));
+            Raise(form, "OnActivated", EventArgs.Empty);
+            Assert.Equal(Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().FormHeaderStyle.ForeColor)), caption.GetValue(form));
+        }
+    }
 }
