@@ -3,15 +3,11 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 // Job 17: sliders, skinned buttons and owner-drawn lists, driven through their own event overrides.
 public class ControlsTests
 {
-    private static void Raise(object control, string method, EventArgs e)
-    {
-        control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-    }
-
     private static MouseEventArgs At(int x, int y)
     {
         return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
@@ -30,10 +26,10 @@ public class ControlsTests
         slider.SetCentered(centred);
         int changes = 0;
         slider.AddValueChanged((s, e) => changes++);
-        Raise(slider, "OnMouseDown", At(10, 90));
-        Raise(slider, "OnMouseMove", At(x, y));
+        Call(slider, "OnMouseDown", At(10, 90));
+        Call(slider, "OnMouseMove", At(x, y));
         Assert.Equal(0d, slider.GetValue());
-        Raise(slider, "OnMouseUp", At(199, 99));
+        Call(slider, "OnMouseUp", At(199, 99));
         Assert.Equal(expected, slider.GetValue(), 3);
         Assert.Equal(1, changes);
     }
@@ -47,11 +43,11 @@ public class ControlsTests
         button.AddCheckedChanged((s, e) => changes++);
         button.SetChecked(true);
         Assert.Equal(0, changes);
-        Raise(button, "OnClick", EventArgs.Empty);
+        Call(button, "OnClick", EventArgs.Empty);
         Assert.False(button.IsChecked());
         Assert.Equal(1, changes);
         ActionButton plain = new ActionButton();
-        Raise(plain, "OnClick", EventArgs.Empty);
+        Call(plain, "OnClick", EventArgs.Empty);
         Assert.False(plain.IsChecked());
     }
 
@@ -86,9 +82,9 @@ public class ControlsTests
         list.Items.Add("b");
         int requests = 0;
         list.AddDeleteRequested((s, e) => requests++);
-        Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
+        Call(list, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
         Assert.True(list.Items[0].Selected && list.Items[1].Selected);
-        Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+        Call(list, "OnKeyDown", new KeyEventArgs(Keys.Delete));
         Assert.Equal(1, requests);
         Assert.Equal(2, list.Items.Count);
     }
@@ -105,7 +101,7 @@ public class ControlsTests
         object data = list.GetType().GetMethod("CreateDragData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, null);
         Rectangle target = list.Items[2].Bounds;
         Point p = list.PointToScreen(new Point(target.X + 5, target.Y + (target.Height / 2)));
-        Raise(list, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+        Call(list, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
         string order = string.Empty;
         foreach (ListViewItem item in list.Items)
         {
@@ -127,17 +123,16 @@ public class ControlsTests
             app.Show();
             app.Bounds = new Rectangle(400, 300, 300, 200);
             form.Show();
-            Raise(form, "OnMouseDown", At(50, 50));
-            Raise(form, "OnMouseMove", At(-42, 50));
+            Call(form, "OnMouseDown", At(50, 50));
+            Call(form, "OnMouseMove", At(-42, 50));
             Assert.Equal(0, form.Left);
             // The right edge lands 6 px short of the main window's left edge.
-            Raise(form, "OnMouseMove", At(244, 50));
+            Call(form, "OnMouseMove", At(244, 50));
             Assert.Equal(200, form.Left);
-            FieldInfo caption = typeof(BorderlessForm).GetField("m_clrCaptionText", BindingFlags.Instance | BindingFlags.NonPublic);
-            Raise(form, "OnDeactivate", EventArgs.Empty);
-            Assert.Equal(Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().InactiveHeaderColor)), caption.GetValue(form));
-            Raise(form, "OnActivated", EventArgs.Empty);
-            Assert.Equal(Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().FormHeaderStyle.ForeColor)), caption.GetValue(form));
+            Call(form, "OnDeactivate", EventArgs.Empty);
+            Assert.Equal(Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().InactiveHeaderColor)), Field<Color>(form, "m_clrCaptionText"));
+            Call(form, "OnActivated", EventArgs.Empty);
+            Assert.Equal(Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().FormHeaderStyle.ForeColor)), Field<Color>(form, "m_clrCaptionText"));
         }
     }
 }

@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 // Job 12: the preset editor for group G and folder F, opened as the selector's new and edit open it.
 public class EditorTests : IDisposable
@@ -36,34 +36,6 @@ public class EditorTests : IDisposable
 		AppPaths.DataRoot = oldRoot;
 		AppPaths.SoundFolder = oldSounds;
 		Directory.Delete(dir, true);
-	}
-
-	private static T Field<T>(object form, string name)
-	{
-		return (T)typeof(PresetEditor).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-	}
-
-	private static void Click(Control control)
-	{
-		typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-	}
-
-	/// <summary>
-	/// Acts on the next shown form of the type, from the message loop.
-	/// </summary>
-	private static void When(string type, Action<Form> act)
-	{
-		EventHandler idle = null;
-		idle = delegate
-		{
-			Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type && f.Visible);
-			if (form != null)
-			{
-				Application.Idle -= idle;
-				act(form);
-			}
-		};
-		Application.Idle += idle;
 	}
 
 	private PresetEditor Open()
@@ -171,7 +143,7 @@ public class EditorTests : IDisposable
 		TimedRecordQueue.WriteRecords(ref records, preset);
 		File.WriteAllText(AppPaths.DataRoot + "G" + StringDecoder.Decode(1657601790) + "C" + StringDecoder.Decode(1657596075) + "S" + StringDecoder.Decode(1657601773), string.Empty);
 		editor.checkedEntries = new ArrayList { new DrawRecord("B", "S"), new DrawRecord("B", "Gone") };
-		typeof(PresetEditor).GetMethod("TreatPlayLists", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { "b", "C", string.Empty, string.Empty });
+		Call(editor, "TreatPlayLists", "b", "C", string.Empty, string.Empty);
 		records = new ArrayList();
 		TimedRecordQueue.ReadRecords(ref records, preset);
 		Assert.Equal("C S", string.Join(";", records.Cast<DrawRecord>().Select(r => r.Folder + " " + r.Name)));

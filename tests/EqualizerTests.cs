@@ -1,22 +1,12 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 // Job 14: equalizer presets.
 public class EqualizerTests
 {
-	private static T Get<T>(EqPresetForm form, string field)
-	{
-		return (T)typeof(EqPresetForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-	}
-
-	private static void Click(EqPresetForm form, string button)
-	{
-		typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Control>(form, button), new object[] { EventArgs.Empty });
-	}
-
 	/// <summary>
 	/// Answers every modal window (name dialog or message box) that shows while the timer runs;
 	/// asked[0] counts them.
@@ -61,7 +51,7 @@ public class EqualizerTests
 
 	private static void Select(EqPresetForm form, string title)
 	{
-		ListView list = Get<ListView>(form, "presetListView");
+		ListView list = Field<ListView>(form, "presetListView");
 		list.SelectedItems.Clear();
 		list.FindItemWithText(title).Selected = true;
 	}
@@ -72,7 +62,7 @@ public class EqualizerTests
 		using (AppPaths app = new AppPaths())
 		{
 			app.Show();
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.EqPresetsButton, new object[] { EventArgs.Empty });
+			Click(app.EqPresetsButton);
 			EqPresetForm form = (EqPresetForm)app.OwnedForms[app.OwnedForms.Length - 1];
 			Assert.Same(app, form.Options);
 			ParameterSlider[] bars = { app.EqBar0, app.EqBar1, app.EqBar2, app.EqBar3, app.EqBar4, app.EqBar5, app.EqBar6, app.EqBar7, app.EqBar8, app.EqBar9 };
@@ -83,27 +73,27 @@ public class EqualizerTests
 			int[] asked = { 0 };
 			using (Answer(asked, dialog => Name(dialog, "Rock")))
 			{
-				Click(form, "addButton");
+				Click(Field<Control>(form, "addButton"));
 			}
 			EQSettings preset = (EQSettings)app.EqualizerPresets[0];
 			Assert.Equal(90d, preset.bands[9]);
-			Bitmap curve = (Bitmap)Get<PictureBox>(form, "previewPictureBox").Image;
+			Bitmap curve = (Bitmap)Field<PictureBox>(form, "previewPictureBox").Image;
 			// The curve starts mid first column at the bottom margin, off the grid.
-			Assert.NotEqual(Get<ListView>(form, "presetListView").BackColor.ToArgb(), curve.GetPixel(curve.Width / 20, curve.Height - 4).ToArgb());
+			Assert.NotEqual(Field<ListView>(form, "presetListView").BackColor.ToArgb(), curve.GetPixel(curve.Width / 20, curve.Height - 4).ToArgb());
 			using (Answer(asked, dialog => Name(dialog, "Jazz")))
 			{
-				Click(form, "renameButton");
+				Click(Field<Control>(form, "renameButton"));
 			}
 			Assert.Equal("Jazz", preset.Title);
 			bars[9].SetValue(0);
-			Click(form, "applyButton");
+			Click(Field<Control>(form, "applyButton"));
 			Assert.Equal(90d, app.EqBar9.GetValue());
 			Assert.Equal("Jazz", app.GetActiveEqualizer());
 			AppContext.GetInstance().LoadSkin(app, app.Playlist);
-			Assert.NotSame(curve, Get<PictureBox>(form, "previewPictureBox").Image);
+			Assert.NotSame(curve, Field<PictureBox>(form, "previewPictureBox").Image);
 			using (Answer(asked, box => box.DialogResult = DialogResult.Yes))
 			{
-				Click(form, "removeButton");
+				Click(Field<Control>(form, "removeButton"));
 			}
 			Assert.Empty(app.EqualizerPresets);
 			Assert.Equal(3, asked[0]);
@@ -121,7 +111,7 @@ public class EqualizerTests
 			bool named = false;
 			using (Answer(new int[1], box => { named = box is ItemNameDialog; box.Close(); }))
 			{
-				Click(form, "addButton");
+				Click(Field<Control>(form, "addButton"));
 			}
 			Assert.False(named);
 			Assert.Single(app.EqualizerPresets);
@@ -137,11 +127,11 @@ public class EqualizerTests
 			app.ApplyEqualizer("pop");
 			using (EqPresetForm form = Open(app, "Rock"))
 			{
-				Control apply = Get<Control>(form, "applyButton");
+				Control apply = Field<Control>(form, "applyButton");
 				Assert.False(apply.Enabled);
 				Select(form, "Rock");
 				Assert.True(apply.Enabled);
-				Click(form, "applyButton");
+				Click(Field<Control>(form, "applyButton"));
 				Assert.False(apply.Enabled);
 			}
 		}
@@ -156,7 +146,7 @@ public class EqualizerTests
 			Select(form, "POP");
 			using (Answer(new int[1], dialog => Name(dialog, "Rock")))
 			{
-				Click(form, "renameButton");
+				Click(Field<Control>(form, "renameButton"));
 			}
 			Assert.Equal("Rock", ((EQSettings)app.EqualizerPresets[0]).Title);
 			Assert.Equal("POP", ((EQSettings)app.EqualizerPresets[1]).Title);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 // Jobs 4 to 7: the playlist window of a started main window.
 public class PlaylistTests : IDisposable
@@ -20,16 +21,6 @@ public class PlaylistTests : IDisposable
 	{
 		app.Dispose();
 		Directory.Delete(dir, true);
-	}
-
-	private static T Field<T>(object form, string name)
-	{
-		return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-	}
-
-	private static void Invoke(object target, string method, params object[] args)
-	{
-		target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
 	}
 
 	private ListViewItem Row(string title, string length, string path, string shuffle)
@@ -64,7 +55,7 @@ public class PlaylistTests : IDisposable
 		Row("C", "00:01", "c", "1");
 		Row("a", "00:01", "a", "2");
 		app.m_playingitemindex = 1;
-		Invoke(Field<ToolStripMenuItem>(app.Playlist, "SortByTitleMenuItem"), "OnClick", EventArgs.Empty);
+		Call(Field<ToolStripMenuItem>(app.Playlist, "SortByTitleMenuItem"), "OnClick", EventArgs.Empty);
 		Assert.Equal(new[] { "a", "b", "C" }, Column(0));
 		Assert.Equal(2, app.m_playingitemindex);
 	}
@@ -79,7 +70,7 @@ public class PlaylistTests : IDisposable
 		Row("z", "00:01", "z", "2");
 		app.m_playingitemindex = 3;
 		app.m_selecteditemindex = 2;
-		Invoke(Field<ToolStripMenuItem>(app.Playlist, "RemoveMenuItem"), "OnClick", EventArgs.Empty);
+		Call(Field<ToolStripMenuItem>(app.Playlist, "RemoveMenuItem"), "OnClick", EventArgs.Empty);
 		Assert.Equal(new[] { "0", "2", "1" }, Column(3));
 		Assert.Equal(2, app.m_playingitemindex);
 		Assert.Equal(1, app.m_selecteditemindex);
@@ -121,15 +112,15 @@ public class PlaylistTests : IDisposable
 		app.Location = new System.Drawing.Point(500, 100);
 		app.Playlist.Bounds = new System.Drawing.Rectangle(100, 100, 400, 300);
 		PictureBox right = Field<PictureBox>(app.Playlist, "frmPLResizeRightPic");
-		Invoke(right, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-		Invoke(right, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -200, 0, 0));
+		Call(right, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+		Call(right, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -200, 0, 0));
 		Assert.Equal(335, app.Playlist.Width);
 		// The right edge lands 5 px short of the main window's left edge and snaps to it.
-		Invoke(right, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 60, 0, 0));
+		Call(right, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 60, 0, 0));
 		Assert.Equal(400, app.Playlist.Width);
 		PictureBox bottom = Field<PictureBox>(app.Playlist, "frmPLResizeBotPic");
-		Invoke(bottom, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-		Invoke(bottom, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 0, -150, 0));
+		Call(bottom, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+		Call(bottom, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 0, -150, 0));
 		Assert.Equal(200, app.Playlist.Height);
 	}
 }

@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 // Jobs 9, 10 and 13: the preset selector on a made preset root, its panels in the main window, and packages.
 public class PresetTests : IDisposable
@@ -46,19 +46,6 @@ public class PresetTests : IDisposable
 	private static string Preset(string name)
 	{
 		return AppPaths.DataRoot + "G" + Sep + "F" + Sep + name + ".prs";
-	}
-
-	private static T Field<T>(object form, string name)
-	{
-		return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-	}
-
-	/// <summary>
-	/// A user's click on the control.
-	/// </summary>
-	private static void Click(Control control)
-	{
-		typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 	}
 
 	/// <summary>

@@ -1,31 +1,11 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using AlteTor;
 using Xunit;
+using static Ui;
 
 public class ScheduleTests
 {
-    /// <summary>
-    /// Runs act once on the visible form of the given type, from the modal loop that shows it.
-    /// </summary>
-    private static void WhenOpen(string type, Action<Form> act)
-    {
-        EventHandler idle = null;
-        idle = delegate {
-            foreach (Form form in Application.OpenForms)
-            {
-                if (form.GetType().Name == type && form.Visible)
-                {
-                    Application.Idle -= idle;
-                    act(form);
-                    return;
-                }
-            }
-        };
-        Application.Idle += idle;
-    }
-
     /// <summary>
     /// The scheduler's add button, with the edit form filled by fill and confirmed.
     /// </summary>
@@ -33,8 +13,8 @@ public class ScheduleTests
     {
         using (ScheduleForm list = new ScheduleForm() { Options = main })
         {
-            WhenOpen("ScheduleEditForm", f => { fill((ScheduleEditForm)f); f.DialogResult = DialogResult.OK; });
-            typeof(ScheduleForm).GetMethod("BtAdd_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, null });
+            When("ScheduleEditForm", f => { fill((ScheduleEditForm)f); f.DialogResult = DialogResult.OK; });
+            Call(list, "BtAdd_Click", null, null);
             return (SchRecord)list.scheduleList.Items[0].Tag;
         }
     }
@@ -46,7 +26,7 @@ public class ScheduleTests
         using (AppPaths main = new AppPaths())
         {
             DateTime due = DateTime.Today.AddHours(DateTime.Now.Hour + 1);
-            WhenOpen("ScheduleForm", f => {
+            When("ScheduleForm", f => {
                 ScheduleForm list = (ScheduleForm)f;
                 list.scheduleList.Items.Add(list.CreateItem(new SchRecord() { Active = true, Freq = 2, ScheduledTime = due, Message = "wake", SysAction = 1 }));
                 list.scheduleList.Items.Add(list.CreateItem(new SchRecord() { Freq = 2, ScheduledTime = due, SysAction = 3 }));
@@ -98,10 +78,10 @@ public class ScheduleTests
         {
             list.scheduleList.Items.Add(list.CreateItem(new SchRecord() { Active = true, SysAction = -1 }));
             list.Show();
-            WhenOpen("MessageBoxForm", f => f.DialogResult = DialogResult.Cancel);
+            When("MessageBoxForm", f => f.DialogResult = DialogResult.Cancel);
             list.Close();
             Assert.True(list.Visible);
-            WhenOpen("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
+            When("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
             list.Close();
             Assert.Equal(DialogResult.OK, list.DialogResult);
         }

@@ -1,24 +1,16 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Xunit;
+using static Ui;
 
 public class StartTests
 {
 	private static string SkinFile(string folder)
 	{
 		return AppPaths.SkinsPath + folder + StringDecoder.Decode(1657587632);
-	}
-
-	/// <summary>
-	/// A user's click on the button.
-	/// </summary>
-	private static void Click(Control control)
-	{
-		typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 	}
 
 	[Fact]
