@@ -319,13 +319,23 @@ public partial class AppPaths : BorderlessForm
 	}
 
 	/// <summary>
-	/// Title of the last applied equalizer preset, or empty while none has been applied or it has
-	/// been removed since. A rename of the applied preset keeps it applied under its new title.
+	/// Title of the last applied equalizer preset, or empty while none has been applied, it has
+	/// been removed since, or a band slider no longer holds its value. A rename of the applied
+	/// preset keeps it applied under its new title.
 	/// </summary>
 	internal string GetActiveEqualizer()
 	{
 		if (this.activeEqualizer != null && this.EqualizerPresets.Contains(this.activeEqualizer))
 		{
+			ParameterSlider[] bands = { this.EqBar0, this.EqBar1, this.EqBar2, this.EqBar3, this.EqBar4, this.EqBar5, this.EqBar6, this.EqBar7, this.EqBar8, this.EqBar9 };
+			for (int i = 0; i < 10; i++)
+			{
+				// The sliders keep floats, so both sides are compared as floats.
+				if ((float)bands[i].GetValue() != (float)this.activeEqualizer.bands[i])
+				{
+					return string.Empty;
+				}
+			}
 			return this.activeEqualizer.Title;
 		}
 		return string.Empty;

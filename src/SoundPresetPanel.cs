@@ -65,6 +65,9 @@ public sealed class SoundPresetPanel : UserControl
 		this.PanBar.SetValue(50d);
 		this.PanBar.SetBounds(142, 37, 80, 12);
 		this.PlayButton.SetCheckable(true);
+		this.PlayButton.ForeColor = Color.FromArgb(27, 92, 137);
+		this.PlayButton.Caption = "Play";
+		this.PlayButton.SetTextColor(Color.White);
 		this.PlayButton.SetSkinName(StringDecoder.Decode(1657581560));
 		this.PlayButton.SetBounds(226, 13, 24, 24);
 		this.Controls.Add(this.VolumeBar);

@@ -102,7 +102,7 @@ public class EqualizerTests
 	}
 
 	[Fact]
-	public void AddIsRefusedWhileAnEqualizerIsActive()
+	public void AddIsRefusedWhileAnEqualizerIsActiveAndTakenAfterABandIsMoved()
 	{
 		using (AppPaths app = new AppPaths())
 		using (EqPresetForm form = Open(app, "Rock"))
@@ -115,6 +115,13 @@ public class EqualizerTests
 			}
 			Assert.False(named);
 			Assert.Single(app.EqualizerPresets);
+			app.EqBar3.SetValue(40d);
+			Assert.Equal(string.Empty, app.GetActiveEqualizer());
+			using (Answer(new int[1], dialog => Name(dialog, "Mine")))
+			{
+				Click(Field<Control>(form, "addButton"));
+			}
+			Assert.Equal(40d, ((EQSettings)app.EqualizerPresets[1]).bands[3]);
 		}
 	}
 
