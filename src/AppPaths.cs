@@ -327,7 +327,7 @@ public partial class AppPaths : BorderlessForm
 	{
 		if (this.activeEqualizer != null && this.EqualizerPresets.Contains(this.activeEqualizer))
 		{
-			ParameterSlider[] bands = { this.EqBar0, this.EqBar1, this.EqBar2, this.EqBar3, this.EqBar4, this.EqBar5, this.EqBar6, this.EqBar7, this.EqBar8, this.EqBar9 };
+			ParameterSlider[] bands = this.GetEqBars();
 			for (int i = 0; i < 10; i++)
 			{
 				// The sliders keep floats, so both sides are compared as floats.
@@ -341,6 +341,11 @@ public partial class AppPaths : BorderlessForm
 		return string.Empty;
 	}
 
+	private ParameterSlider[] GetEqBars()
+	{
+		return new ParameterSlider[] { this.EqBar0, this.EqBar1, this.EqBar2, this.EqBar3, this.EqBar4, this.EqBar5, this.EqBar6, this.EqBar7, this.EqBar8, this.EqBar9 };
+	}
+
 	/// <summary>
 	/// Sets the band sliders from the first preset of that title, ignoring case, and makes it the
 	/// applied one.
@@ -351,7 +356,7 @@ public partial class AppPaths : BorderlessForm
 		{
 			if (string.Compare(preset.Title, title, true, AppContext.GetInstance().NumberCulture) == 0)
 			{
-				ParameterSlider[] bands = { this.EqBar0, this.EqBar1, this.EqBar2, this.EqBar3, this.EqBar4, this.EqBar5, this.EqBar6, this.EqBar7, this.EqBar8, this.EqBar9 };
+				ParameterSlider[] bands = this.GetEqBars();
 				for (int i = 0; i < 10; i++)
 				{
 					bands[i].SetValue(preset.bands[i]);
