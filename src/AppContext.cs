@@ -359,12 +359,24 @@ internal sealed class AppContext
 
 	/// <summary>
 	/// Values are copied into struct fields, so later changes to the control do not alter the
-	/// result.
+	/// result. Labels anchored right or bottom store their distance from the parent's right or
+	/// bottom edge, as buttons do, because ApplySettings reads them that way.
 	/// </summary>
 	private static AlteTor.LblSettings ReadSettings(System.Windows.Forms.Control control)
 	{
 		AlteTor.LblSettings result = default(AlteTor.LblSettings);
 		result.Location = control.Location;
+		if (control is System.Windows.Forms.Label)
+		{
+			if ((control.Anchor & System.Windows.Forms.AnchorStyles.Right) != 0)
+			{
+				result.Location.X = control.Parent.Width - control.Location.X;
+			}
+			if ((control.Anchor & System.Windows.Forms.AnchorStyles.Bottom) != 0)
+			{
+				result.Location.Y = control.Parent.Height - control.Location.Y;
+			}
+		}
 		result.Size = control.Size;
 		result.FontName = control.Font.Name;
 		result.FontSize = control.Font.Size;

@@ -33,6 +33,12 @@ public class StartTests
 		using (AppPaths app = new AppPaths())
 		{
 			Assert.Equal(new Point(7, 9), app.VolumeBar.Location);
+			// A label anchored right and bottom is written and read back at the same place.
+			app.TotalTimeLabel.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
+			Point place = app.TotalTimeLabel.Location;
+			AppContext.GetInstance().SaveDefaultSkin(app, app.Playlist);
+			AppContext.GetInstance().LoadSkin(app, app.Playlist);
+			Assert.Equal(place, app.TotalTimeLabel.Location);
 		}
 		File.Delete(file);
 	}
