@@ -159,7 +159,10 @@ internal sealed class AppContext
 			{
 				scale = scaleY;
 			}
-			System.Drawing.Graphics.FromImage(result).DrawImage(source, new System.Drawing.Rectangle(0, 0, width, height), 0f, 0f, (float)(width * scale), (float)(height * scale), System.Drawing.GraphicsUnit.Pixel);
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(result))
+			{
+				graphics.DrawImage(source, new System.Drawing.Rectangle(0, 0, width, height), 0f, 0f, (float)(width * scale), (float)(height * scale), System.Drawing.GraphicsUnit.Pixel);
+			}
 			source.Dispose();
 			source = null;
 		}
@@ -235,7 +238,10 @@ internal sealed class AppContext
 			}
 			System.Drawing.Bitmap original = new System.Drawing.Bitmap(path);
 			System.Drawing.Bitmap copy = new System.Drawing.Bitmap(original.Width, original.Height);
-			System.Drawing.Graphics.FromImage(copy).DrawImageUnscaled(original, 0, 0);
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(copy))
+			{
+				graphics.DrawImageUnscaled(original, 0, 0);
+			}
 			original.Dispose();
 			original = null;
 			return copy;
@@ -281,16 +287,18 @@ internal sealed class AppContext
 		// stay inside the form's width and height.
 		if (radius > 0)
 		{
-			System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
-			path.AddArc(0, 0, radius, radius, 180f, 90f);
-			path.AddLine(radius, 0, form.Width - radius, 0);
-			path.AddArc(form.Width - radius - 1, 0, radius, radius, 270f, 90f);
-			path.AddLine(form.Width, radius, form.Width, form.Height - radius);
-			path.AddArc(form.Width - radius - 1, form.Height - radius - 1, radius, radius, 0f, 90f);
-			path.AddLine(form.Width - radius, form.Height, radius, form.Height);
-			path.AddArc(0, form.Height - radius - 1, radius, radius, 90f, 90f);
-			path.AddLine(0, form.Height - radius, 0, radius);
-			region = new System.Drawing.Region(path);
+			using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				path.AddArc(0, 0, radius, radius, 180f, 90f);
+				path.AddLine(radius, 0, form.Width - radius, 0);
+				path.AddArc(form.Width - radius - 1, 0, radius, radius, 270f, 90f);
+				path.AddLine(form.Width, radius, form.Width, form.Height - radius);
+				path.AddArc(form.Width - radius - 1, form.Height - radius - 1, radius, radius, 0f, 90f);
+				path.AddLine(form.Width - radius, form.Height, radius, form.Height);
+				path.AddArc(0, form.Height - radius - 1, radius, radius, 90f, 90f);
+				path.AddLine(0, form.Height - radius, 0, radius);
+				region = new System.Drawing.Region(path);
+			}
 			// The form gets a clone, so disposing the local region below does not affect it.
 			form.Region = region.Clone();
 		}
@@ -592,9 +600,10 @@ internal sealed class AppContext
 		try
 		{
 			System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(CurrentSkin.GetType());
-			System.IO.StreamWriter writer = new System.IO.StreamWriter(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657587632));
-			serializer.Serialize(writer, CurrentSkin);
-			writer.Close();
+			using (System.IO.StreamWriter writer = new System.IO.StreamWriter(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657587632)))
+			{
+				serializer.Serialize(writer, CurrentSkin);
+			}
 		}
 		catch (System.Exception ex)
 		{
@@ -905,11 +914,12 @@ internal sealed class AppContext
 		// which is the same name SaveDefaultSkin writes.
 		string text = ((!System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657564341) + GetUiCultureName() + StringDecoder.Decode(1657564328))) ? (AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657587632)) : (AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657564341) + GetUiCultureName() + StringDecoder.Decode(1657564328)));
 		System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(CurrentSkin.GetType());
-		System.IO.FileStream fileStream = new System.IO.FileStream(text, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-		// CurrentSkin is replaced only when deserialization succeeds. If it throws, the previous
-		// skin stays.
-		CurrentSkin = (AlteTor.Skin1)xmlSerializer.Deserialize(fileStream);
-		fileStream.Close();
+		using (System.IO.FileStream fileStream = new System.IO.FileStream(text, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+		{
+			// CurrentSkin is replaced only when deserialization succeeds. If it throws, the previous
+			// skin stays.
+			CurrentSkin = (AlteTor.Skin1)xmlSerializer.Deserialize(fileStream);
+		}
 	}
 
 	/// <summary>
@@ -941,24 +951,29 @@ internal sealed class AppContext
 		{
 			// Flow panels are filled with their solid back colour instead of an image.
 			image = new System.Drawing.Bitmap(control.Width, control.Height);
-			System.Drawing.Graphics.FromImage(image).Clear((control.Parent as System.Windows.Forms.FlowLayoutPanel).BackColor);
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(image))
+			{
+				graphics.Clear((control.Parent as System.Windows.Forms.FlowLayoutPanel).BackColor);
+			}
 			return image;
 		}
 		if (image != null)
 		{
 			image2 = new System.Drawing.Bitmap(control.Width, control.Height);
-			System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(image2);
-			if (image != CurrentCover)
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(image2))
 			{
-				// Copies the source rectangle at the control's bounds, that is, at its position
-				// inside the parent.
-				graphics.DrawImage(image, 0, 0, control.Bounds, System.Drawing.GraphicsUnit.Pixel);
-			}
-			else
-			{
-				// The cover is drawn from its top-left at its own size, not cut at the control's
-				// position.
-				graphics.DrawImageUnscaled(image, 0, 0);
+				if (image != CurrentCover)
+				{
+					// Copies the source rectangle at the control's bounds, that is, at its position
+					// inside the parent.
+					graphics.DrawImage(image, 0, 0, control.Bounds, System.Drawing.GraphicsUnit.Pixel);
+				}
+				else
+				{
+					// The cover is drawn from its top-left at its own size, not cut at the control's
+					// position.
+					graphics.DrawImageUnscaled(image, 0, 0);
+				}
 			}
 		}
 		return image2;
