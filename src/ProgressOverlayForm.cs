@@ -47,15 +47,16 @@ public sealed class ProgressOverlayForm : BorderlessForm {
     /// </summary>
     internal void RedrawBar() {
         if (this.volc != null) {
-            Graphics graphics = Graphics.FromImage(this.vol1);
-            // The full empty bar is drawn first, then the filled image is clipped to the value's
-            // share of its width; with a 200 px wide fill image and value 25 of 0..100, 50 px are
-            // shown.
-            if (this.vol48 != null) {
-                graphics.DrawImageUnscaled(this.vol48, 0, 0, this.vol48.Width, this.vol48.Height);
-            }
-            if (this.vol10 != null) {
-                graphics.DrawImageUnscaledAndClipped(this.vol10, new Rectangle(0, 0, (int)Math.Round((float)this.vol10.Width * (float)(this.volValue - this.minvolume) / (float)(this.maxvolume - this.minvolume)), this.vol10.Height));
+            using (Graphics graphics = Graphics.FromImage(this.vol1)) {
+                // The full empty bar is drawn first, then the filled image is clipped to the value's
+                // share of its width; with a 200 px wide fill image and value 25 of 0..100, 50 px are
+                // shown.
+                if (this.vol48 != null) {
+                    graphics.DrawImageUnscaled(this.vol48, 0, 0, this.vol48.Width, this.vol48.Height);
+                }
+                if (this.vol10 != null) {
+                    graphics.DrawImageUnscaledAndClipped(this.vol10, new Rectangle(0, 0, (int)Math.Round((float)this.vol10.Width * (float)(this.volValue - this.minvolume) / (float)(this.maxvolume - this.minvolume)), this.vol10.Height));
+                }
             }
             // The composed bar is copied from the off-screen vol1 to the window at a fixed offset
             // of 20, 48.
@@ -92,6 +93,15 @@ public sealed class ProgressOverlayForm : BorderlessForm {
     protected override void Dispose(bool disposing) {
         if (disposing && this.components != null) {
             this.components.Dispose();
+        }
+        // The window graphics, the buffer and the two skin images belong to this form alone.
+        if (disposing && this.volc != null) {
+            this.volc.Dispose();
+            this.vol1.Dispose();
+            this.vol48.Dispose();
+        }
+        if (disposing && this.vol10 != null) {
+            this.vol10.Dispose();
         }
         base.Dispose(disposing);
     }
