@@ -40,6 +40,10 @@ public class BorderlessForm : System.Windows.Forms.Form
 			{
 				components.Dispose();
 			}
+			if(Background != null)
+			{
+				Background.Dispose();
+			}
 		}
 		base.Dispose( disposing );
 	}
@@ -175,16 +179,19 @@ public class BorderlessForm : System.Windows.Forms.Form
 		if(!string.IsNullOrEmpty(Text))
 		{
 			AlteTor.PanelSettings uiSettings = AppContext.GetInstance().FormHeaderStyle;
-			Font textFont = new Font(uiSettings.FontName, uiSettings.FontSize, uiSettings.FontStyle);
-			e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
-			// The caption box is inset by the padding on each side and ends before the close
-			// button, so long titles end with an ellipsis instead of running under the button.
-			Rectangle rc = new Rectangle(ClientRectangle.X + AppContext.GetInstance().HeaderPadding, ClientRectangle.Y + AppContext.GetInstance().HeaderPadding, CloseButton.Left - 2 * AppContext.GetInstance().HeaderPadding, this.ClientRectangle.Height - 2 * AppContext.GetInstance().HeaderPadding );
-			StringFormat sfmt = new StringFormat();
-			sfmt.Trimming = StringTrimming.EllipsisCharacter;
-			sfmt.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
-			sfmt.FormatFlags = StringFormatFlags.NoWrap;
-			e.Graphics.DrawString(Text, textFont, new SolidBrush(m_clrCaptionText), rc, sfmt);
+			using(Font textFont = new Font(uiSettings.FontName, uiSettings.FontSize, uiSettings.FontStyle))
+			using(StringFormat sfmt = new StringFormat())
+			using(SolidBrush brush = new SolidBrush(m_clrCaptionText))
+			{
+				e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
+				// The caption box is inset by the padding on each side and ends before the close
+				// button, so long titles end with an ellipsis instead of running under the button.
+				Rectangle rc = new Rectangle(ClientRectangle.X + AppContext.GetInstance().HeaderPadding, ClientRectangle.Y + AppContext.GetInstance().HeaderPadding, CloseButton.Left - 2 * AppContext.GetInstance().HeaderPadding, this.ClientRectangle.Height - 2 * AppContext.GetInstance().HeaderPadding );
+				sfmt.Trimming = StringTrimming.EllipsisCharacter;
+				sfmt.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
+				sfmt.FormatFlags = StringFormatFlags.NoWrap;
+				e.Graphics.DrawString(Text, textFont, brush, rc, sfmt);
+			}
 		}
 	}
 
@@ -195,26 +202,28 @@ public class BorderlessForm : System.Windows.Forms.Form
 	/// </summary>
 	private void DrawLayout()
 	{
-		Image img = new Bitmap(Width, Height);
-		Graphics g = Graphics.FromImage(img);
 		Image imgBackGnd = AppContext.GetInstance().PopupBackground;
 		// With no caption image the old Background stays as it is.
 		if(imgBackGnd == null) 
 			return;
+		Image img = new Bitmap(Width, Height);
 		int iW = (int)System.Math.Round(imgBackGnd.Width/2.0f);
 		int iH = (int)System.Math.Round(imgBackGnd.Height/2.0f);
 
-		g.DrawImage(imgBackGnd, 0, 0, new Rectangle(0, 0, iW, iH), GraphicsUnit.Pixel);
-		g.DrawImage(imgBackGnd, Width-iW+1, 0, new Rectangle(iW, 0, iW, iH), GraphicsUnit.Pixel);
-		g.DrawImage(imgBackGnd, 0, Height-iH+1, new Rectangle(0, iH, iW, iH), GraphicsUnit.Pixel);
-		// The bottom-right corner uses the remaining width and height, so an odd-sized image such
-		// as 41 wide still shows its last column there (41 - 21 = 20).
-		g.DrawImage(imgBackGnd, Width-iW+1, Height-iH+1, new Rectangle(iW, iH, imgBackGnd.Width-iW, imgBackGnd.Height-iH), GraphicsUnit.Pixel);
-		g.DrawImage(imgBackGnd,new Rectangle(iW,0,Width-iW*2+1,iH),new Rectangle( iW,0,1,iH),GraphicsUnit.Pixel);
-		g.DrawImage(imgBackGnd,new Rectangle(0,iH,iW,Height-iH*2+1),new Rectangle(0,iH,iW,1),GraphicsUnit.Pixel);
-		g.DrawImage(imgBackGnd,new Rectangle(Width-iW+1,iH,iW,Height-iH*2+1),new Rectangle(iW,iH,iW,1),GraphicsUnit.Pixel);
-		g.DrawImage(imgBackGnd,new Rectangle(iW,Height-iH+1,Width-iW*2+1,iH),new Rectangle(iW,iH,1,iH),GraphicsUnit.Pixel);
-		g.DrawImage(imgBackGnd, new Rectangle(iW,iH, Width-iW*2+1,Height-iH*2+1), new Rectangle(iW,iH,1,1), GraphicsUnit.Pixel);
+		using(Graphics g = Graphics.FromImage(img))
+		{
+			g.DrawImage(imgBackGnd, 0, 0, new Rectangle(0, 0, iW, iH), GraphicsUnit.Pixel);
+			g.DrawImage(imgBackGnd, Width-iW+1, 0, new Rectangle(iW, 0, iW, iH), GraphicsUnit.Pixel);
+			g.DrawImage(imgBackGnd, 0, Height-iH+1, new Rectangle(0, iH, iW, iH), GraphicsUnit.Pixel);
+			// The bottom-right corner uses the remaining width and height, so an odd-sized image such
+			// as 41 wide still shows its last column there (41 - 21 = 20).
+			g.DrawImage(imgBackGnd, Width-iW+1, Height-iH+1, new Rectangle(iW, iH, imgBackGnd.Width-iW, imgBackGnd.Height-iH), GraphicsUnit.Pixel);
+			g.DrawImage(imgBackGnd,new Rectangle(iW,0,Width-iW*2+1,iH),new Rectangle( iW,0,1,iH),GraphicsUnit.Pixel);
+			g.DrawImage(imgBackGnd,new Rectangle(0,iH,iW,Height-iH*2+1),new Rectangle(0,iH,iW,1),GraphicsUnit.Pixel);
+			g.DrawImage(imgBackGnd,new Rectangle(Width-iW+1,iH,iW,Height-iH*2+1),new Rectangle(iW,iH,iW,1),GraphicsUnit.Pixel);
+			g.DrawImage(imgBackGnd,new Rectangle(iW,Height-iH+1,Width-iW*2+1,iH),new Rectangle(iW,iH,1,iH),GraphicsUnit.Pixel);
+			g.DrawImage(imgBackGnd, new Rectangle(iW,iH, Width-iW*2+1,Height-iH*2+1), new Rectangle(iW,iH,1,1), GraphicsUnit.Pixel);
+		}
 
 		// The old bitmap is disposed only after the new one is complete, so OnPaint never gets a
 		// disposed image.

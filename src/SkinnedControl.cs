@@ -89,6 +89,7 @@ public class SkinnedControl : System.Windows.Forms.Control
             graphics.DrawString(StringDecoder.Decode(1657587295) + this.Name + StringDecoder.Decode(1657587287), font, brush, textBounds, System.Drawing.StringFormat.GenericDefault);
             pen.Dispose();
             brush.Dispose();
+            font.Dispose();
             return;
         }
         // If RenderBackground returns null, nothing is drawn and rendering is tried again on every
