@@ -44,6 +44,7 @@ public sealed class CaptionPanel : Panel
     public void SetTextAlignment(TextAlignFormat value)
     {
         this.headerAlignment = value;
+        this.RefreshImage();
         this.Refresh();
     }
 
@@ -55,6 +56,7 @@ public sealed class CaptionPanel : Panel
     public void SetPadding(Int32 value)
     {
         this.borderX = value;
+        this.RefreshImage();
         this.Refresh();
     }
 
@@ -79,12 +81,16 @@ public sealed class CaptionPanel : Panel
     {
         set {
             this.headerValue = value;
+            this.RefreshImage();
             this.Refresh();
         }
     }
 
     public void RefreshImage()
     {
+        // A panel squeezed to no width or height has no bitmap to compose.
+        if (this.Width == 0 || this.Height == 0) return;
+
         // For "img1" the shared background image is copied unscaled into a bitmap of the panel's
         // size, and the "img1" file is drawn over it, but only outside the designer.
         if (this.bgName == "img1" && AppContext.GetInstance().MainBackground != null) {
@@ -94,15 +100,20 @@ public sealed class CaptionPanel : Panel
             }
 
             this.renderedImage = new Bitmap(this.Width, this.Height);
-            Graphics.FromImage(this.renderedImage).DrawImageUnscaled(AppContext.GetInstance().MainBackground, 0, 0);
+            using (Graphics graphics = Graphics.FromImage(this.renderedImage)) {
+                graphics.DrawImageUnscaled(AppContext.GetInstance().MainBackground, 0, 0);
 
-            Image image = null;
-            if (!this.DesignMode) graph.LoadSkinImage(ref image, this.bgName);
+                Image image = null;
+                if (!this.DesignMode) graph.LoadSkinImage(ref image, this.bgName);
 
-            if (image != null) {
-                Graphics.FromImage(this.renderedImage).DrawImageUnscaled(image, 0, 0);
-                image.Dispose();
-                image = null;
+                if (image != null) {
+                    graphics.DrawImageUnscaled(image, 0, 0);
+                    image.Dispose();
+                    image = null;
+                }
+
+                // The header is drawn into the composed bitmap, so OnPaint only has to blit it.
+                drawHeader(graphics);
             }
         }
         else {
@@ -112,29 +123,29 @@ public sealed class CaptionPanel : Panel
             if (!this.DesignMode) graph.LoadSkinImage(ref this.renderedImage, this.bgName);
 
             Image image2 = new Bitmap(this.Width, this.Height);
-            Graphics graphics = Graphics.FromImage(image2);
+            using (Graphics graphics = Graphics.FromImage(image2)) {
+                // "img1" and "size" skins are drawn at their natural size, not stretched.
+                if ((this.bgName == "img1" || this.bgName == "size") && this.renderedImage != null) {
+                    graphics.DrawImageUnscaled(this.renderedImage, 0, 0);
+                }
+                else if (this.renderedImage != null) {
+                    Int32 Wi1 = (int)Math.Round(this.renderedImage.Width / 2f);
+                    Int32 Hi1 = (int)Math.Round(this.renderedImage.Height / 2f);
 
-            // "img1" and "size" skins are drawn at their natural size, not stretched.
-            if ((this.bgName == "img1" || this.bgName == "size") && this.renderedImage != null) {
-                graphics.DrawImageUnscaled(this.renderedImage, 0, 0);
+                    graphics.DrawImage(this.renderedImage, 0, 0, new Rectangle(0, 0, Wi1, Hi1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, this.Width - Wi1, 0, new Rectangle(Wi1, 0, Wi1, Hi1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, 0, this.Height - Hi1, new Rectangle(0, Hi1, Wi1, Hi1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, this.Width - Wi1, this.Height - Hi1, new Rectangle(Wi1, Hi1, this.renderedImage.Width - Wi1, this.renderedImage.Height - Hi1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, 0, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, 0, 1, Hi1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(0, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(0, Hi1, Wi1, 1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(this.Width - Wi1, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, Wi1, 1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, this.Height - Hi1, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, Hi1, 1, Hi1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, Hi1, this.Width - (Wi1 * 2), this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, 1, 1), GraphicsUnit.Pixel);
+                }
+
+                // The header is drawn into the composed bitmap, so OnPaint only has to blit it.
+                drawHeader(graphics);
             }
-            else if (this.renderedImage != null) {
-                Int32 Wi1 = (int)Math.Round(this.renderedImage.Width / 2f);
-                Int32 Hi1 = (int)Math.Round(this.renderedImage.Height / 2f);
-
-                graphics.DrawImage(this.renderedImage, 0, 0, new Rectangle(0, 0, Wi1, Hi1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, this.Width - Wi1, 0, new Rectangle(Wi1, 0, Wi1, Hi1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, 0, this.Height - Hi1, new Rectangle(0, Hi1, Wi1, Hi1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, this.Width - Wi1, this.Height - Hi1, new Rectangle(Wi1, Hi1, this.renderedImage.Width - Wi1, this.renderedImage.Height - Hi1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, 0, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, 0, 1, Hi1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, new Rectangle(0, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(0, Hi1, Wi1, 1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, new Rectangle(this.Width - Wi1, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, Wi1, 1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, this.Height - Hi1, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, Hi1, 1, Hi1), GraphicsUnit.Pixel);
-                graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, Hi1, this.Width - (Wi1 * 2), this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, 1, 1), GraphicsUnit.Pixel);
-            }
-
-            // The header is drawn into the composed bitmap, so OnPaint only has to blit it.
-            drawHeader(graphics);
 
             // When a skin loaded, it is swapped for the composed bitmap. When none loaded, the
             // blank bitmap is dropped so that renderedImage stays null and OnPaint draws its
@@ -167,22 +178,25 @@ public sealed class CaptionPanel : Panel
         {
             PanelSettings settings = AppContext.GetInstance().PanelHeaderStyle;
             
-            Font font = new Font(settings.FontName, settings.FontSize, settings.FontStyle);
-            gr.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            using (Font font = new Font(settings.FontName, settings.FontSize, settings.FontStyle)) {
+                gr.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
-            Rectangle aRect = new Rectangle(
-                this.ClientRectangle.X + borderX, 
-                this.ClientRectangle.Y + borderX, 
-                this.ClientRectangle.Width - (2 * borderX), 
-                this.ClientRectangle.Height - (2 * borderX));
+                Rectangle aRect = new Rectangle(
+                    this.ClientRectangle.X + borderX, 
+                    this.ClientRectangle.Y + borderX, 
+                    this.ClientRectangle.Width - (2 * borderX), 
+                    this.ClientRectangle.Height - (2 * borderX));
 
-            // For the "size" skin the caption is raised by 2 px.
-            if (this.bgName == "size") {
-                aRect.Y = aRect.Y - 2;
+                // For the "size" skin the caption is raised by 2 px.
+                if (this.bgName == "size") {
+                    aRect.Y = aRect.Y - 2;
+                }
+
+                StringFormat stringFormat = AppContext.CreateStringFormat(this.headerAlignment);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(settings.ForeColor)))) {
+                    gr.DrawString(this.headerValue, font, brush, aRect, stringFormat);
+                }
             }
-
-            StringFormat stringFormat = AppContext.CreateStringFormat(this.headerAlignment);
-            gr.DrawString(this.headerValue, font, new SolidBrush(Color.FromArgb(255, Color.FromArgb(settings.ForeColor))), aRect, stringFormat);
         }
     }
 
@@ -218,8 +232,9 @@ public sealed class CaptionPanel : Panel
             g.Clear(Color.Gray);
             Rectangle rect = new Rectangle(this.ClientRectangle.X + 2, this.ClientRectangle.Y + 2, this.ClientRectangle.Width - 4, this.ClientRectangle.Height - 4);
             SolidBrush solidBrush = new SolidBrush(Color.White);
-            Font font = new Font("Arial", 10f);
-            g.DrawString("UnitPanelEx wit name = " + this.Name, font, solidBrush, rect, StringFormat.GenericDefault);
+            using (Font font = new Font("Arial", 10f)) {
+                g.DrawString("UnitPanelEx wit name = " + this.Name, font, solidBrush, rect, StringFormat.GenericDefault);
+            }
             solidBrush.Dispose();
         }
         else
@@ -254,8 +269,9 @@ public sealed class CaptionPanel : Panel
                 Rectangle rect = new Rectangle(this.ClientRectangle.X + 2, this.ClientRectangle.Y + 2, this.ClientRectangle.Width - 4, this.ClientRectangle.Height - 4);
                 hatchBrush.Dispose();
                 hatchBrush = new SolidBrush(this.ForeColor);
-                Font font = new Font("Arial", 7.5f);
-                g.DrawString("UnitPanelEx wit name = " + this.Name, font, hatchBrush, rect, StringFormat.GenericDefault);
+                using (Font font = new Font("Arial", 7.5f)) {
+                    g.DrawString("UnitPanelEx wit name = " + this.Name, font, hatchBrush, rect, StringFormat.GenericDefault);
+                }
                 pen.Dispose();
                 hatchBrush.Dispose();
 

@@ -112,6 +112,38 @@ public class ControlsTests
         Assert.True(list.Items[1].Selected);
     }
 
+    [Fact]
+    public void CaptionPanelDrawsANewHeaderAndTakesNoHeight()
+    {
+        Color header = Color.FromArgb(255, Color.FromArgb(AppContext.GetInstance().PanelHeaderStyle.ForeColor));
+        Func<CaptionPanel, bool> drawn = panel =>
+        {
+            Bitmap bitmap = (Bitmap)panel.renderedImage;
+            for (int i = 0; i < bitmap.Width * bitmap.Height; i++)
+            {
+                if (bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == header.ToArgb())
+                {
+                    return true;
+                }
+            }
+            return false;
+        };
+        // A header set after a skin was composed is drawn into the composed bitmap.
+        CaptionPanel skinned = new CaptionPanel { Size = new Size(120, 60) };
+        skinned.SetImageName("1657580697");
+        skinned.Header = "WWW";
+        Assert.True(drawn(skinned));
+        // The shared-background panel draws its header too.
+        Image background = AppContext.GetInstance().MainBackground;
+        AppContext.GetInstance().MainBackground = new Bitmap(200, 100);
+        CaptionPanel shared = new CaptionPanel { Size = new Size(120, 60), Header = "WWW" };
+        shared.SetImageName("img1");
+        AppContext.GetInstance().MainBackground = background;
+        Assert.True(drawn(shared));
+        // Squeezed to no height, the panel throws nothing.
+        skinned.Height = 0;
+    }
+
     // Job 16: a dragged window snaps to the screen edge and to another window's edge; its caption
     // takes the inactive colour when it loses focus and the header colour when it gets it back.
     [Fact]
