@@ -91,7 +91,13 @@ public sealed partial class CustomListView : ListView
             // 5, the items are inserted at 3, which is where the target ends up.
             if (this == dragData.ListView && insertIndex > base.SelectedItems[0].Index)
             {
-                insertIndex -= base.SelectedItems.Count;
+                foreach (ListViewItem selectedItem in base.SelectedItems)
+                {
+                    if (selectedItem.Index < targetItem.Index)
+                    {
+                        insertIndex--;
+                    }
+                }
             }
             if (dragData.ListView != null)
             {
@@ -136,49 +142,54 @@ public sealed partial class CustomListView : ListView
             ListViewItem hoverItem = base.GetItemAt(clientPoint.X, clientPoint.Y);
             // Markers are drawn outside OnPaint, so they remain until the next repaint erases
             // them.
-            Graphics graphics = this.CreateGraphics();
-            // Over empty space, the marker sits under the last item, which matches the append path
-            // in OnDragDrop.
-            if (hoverItem == null)
+            using (Graphics graphics = this.CreateGraphics())
+            using (Pen pen = new Pen(this.markerColor, 2.0f))
+            using (SolidBrush brush = new SolidBrush(this.markerColor))
             {
-                e.Effect = DragDropEffects.Move;
-                if (this.dropTargetItem != null)
+                // Over empty space, the marker sits under the last item, which matches the append path
+                // in OnDragDrop.
+                if (hoverItem == null)
                 {
-                    this.dropTargetItem = null;
-                    this.Invalidate();
-                }
-                hoverItem = base.Items[base.Items.Count - 1];
-                graphics.DrawLine(new Pen(this.markerColor, 2.0f), new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + hoverItem.Bounds.Height), new System.Drawing.Point(hoverItem.Bounds.X + this.Bounds.Width, hoverItem.Bounds.Y + hoverItem.Bounds.Height));
-                graphics.FillPolygon(new SolidBrush(this.markerColor), new System.Drawing.Point[] { new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + hoverItem.Bounds.Height - 5), new System.Drawing.Point(hoverItem.Bounds.X + 5, hoverItem.Bounds.Y + hoverItem.Bounds.Height), new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + hoverItem.Bounds.Height + 5) });
-                base.OnDragOver(e);
-                return;
-            }
-            // The control repaints only when the hovered item changes, to erase the previous
-            // marker.
-            if (this.dropTargetItem != null && this.dropTargetItem != hoverItem || this.dropTargetItem == null)
-            {
-                this.Invalidate();
-            }
-            this.dropTargetItem = hoverItem;
-            graphics.DrawLine(new Pen(this.markerColor, 2.0f), new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y), new System.Drawing.Point(hoverItem.Bounds.X + this.Bounds.Width, hoverItem.Bounds.Y));
-            graphics.FillPolygon(new SolidBrush(this.markerColor), new System.Drawing.Point[] { new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y - 5), new System.Drawing.Point(hoverItem.Bounds.X + 5, hoverItem.Bounds.Y), new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + 5) });
-            // Bringing the item above into view lets the list scroll upward while dragging.
-            if (hoverItem.Index > 0)
-            {
-                this.Items[hoverItem.Index - 1].EnsureVisible();
-                base.Refresh();
-            }
-            // Dropping onto one of the dragged items themselves is refused.
-            foreach (object selected in base.SelectedItems)
-            {
-                if (((ListViewItem)selected).Index == hoverItem.Index)
-                {
-                    e.Effect = DragDropEffects.None;
-                    hoverItem.EnsureVisible();
+                    e.Effect = DragDropEffects.Move;
+                    if (this.dropTargetItem != null)
+                    {
+                        this.dropTargetItem = null;
+                        this.Invalidate();
+                    }
+                    hoverItem = base.Items[base.Items.Count - 1];
+                    graphics.DrawLine(pen, new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + hoverItem.Bounds.Height), new System.Drawing.Point(hoverItem.Bounds.X + this.Bounds.Width, hoverItem.Bounds.Y + hoverItem.Bounds.Height));
+                    graphics.FillPolygon(brush, new System.Drawing.Point[] { new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + hoverItem.Bounds.Height - 5), new System.Drawing.Point(hoverItem.Bounds.X + 5, hoverItem.Bounds.Y + hoverItem.Bounds.Height), new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + hoverItem.Bounds.Height + 5) });
+                    base.OnDragOver(e);
                     return;
                 }
+                // The control repaints only when the hovered item changes, to erase the previous
+                // marker.
+                if (this.dropTargetItem != null && this.dropTargetItem != hoverItem || this.dropTargetItem == null)
+                {
+                    this.Invalidate();
+                }
+                this.dropTargetItem = hoverItem;
+                // Bringing the item above into view lets the list scroll upward while dragging.
+                if (hoverItem.Index > 0)
+                {
+                    this.Items[hoverItem.Index - 1].EnsureVisible();
+                    base.Refresh();
+                }
+                // The marker is drawn after that repaint, which would otherwise erase it.
+                graphics.DrawLine(pen, new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y), new System.Drawing.Point(hoverItem.Bounds.X + this.Bounds.Width, hoverItem.Bounds.Y));
+                graphics.FillPolygon(brush, new System.Drawing.Point[] { new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y - 5), new System.Drawing.Point(hoverItem.Bounds.X + 5, hoverItem.Bounds.Y), new System.Drawing.Point(hoverItem.Bounds.X, hoverItem.Bounds.Y + 5) });
+                // Dropping onto one of the dragged items themselves is refused.
+                foreach (object selected in base.SelectedItems)
+                {
+                    if (((ListViewItem)selected).Index == hoverItem.Index)
+                    {
+                        e.Effect = DragDropEffects.None;
+                        hoverItem.EnsureVisible();
+                        return;
+                    }
+                }
+                hoverItem.EnsureVisible();
             }
-            hoverItem.EnsureVisible();
         }
         e.Effect = DragDropEffects.Move;
         base.OnDragOver(e);
@@ -241,7 +252,7 @@ public sealed partial class CustomListView : ListView
         {
             this.deletePressed(this, new System.EventArgs());
         }
-        base.OnKeyUp(e);
+        base.OnKeyDown(e);
     }
 
     protected override void OnItemCheck(ItemCheckEventArgs e)
@@ -344,7 +355,10 @@ public sealed partial class CustomListView : ListView
             }
             bounds.Width -= secondWidth;
         }
-        e.Graphics.DrawString(this.firstText, this.Font, new SolidBrush(textColor), bounds, format);
+        using (SolidBrush textBrush = new SolidBrush(textColor))
+        {
+            e.Graphics.DrawString(this.firstText, this.Font, textBrush, bounds, format);
+        }
         if (this.showSecondColumn)
         {
             // Width already excludes the check strip and the second column. With a client width of
@@ -352,7 +366,10 @@ public sealed partial class CustomListView : ListView
             // second spans 318 to 400.
             bounds.X = bounds.Width + checkBoxWidth;
             bounds.Width = secondWidth;
-            e.Graphics.DrawString(this.secondText, this.Font, new SolidBrush(textColor), bounds, format);
+            using (SolidBrush textBrush = new SolidBrush(textColor))
+            {
+                e.Graphics.DrawString(this.secondText, this.Font, textBrush, bounds, format);
+            }
             bounds.Width = this.ClientRectangle.Width;
         }
         if (this.drawFocusRectangle && e.Item.Focused)

@@ -80,12 +80,14 @@ public class ControlsTests
         CustomListView list = new CustomListView { MultiSelect = true };
         list.Items.Add("a");
         list.Items.Add("b");
-        int requests = 0;
+        int requests = 0, downs = 0;
         list.AddDeleteRequested((s, e) => requests++);
+        list.KeyDown += (s, e) => downs++;
         Call(list, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
         Assert.True(list.Items[0].Selected && list.Items[1].Selected);
         Call(list, "OnKeyDown", new KeyEventArgs(Keys.Delete));
         Assert.Equal(1, requests);
+        Assert.Equal(2, downs);
         Assert.Equal(2, list.Items.Count);
     }
 
@@ -107,8 +109,16 @@ public class ControlsTests
         {
             order += item.Text;
         }
+        // With rows selected above (A) and below (D) the target C, both land above it.
+        list.Items[3].Selected = true;
+        data = list.GetType().GetMethod("CreateDragData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, null);
+        Call(list, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+        foreach (ListViewItem item in list.Items)
+        {
+            order += item.Text;
+        }
         form.Close();
-        Assert.Equal("BACD", order);
+        Assert.Equal("BACDBADC", order);
         Assert.True(list.Items[1].Selected);
     }
 
