@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static Ui;
@@ -124,7 +125,7 @@ public class PresetTests : IDisposable
 		selector.Close();
 	}
 
-	private string Package(string magic, uint crc)
+	private string Package(string magic, uint crc, long length = 0L)
 	{
 		string file = dir + "p.hps";
 		using (BinaryWriter w = new BinaryWriter(File.Create(file)))
@@ -133,8 +134,9 @@ public class PresetTests : IDisposable
 			long lengthAt = w.BaseStream.Position;
 			w.Write(0L);
 			w.Write(new byte[] { 0, 0, 2 });
-			// One empty file; Unpack finds the data 18 bytes plus the header length from the start.
-			w.Write(0L);
+			// One file of the given length, empty unless the package is cut short; Unpack finds the
+			// data 18 bytes plus the header length from the start.
+			w.Write(length);
 			w.Write("a");
 			long dataAt = w.BaseStream.Position;
 			w.Write(crc);
@@ -151,6 +153,10 @@ public class PresetTests : IDisposable
 		Assert.Equal(string.Empty, AlteTor.MyPacker.Unpack(Package(magic, 0u), dir + "out"));
 		Assert.NotEqual(string.Empty, AlteTor.MyPacker.Unpack(Package(magic, 1u), dir + "out"));
 		Assert.NotEqual(string.Empty, AlteTor.MyPacker.Unpack(Package("x" + magic, 0u), dir + "out"));
+		// A package that ends before its file's data is refused, not read forever.
+		Task<string> cut = Task.Run(() => AlteTor.MyPacker.Unpack(Package(magic, 0u, 9L), dir + "out"));
+		Assert.True(cut.Wait(5000));
+		Assert.NotEqual(string.Empty, cut.Result);
 		Assert.Equal(string.Empty, AlteTor.MyPacker.Pack(AppPaths.DataRoot, dir + "k.hps", "key", 2));
 		Assert.Equal(2, AlteTor.MyPacker.ReadFormatVersion(dir + "k.hps"));
 		bool asked = false;

@@ -256,29 +256,35 @@ namespace AlteTor
                             Directory.CreateDirectory(Path.GetDirectoryName(fullFileName));
                         }
 
-                        FileStream fileStream = new FileStream(fullFileName, FileMode.OpenOrCreate);
-                        if (HeadDataLength > 0L)
+                        using (FileStream fileStream = new FileStream(fullFileName, FileMode.OpenOrCreate))
                         {
-                            do
+                            if (HeadDataLength > 0L)
                             {
-                                int mycount;
-                                if (HeadDataLength < 65536L)
+                                do
                                 {
-                                    mycount = (int)HeadDataLength;
-                                }
-                                else
-                                {
-                                    mycount = 65536;
-                                }
+                                    int mycount;
+                                    if (HeadDataLength < 65536L)
+                                    {
+                                        mycount = (int)HeadDataLength;
+                                    }
+                                    else
+                                    {
+                                        mycount = 65536;
+                                    }
 
-                                mycount = datas.Read(buf1, 0, mycount); // Read encrypted file to buf
-                                Crypt(mycount, useKey, false); // Decrypt buf
-                                HeadDataLength -= (long)mycount;
-                                fileStream.Write(buf2, 0, mycount);
-                            } while (HeadDataLength > 0L);
+                                    mycount = datas.Read(buf1, 0, mycount); // Read encrypted file to buf
+                                    if (mycount == 0) // the archive ends before the file's data does
+                                    {
+                                        throw new PackerException(StringDecoder.Decode(1657587573), mypackfile);
+                                    }
+
+                                    Crypt(mycount, useKey, false); // Decrypt buf
+                                    HeadDataLength -= (long)mycount;
+                                    fileStream.Write(buf2, 0, mycount);
+                                } while (HeadDataLength > 0L);
+                            }
                         }
 
-                        fileStream.Close();
                         int bytesread = datas.Read(buf1, 0, 4);
                         myTotalNum = buf1[0] + buf1[1] * 256u + buf1[2] * 65536u + buf1[3] * 16777216u;
                         datas.Position = nHeadPos; // return to header position
