@@ -76,11 +76,13 @@ namespace AlteTor
             // tmp2 is a temporary file containing the packaged file itself.
             string tmp1 = Path.GetTempFileName();
             string tmp2 = Path.GetTempFileName();
+            FileStream infos = null;
+            FileStream datas = null;
 
             try
             {
-                FileStream infos = new FileStream(tmp1, FileMode.OpenOrCreate);
-                FileStream datas = new FileStream(tmp2, FileMode.OpenOrCreate);
+                infos = new FileStream(tmp1, FileMode.OpenOrCreate);
+                datas = new FileStream(tmp2, FileMode.OpenOrCreate);
                 BinaryWriter writer = new BinaryWriter(infos);
                 PackFiles(Directory.GetFiles(srcdir, StringDecoder.Decode(1657587340), SearchOption.AllDirectories),
                     srcdir, writer, datas, strKey);
@@ -88,7 +90,7 @@ namespace AlteTor
                 writer.Close();
                 datas.Close();
 
-                datas = new FileStream(mypackfile, FileMode.OpenOrCreate); // open mypackfile
+                datas = new FileStream(mypackfile, FileMode.Create); // open mypackfile, dropping any old content
                 BinaryWriter WriterWith = new BinaryWriter(datas);
                 WriterWith.Write(StringDecoder.Decode(1657587330)); // magic
                 WriterWith.Write(GetFileSize(tmp1)); // header file size
@@ -110,6 +112,10 @@ namespace AlteTor
             }
             finally
             {
+                if (infos != null)
+                    infos.Close();
+                if (datas != null)
+                    datas.Close();
                 try
                 {
                     File.Delete(tmp1);
@@ -207,14 +213,15 @@ namespace AlteTor
                     if (reader.ReadByte() == 1)
                     {
                         // ask for decryption key
-                        PasswordForm form2 = new PasswordForm();
-                        if (form2.ShowDialog() != DialogResult.OK)
+                        using (PasswordForm form2 = new PasswordForm())
                         {
-                            throw new PackerException(StringDecoder.Decode(1657587549), mypackfile);
-                        }
+                            if (form2.ShowDialog() != DialogResult.OK)
+                            {
+                                throw new PackerException(StringDecoder.Decode(1657587549), mypackfile);
+                            }
 
-                        useKey = form2.TextBoxKey.Text; // input key by user
-                        form2.Dispose();
+                            useKey = form2.TextBoxKey.Text; // input key by user
+                        }
                     }
                     else
                     {
@@ -633,15 +640,15 @@ namespace AlteTor
         {
             int mycount;
             // 64 KB buffer
-            FileStream datareader = new FileStream(fileName, FileMode.Open);
-            do
+            using (FileStream datareader = new FileStream(fileName, FileMode.Open))
             {
-                mycount = datareader.Read(buf1, 0, 65536);
-                Crypt(mycount, strKey, true);
-                datawriter.Write(buf2, 0, mycount);
-            } while (mycount == 65536);
-
-            datareader.Close();
+                do
+                {
+                    mycount = datareader.Read(buf1, 0, 65536);
+                    Crypt(mycount, strKey, true);
+                    datawriter.Write(buf2, 0, mycount);
+                } while (mycount == 65536);
+            }
         }
     }
 }
