@@ -48,6 +48,33 @@ public class PlaylistTests : IDisposable
 	}
 
 	[Fact]
+	public void AListSkipsBlankLinesAndMissingFilesQuietlyAndAddsTheRest()
+	{
+		// Ten silent MPEG-1 layer 3 frames, a file the file facts can read.
+		byte[] frame = new byte[417];
+		frame[0] = 0xFF;
+		frame[1] = 0xFB;
+		frame[2] = 0x90;
+		File.WriteAllBytes(Path.Combine(dir, "a.mp3"), Enumerable.Repeat(frame, 10).SelectMany(f => f).ToArray());
+		string list = Path.Combine(dir, "list.m3u");
+		File.WriteAllLines(list, new[] { "", "a.mp3", "b.wav" });
+		int shown = 0;
+		EventHandler close = delegate
+		{
+			foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray())
+			{
+				shown++;
+				box.Close();
+			}
+		};
+		Application.Idle += close;
+		Call(app.Playlist, "AddPLItems_File_m3u", list);
+		Application.Idle -= close;
+		Assert.Equal(0, shown);
+		Assert.Equal(Path.Combine(dir, "a.mp3"), app.Playlist.PlaylistView.Items[0].SubItems[2].Text);
+	}
+
+	[Fact]
 	public void SortByTitleIgnoresCaseAndKeepsThePlayingRow()
 	{
 		app.Show();

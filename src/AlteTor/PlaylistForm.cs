@@ -715,16 +715,17 @@ namespace AlteTor
 			try
 			{
 				// A folder is expanded by passing its files, found in it and its subfolders, to
-				// AddPaths. The throw then marks the folder's own row as failed.
+				// AddPaths. The throw then marks the folder's own row as failed. These two throws
+				// keep their text as Message, so the catch below knows them and shows no error.
 				if (Directory.Exists(fpath))
 				{
 					string[] files = Directory.GetFiles(fpath, StringDecoder.Decode(1657587340), SearchOption.AllDirectories);
 					this.AddPaths(files);
-					throw new Win32ErrorException(StringDecoder.Decode(1657591794));
+					throw new Win32ErrorException(StringDecoder.Decode(1657591794), null);
 				}
 				else if (!File.Exists(fpath))
 				{
-					throw new Win32ErrorException(StringDecoder.Decode(1657591784));
+					throw new Win32ErrorException(StringDecoder.Decode(1657591784), null);
 				}
 				string title = string.Empty;
 				string album = string.Empty;
@@ -845,13 +846,13 @@ namespace AlteTor
 					{
 						progressWindow.SetValue(sr.BaseStream.Position);
 						Application.DoEvents();
-						if (ToUpperSafe(text.Trim()) != StringDecoder.Decode(1657591530))
+						if (text.Trim().Length > 0 && ToUpperSafe(text.Trim()) != StringDecoder.Decode(1657591530))
 						{
 							// An info line holds the length in whole seconds up to the first comma
 							// and the title after it; the next line is the path. Such rows skip
 							// CreateListViewItem, so the file is not opened and the length comes
 							// from the list.
-							if (ToUpperSafe(text.Substring(0, 8)) == StringDecoder.Decode(1657591516))
+							if (text.Length >= 8 && ToUpperSafe(text.Substring(0, 8)) == StringDecoder.Decode(1657591516))
 							{
 								try
 								{
