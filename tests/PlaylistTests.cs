@@ -111,6 +111,7 @@ public class PlaylistTests : IDisposable
 		// only a path without one.
 		string song = Song("s.wav");
 		Row("s", "01:05", song, "0");
+		Row("t", "00:01", dir + "x" + Path.DirectorySeparatorChar + "t.wav", "1");
 		// Answers the save dialog with the list's path.
 		SaveFileDialog dialog = app.Playlist.SavePlaylistDialog;
 		EventHandler answer = null;
@@ -129,8 +130,11 @@ public class PlaylistTests : IDisposable
 		string[] lines = File.ReadAllLines(list);
 		Assert.Equal(StringDecoder.Decode(1657591516) + "65" + StringDecoder.Decode(1657591501) + "s", lines[1]);
 		Assert.Equal("s.wav", lines[2]);
-		// FixSongPath, which the list loaders run on each path line, turns it back.
-		Assert.Equal(song, typeof(AlteTor.PlaylistForm).GetMethod("FixSongPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { lines[2], list }));
+		// FixSongPath, which the list loaders run on each path line, turns it back, also for a
+		// song in a folder whose name starts with the list folder's name.
+		MethodInfo fix = typeof(AlteTor.PlaylistForm).GetMethod("FixSongPath", BindingFlags.NonPublic | BindingFlags.Static);
+		Assert.Equal(song, fix.Invoke(null, new object[] { lines[2], list }));
+		Assert.Equal(dir + "x" + Path.DirectorySeparatorChar + "t.wav", fix.Invoke(null, new object[] { lines[4], list }));
 	}
 
 	[Fact]

@@ -482,9 +482,9 @@ namespace AlteTor
 						// Paths under the list's folder are written relative to it, and paths on
 						// the same drive with a leading separator. Other paths are written
 						// unchanged. FixSongPath reverses both forms on load. Example for
-						// C:\Music\a.m3u: C:\Music\Pop\s.mp3 becomes "Pop\s.mp3" and
-						// C:\Other\s.mp3 becomes "\Other\s.mp3".
-						if (tmp_UP_Item.StartsWith(ToUpperSafe(Path.GetDirectoryName(tmp_File))))
+						// C:\Music\a.m3u: C:\Music\Pop\s.mp3 becomes "Pop\s.mp3", and
+						// C:\Other\s.mp3 and C:\Music2\s.mp3 become "\Other\s.mp3" and "\Music2\s.mp3".
+						if (tmp_UP_Item.StartsWith(ToUpperSafe(Path.GetDirectoryName(tmp_File).TrimEnd(new char[] { tmp_Separator }) + tmp_Separator.ToString())))
 						{
 							tmp_Item = tmp_Item.Substring(Path.GetDirectoryName(tmp_File).Length).Trim(new char[] { tmp_Separator });
 						}
