@@ -463,13 +463,14 @@ namespace AlteTor
 				string tmp_File = string.Empty;
 				string tmp_Item = string.Empty;
 				char tmp_Separator = Path.DirectorySeparatorChar;
+				StreamWriter fOut = null;
 				try
 				{
 					tmp_File = SavePlaylistDialog.FileName;
 					if (File.Exists(tmp_File)) { File.Delete(tmp_File); }
 					// Written in the system ANSI code page, the same encoding the loaders read
 					// with.
-					StreamWriter fOut = new StreamWriter(tmp_File, false, Encoding.Default);
+					fOut = new StreamWriter(tmp_File, false, Encoding.Default);
 					fOut.WriteLine(StringDecoder.Decode(1657591530));
 					for (int i = 0; i < this.PlaylistView.Items.Count; i++)
 					{
@@ -499,6 +500,10 @@ namespace AlteTor
 				catch (Exception ex)
 				{
 					MessageBox.Show(Options, AppContext.GetInstance().GetString(StringDecoder.Decode(1657591493)) + Environment.NewLine + ex.Message, AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				}
+				finally
+				{
+					if (fOut != null) { fOut.Close(); }
 				}
 			}
 
@@ -1236,9 +1241,17 @@ namespace AlteTor
 				}
 				bool emptyPL = (this.PlaylistView.Items.Count == 0);
 				// All files matching the pattern in the folder and its subfolders are passed on;
-				// AddPaths drops unsupported extensions.
-				string[] files = Directory.GetFiles(this.frmPLAddFolderDlg.SelectedPath, StringDecoder.Decode(1657587340), SearchOption.AllDirectories);
-				this.AddPaths(files);
+				// AddPaths drops unsupported extensions. A subfolder that can't be read is
+				// reported and nothing is added.
+				try
+				{
+					string[] files = Directory.GetFiles(this.frmPLAddFolderDlg.SelectedPath, StringDecoder.Decode(1657587340), SearchOption.AllDirectories);
+					this.AddPaths(files);
+				}
+				catch (UnauthorizedAccessException ex)
+				{
+					MessageBox.Show(Options, ex.Message, AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				}
 				this.UpdateCountLabel();
 				if (emptyPL && (this.PlaylistView.Items.Count > 0))
 				{
