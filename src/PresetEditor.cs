@@ -1075,7 +1075,8 @@ public sealed partial class PresetEditor : BorderlessForm
                             {
                                 pp[0] = newCategory;
                             }
-                            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, pp[1], true, AppContext.GetInstance().NumberCulture) == 0)
+                            // An entry is renamed only in its own bank, the one selected.
+                            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, pp[1], true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, pp[0], true, AppContext.GetInstance().NumberCulture) == 0)
                             {
                                 pp[1] = newPreset;
                             }
@@ -1126,7 +1127,7 @@ public sealed partial class PresetEditor : BorderlessForm
             {
                 entry.Folder = newCategory;
             }
-            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, entry.Name, true, AppContext.GetInstance().NumberCulture) == 0)
+            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, entry.Name, true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
             {
                 entry.Name = newPreset;
             }

@@ -332,9 +332,10 @@ public sealed class PresetSelectorForm : BorderlessForm
 	}
 
 	/// <summary>
-	/// Rewrites every saved program so it follows a folder or preset rename, and drops records
-	/// whose preset file no longer exists. Empty old names mean "rename nothing", so a call with
-	/// four empty strings only prunes records pointing at deleted presets.
+	/// Rewrites every saved program so it follows the rename of a folder in the open group or of a
+	/// preset in the open folder, and drops records whose preset file no longer exists. Empty old
+	/// names mean "rename nothing", so a call with four empty strings only prunes records pointing
+	/// at deleted presets.
 	/// </summary>
 	private void UpdatePresetReferences(string oldFolder, string newFolder, string oldFile, string newFile)
 	{
@@ -372,12 +373,13 @@ public sealed class PresetSelectorForm : BorderlessForm
 								array[num] = streamReader.ReadLine();
 							}
 							// Names are compared case-insensitively with the app culture, matching
-							// how folder and file names are matched elsewhere in this form.
-							if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, array[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
+							// how folder and file names are matched elsewhere in this form. A folder
+							// is renamed only in the open group, a preset only in the open folder.
+							if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, array[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, array[0], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 							{
 								array[1] = newFolder;
 							}
-							if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, array[2], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
+							if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, array[2], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, array[0], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(folderName, array[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 							{
 								array[2] = newFile;
 							}
@@ -412,11 +414,11 @@ public sealed class PresetSelectorForm : BorderlessForm
 		while (num3 < Options.PresetsPanel.Controls.Count)
 		{
 			SoundPresetPanel panel = Options.PresetsPanel.Controls[num3] as SoundPresetPanel;
-			if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, panel.GetFolder(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
+			if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, panel.GetFolder(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, panel.GetGroup(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 			{
 				panel.SetFolder(newFolder);
 			}
-			if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, panel.GetFile(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
+			if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, panel.GetFile(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, panel.GetGroup(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(folderName, panel.GetFolder(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 			{
 				panel.SetFile(newFile);
 			}

@@ -141,13 +141,26 @@ public class EditorTests : IDisposable
 		string preset = AppPaths.DataRoot + "G" + Path.DirectorySeparatorChar + "F" + Path.DirectorySeparatorChar + StringDecoder.Decode(1657589821);
 		ArrayList records = new ArrayList { new DrawRecord("B", "S"), new DrawRecord("B", "Gone") };
 		TimedRecordQueue.WriteRecords(ref records, preset);
-		File.WriteAllText(AppPaths.DataRoot + "G" + StringDecoder.Decode(1657601790) + "C" + StringDecoder.Decode(1657596075) + "S" + StringDecoder.Decode(1657601773), string.Empty);
+		Func<string, string, string> sound = (bank, entry) => AppPaths.DataRoot + "G" + StringDecoder.Decode(1657601790) + bank + StringDecoder.Decode(1657596075) + entry + StringDecoder.Decode(1657601773);
+		File.WriteAllText(sound("C", "S"), string.Empty);
 		editor.checkedEntries = new ArrayList { new DrawRecord("B", "S"), new DrawRecord("B", "Gone") };
 		Call(editor, "TreatPlayLists", "b", "C", string.Empty, string.Empty);
 		records = new ArrayList();
 		TimedRecordQueue.ReadRecords(ref records, preset);
 		Assert.Equal("C S", string.Join(";", records.Cast<DrawRecord>().Select(r => r.Folder + " " + r.Name)));
 		Assert.Equal("C S", string.Join(";", editor.checkedEntries.Cast<DrawRecord>().Select(r => r.Folder + " " + r.Name)));
+		// Renaming entry S of the selected bank C leaves entry S of bank D alone.
+		Field<ListView>(editor, "listDispCategoryList").Items.Add(new ListViewItem(new[] { "C", "0", "0" })).Selected = true;
+		File.Move(sound("C", "S"), sound("C", "T"));
+		File.WriteAllText(sound("D", "S"), string.Empty);
+		records = new ArrayList { new DrawRecord("C", "S"), new DrawRecord("D", "S") };
+		TimedRecordQueue.WriteRecords(ref records, preset);
+		editor.checkedEntries = new ArrayList { new DrawRecord("C", "S"), new DrawRecord("D", "S") };
+		Call(editor, "TreatPlayLists", string.Empty, string.Empty, "s", "T");
+		records = new ArrayList();
+		TimedRecordQueue.ReadRecords(ref records, preset);
+		Assert.Equal("C T;D S", string.Join(";", records.Cast<DrawRecord>().Select(r => r.Folder + " " + r.Name)));
+		Assert.Equal("C T;D S", string.Join(";", editor.checkedEntries.Cast<DrawRecord>().Select(r => r.Folder + " " + r.Name)));
 		editor.Dispose();
 	}
 

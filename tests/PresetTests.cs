@@ -112,16 +112,30 @@ public class PresetTests : IDisposable
 	[Fact]
 	public void RenamingAPresetUpdatesProgramsAndPanelsAndDropsRecordsOfMissingPresets()
 	{
-		File.WriteAllLines(dir + "x.prg", new[] { "G", "F", "P", "1", "2", "3", "G", "F", "Gone", "4", "5", "6" });
+		File.WriteAllLines(dir + "x.prg", new[] { "G", "F", "P", "1", "2", "3", "G", "F", "Gone", "4", "5", "6", "G", "F2", "P", "7", "8", "9", "H", "F", "P", "0", "0", "0" });
 		SoundPresetPanel panel = app.AddPresetPanel("G", "F", "P", 90d, 50d);
 		PresetSelectorForm selector = OpenSelector();
+		// Presets of the same name in folder F2 and in group H are other presets.
+		Directory.CreateDirectory(AppPaths.DataRoot + "G" + Sep + "F2");
+		Directory.CreateDirectory(AppPaths.DataRoot + "H" + Sep + "F");
+		File.WriteAllText(AppPaths.DataRoot + "G" + Sep + "F2" + Sep + "P.prs", string.Empty);
+		File.WriteAllText(AppPaths.DataRoot + "H" + Sep + "F" + Sep + "P.prs", string.Empty);
+		SoundPresetPanel other = app.AddPresetPanel("G", "F2", "P", 90d, 50d);
 		using (Answer<ItemNameDialog>(d => { d.NameTextBox.Text = "Q"; d.DialogResult = DialogResult.OK; }))
 		{
 			Click(Field<ActionButton>(selector, "renamePresetButton"));
 		}
 		Assert.True(File.Exists(Preset("Q")));
-		Assert.Equal(new[] { "G", "F", "Q", "1", "2", "3" }, File.ReadAllLines(dir + "x.prg"));
+		Assert.Equal(new[] { "G", "F", "Q", "1", "2", "3", "G", "F2", "P", "7", "8", "9", "H", "F", "P", "0", "0", "0" }, File.ReadAllLines(dir + "x.prg"));
 		Assert.Equal("Q", panel.GetFile());
+		Assert.Equal("P", other.GetFile());
+		Assert.Contains(other, app.PresetsPanel.Controls.Cast<SoundPresetPanel>());
+		// Renaming folder F of group G leaves folder F of group H alone.
+		using (Answer<ItemNameDialog>(d => { d.NameTextBox.Text = "E"; d.DialogResult = DialogResult.OK; }))
+		{
+			Click(Field<ActionButton>(selector, "renameFolderButton"));
+		}
+		Assert.Equal(new[] { "G", "E", "Q", "1", "2", "3", "G", "F2", "P", "7", "8", "9", "H", "F", "P", "0", "0", "0" }, File.ReadAllLines(dir + "x.prg"));
 		selector.Close();
 	}
 
