@@ -220,24 +220,31 @@ public sealed partial class PresetEditor : BorderlessForm
             if (MessageBox.Show(AppContext.GetInstance().GetString(StringDecoder.Decode(1657589776)), AppContext.GetInstance().GetString(StringDecoder.Decode(1657597352)),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2, 0) == DialogResult.Yes)
             {
-                // While this flag is set, the entry selection handler returns at once.
+                // While this flag is set, the entry selection handler returns at once. It and the
+                // auto play setting are restored even when a delete fails.
                 deleting = true;
-                StopPreview();
-                cBoxAutoPlay.Checked = false;
-                for (int i = 0; i < listDispPlayList.SelectedItems.Count; i++)
+                try
                 {
-                    File.Delete(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text + StringDecoder.Decode(1657596075) + listDispPlayList.SelectedItems[i].Text + StringDecoder.Decode(1657601773));
+                    StopPreview();
+                    cBoxAutoPlay.Checked = false;
+                    for (int i = 0; i < listDispPlayList.SelectedItems.Count; i++)
+                    {
+                        File.Delete(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text + StringDecoder.Decode(1657596075) + listDispPlayList.SelectedItems[i].Text + StringDecoder.Decode(1657601773));
+                    }
+                    // With all names empty, this only drops saved and checked records whose files were
+                    // just deleted.
+                    TreatPlayLists(string.Empty, string.Empty, string.Empty, string.Empty);
+                    OnListDispCategoryListSelectedIndexChanged(null, null);
                 }
-                // With all names empty, this only drops saved and checked records whose files were
-                // just deleted.
-                TreatPlayLists(string.Empty, string.Empty, string.Empty, string.Empty);
-                OnListDispCategoryListSelectedIndexChanged(null, null);
-                deleting = false;
-                if (listDispPlayList.Items.Count > 0)
+                finally
                 {
-                    listDispPlayList.Items[0].Selected = true;
+                    deleting = false;
+                    if (listDispPlayList.Items.Count > 0)
+                    {
+                        listDispPlayList.Items[0].Selected = true;
+                    }
+                    cBoxAutoPlay.Checked = nowAutoPlay;
                 }
-                cBoxAutoPlay.Checked = nowAutoPlay;
             }
         }
     }

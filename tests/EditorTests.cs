@@ -165,6 +165,24 @@ public class EditorTests : IDisposable
 	}
 
 	[Fact]
+	public void AFailedEntryDeleteLeavesSelectionAndAutoPlayWorking()
+	{
+		PresetEditor editor = Open();
+		Tick(editor);
+		Field<CheckBox>(editor, "cBoxAutoPlay").Checked = true;
+		// A folder where the entry's file should be cannot be deleted as a file.
+		Directory.CreateDirectory(AppPaths.DataRoot + "G" + StringDecoder.Decode(1657601790) + "B" + StringDecoder.Decode(1657596075) + "S" + StringDecoder.Decode(1657601773));
+		When("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
+		Assert.ThrowsAny<Exception>(() => Click(Field<ActionButton>(editor, "btnDeleteEntry")));
+		Assert.True(Field<CheckBox>(editor, "cBoxAutoPlay").Checked);
+		ListView entries = Field<ListView>(editor, "listDispPlayList");
+		entries.SelectedItems.Clear();
+		entries.Items.Add("U").Selected = true;
+		Assert.Equal("U", editor.pendingEntry.Name);
+		editor.Dispose();
+	}
+
+	[Fact]
 	public void ClosingAsksToSaveOnlyAfterAChange()
 	{
 		int asked = 0;
