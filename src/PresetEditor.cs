@@ -657,84 +657,88 @@ public sealed partial class PresetEditor : BorderlessForm
             }
             else
             {
-                ItemNameDialog frm = new ItemNameDialog();
-                frm.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590136)) + Environment.NewLine + Path.GetFileName(file);
-                string name = Path.GetFileNameWithoutExtension(file);
-                string originalName = name;
-                // Every character that is not a letter, digit or space becomes a space, so
-                // "my-song_01" turns into "my song 01". If nothing is left, a fixed name is used.
-                for (int i = 0; i < originalName.Length; i++)
+                using (ItemNameDialog frm = new ItemNameDialog())
                 {
-                    char ch = originalName[i];
-                    if (!char.IsLetterOrDigit(ch) && ch != ' ')
+                    frm.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590136)) + Environment.NewLine + Path.GetFileName(file);
+                    string name = Path.GetFileNameWithoutExtension(file);
+                    string originalName = name;
+                    // Every character that is not a letter, digit or space becomes a space, so
+                    // "my-song_01" turns into "my song 01". If nothing is left, a fixed name is used.
+                    for (int i = 0; i < originalName.Length; i++)
                     {
-                        name = name.Replace(ch, ' ');
-                    }
-                }
-                name = name.Trim();
-                if (string.IsNullOrEmpty(name))
-                {
-                    name = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590108));
-                }
-                frm.NameTextBox.Text = name;
-                // The dialog lists the bank's current entries so duplicates can be seen.
-                frm.SetDisplayItems(new string[listDispPlayList.Items.Count]);
-                for (int i = 0; i < listDispPlayList.Items.Count; i++)
-                {
-                    frm.GetDisplayItems()[i] = listDispPlayList.Items[i].Text;
-                }
-                frm.ShowDialog(this);
-                if (!frm.IsOK())
-                {
-                    // Cancelling the name dialog stops all remaining files, not just this one.
-                    break;
-                }
-                try
-                {
-                    destination = AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text + StringDecoder.Decode(1657596075) + frm.NameTextBox.Text + StringDecoder.Decode(1657601773);
-                    // Files already in the bank's format are copied as they are. Anything else is
-                    // converted with the parameters above.
-                    if (string.Compare(Path.GetExtension(file), StringDecoder.Decode(1657601773), true, AppContext.GetInstance().NumberCulture) != 0)
-                    {
-                        ProgressOverlayForm currDlg = new ProgressOverlayForm();
-                        currDlg.SetMaximum(1L);
-                        currDlg.SetValue(0L);
-                        currDlg.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590092));
-                        currDlg.Show();
-                        // The form is disabled during conversion and always re-enabled in finally,
-                        // even if ConvertFile throws.
-                        Enabled = false;
-                        currDlg.Refresh();
-                        try
+                        char ch = originalName[i];
+                        if (!char.IsLetterOrDigit(ch) && ch != ' ')
                         {
-                            AudioServices.Engine.ConvertFile(file, destination, parameters, ref currDlg);
-                        }
-                        catch
-                        {
-                            MessageBox.Show(AppContext.GetInstance().GetString(StringDecoder.Decode(1657590069)), AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
-                        }
-                        finally
-                        {
-                            Enabled = true;
-                            currDlg.allowClose = true;
-                            currDlg.Close();
+                            name = name.Replace(ch, ' ');
                         }
                     }
-                    else
+                    name = name.Trim();
+                    if (string.IsNullOrEmpty(name))
                     {
-                        File.Copy(file, destination);
+                        name = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590108));
                     }
-                    // Check marks are rebuilt before the new item is added; the new file is
-                    // unchecked, so no mark is lost.
-                    RefreshCheckMarks();
-                    listDispPlayList.SelectedIndices.Clear();
-                    listDispPlayList.Items.Add(frm.NameTextBox.Text).Selected = true;
-                    // Column 2 is the bank's file count, read again from disk after the import.
-                    listDispCategoryList.SelectedItems[0].SubItems[2].Text = Directory.GetFiles(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text).Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
-                }
-                catch
-                {
-                    MessageBox.Show(AppContext.GetInstance().GetString(StringDecoder.Decode(1657590040)), AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
+                    frm.NameTextBox.Text = name;
+                    // The dialog lists the bank's current entries so duplicates can be seen.
+                    frm.SetDisplayItems(new string[listDispPlayList.Items.Count]);
+                    for (int i = 0; i < listDispPlayList.Items.Count; i++)
+                    {
+                        frm.GetDisplayItems()[i] = listDispPlayList.Items[i].Text;
+                    }
+                    frm.ShowDialog(this);
+                    if (!frm.IsOK())
+                    {
+                        // Cancelling the name dialog stops all remaining files, not just this one.
+                        break;
+                    }
+                    try
+                    {
+                        destination = AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text + StringDecoder.Decode(1657596075) + frm.NameTextBox.Text + StringDecoder.Decode(1657601773);
+                        // Files already in the bank's format are copied as they are. Anything else is
+                        // converted with the parameters above.
+                        if (string.Compare(Path.GetExtension(file), StringDecoder.Decode(1657601773), true, AppContext.GetInstance().NumberCulture) != 0)
+                        {
+                            ProgressOverlayForm currDlg = new ProgressOverlayForm();
+                            currDlg.SetMaximum(1L);
+                            currDlg.SetValue(0L);
+                            currDlg.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590092));
+                            currDlg.Show();
+                            // The form is disabled during conversion and always re-enabled in finally,
+                            // even if ConvertFile throws.
+                            Enabled = false;
+                            currDlg.Refresh();
+                            try
+                            {
+                                AudioServices.Engine.ConvertFile(file, destination, parameters, ref currDlg);
+                            }
+                            catch
+                            {
+                                MessageBox.Show(AppContext.GetInstance().GetString(StringDecoder.Decode(1657590069)), AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
+                                // A file that could not be converted gets no list entry.
+                                continue;
+                            }
+                            finally
+                            {
+                                Enabled = true;
+                                currDlg.allowClose = true;
+                                currDlg.Close();
+                            }
+                        }
+                        else
+                        {
+                            File.Copy(file, destination);
+                        }
+                        // Check marks are rebuilt before the new item is added; the new file is
+                        // unchecked, so no mark is lost.
+                        RefreshCheckMarks();
+                        listDispPlayList.SelectedIndices.Clear();
+                        listDispPlayList.Items.Add(frm.NameTextBox.Text).Selected = true;
+                        // Column 2 is the bank's file count, read again from disk after the import.
+                        listDispCategoryList.SelectedItems[0].SubItems[2].Text = Directory.GetFiles(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text).Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
+                    }
+                    catch
+                    {
+                        MessageBox.Show(AppContext.GetInstance().GetString(StringDecoder.Decode(1657590040)), AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
+                    }
                 }
             }
         }
