@@ -56,18 +56,19 @@ public sealed class ScheduleForm : BorderlessForm {
     }
     //
     private void BtAdd_Click(object sender, EventArgs e) {
-        ScheduleEditForm form = new ScheduleEditForm() {
+        using (ScheduleEditForm form = new ScheduleEditForm() {
             Options = Options
-        };
-        //
-        dlSchedulerFormConfig(form);
-        form.ShowDialog(this);
-        //
-        if (form.DialogOk()) {
-          AlteTor.SchRecord rcd = dlSchedulerFormResult(form);
-        //
-          scheduleList.SelectedIndices.Clear();
-          scheduleList.Items.Add(CreateItem(rcd)).Selected = true;
+        }) {
+            //
+            dlSchedulerFormConfig(form);
+            form.ShowDialog(this);
+            //
+            if (form.DialogOk()) {
+              AlteTor.SchRecord rcd = dlSchedulerFormResult(form);
+            //
+              scheduleList.SelectedIndices.Clear();
+              scheduleList.Items.Add(CreateItem(rcd)).Selected = true;
+            }
         }
     }
     //
@@ -79,79 +80,78 @@ public sealed class ScheduleForm : BorderlessForm {
         bool edit = sender == btEdit;
         //
         AlteTor.SchRecord rcd = (AlteTor.SchRecord)(scheduleList.SelectedItems[0].Tag);
-        ScheduleEditForm form = new ScheduleEditForm() {
+        using (ScheduleEditForm form = new ScheduleEditForm() {
             Options = Options
-        };
-        //
-        dlSchedulerFormConfig(form);
-        if (!edit) {
-            form.Text = AppContext.GetInstance().GetString("info.schedule.view");
-            form.tbDescription.Text = rcd.Descr;
-        }
-        else {
-            form.Text = AppContext.GetInstance().GetString("info.schedule.edit");
-        }
-        //
-        form.tbMessage.Text = rcd.Message;
-        form.tbPlayFile.Text = rcd.PlayFile;
-        form.tbExecFile.Text = rcd.ExecFile;
-        form.cbPlay.Checked = !string.IsNullOrEmpty(rcd.PlayFile);
-        form.chkPlayLoop.Checked = rcd.PlayLoop;
-        form.cbExec.Checked = !string.IsNullOrEmpty(rcd.ExecFile);
-        // A negative SysAction means no system action, so the checkbox stays clear and the list
-        // keeps the default index 0 from dlSchedulerFormConfig.
-        if (rcd.SysAction >= 0) {
-            form.lcsSystem.SelectedIndex = rcd.SysAction;
-            form.cbSystem.Checked = true;
-        }
-        // Freq indexes both FrequencyNames and the seven list groups, so it must lie in 0..6.
-        form.lcsFreq.SelectedIndex = rcd.Freq;
-        switch (rcd.Freq) {
-        case 0:
-            form.dtpDate.Value = rcd.ScheduledTime;
-            form.dtpTime0.Value = rcd.ScheduledTime;
-            break;
-        case 1:
-            form.nudTime1.Value = rcd.ScheduledTime.Minute;
-            break;
-        case 2:
-            form.dtpTime2.Value = rcd.ScheduledTime;
-            break;
-        case 3:
-            form.chkDayMon.Checked = IsBitSet(rcd.DaysOfWeek, 0);
-            form.chkDayTue.Checked = IsBitSet(rcd.DaysOfWeek, 1);
-            form.chkDayWed.Checked = IsBitSet(rcd.DaysOfWeek, 2);
-            form.chkDayThu.Checked = IsBitSet(rcd.DaysOfWeek, 3);
-            form.chkDayFri.Checked = IsBitSet(rcd.DaysOfWeek, 4);
-            form.chkDaySat.Checked = IsBitSet(rcd.DaysOfWeek, 5);
-            form.chkDaySun.Checked = IsBitSet(rcd.DaysOfWeek, 6);
-            form.dtpTime3.Value = rcd.ScheduledTime;
-            break;
-        case 4:
-            form.nudDay4.Value = rcd.ScheduledTime.Day;
-            form.dtpTime4.Value = rcd.ScheduledTime;
-            break;
-        case 5:
-            form.dtpDate5.Value = rcd.ScheduledTime;
-            form.dtpTime5.Value = rcd.ScheduledTime;
-            break;
-        default: // 6
-            form.dtpTime6.Value = rcd.ScheduledTime;
-            break;
-        }
-        //
-        form.ShowDialog(this);
-        //
-        if (form.DialogOk()) {
-            // In view mode the selected item is removed and replaced by the new record, so
-            // confirming a view still rewrites the entry; in edit mode the old item stays and a
-            // second item is added.
+        }) {
+            //
+            dlSchedulerFormConfig(form);
             if (!edit) {
-                scheduleList.SelectedItems[0].Remove();
+                form.Text = AppContext.GetInstance().GetString("info.schedule.view");
             }
-            rcd = dlSchedulerFormResult(form);
-            scheduleList.SelectedIndices.Clear();
-            scheduleList.Items.Add(CreateItem(rcd)).Selected = true;
+            else {
+                form.Text = AppContext.GetInstance().GetString("info.schedule.edit");
+            }
+            //
+            form.chkAct.Checked = rcd.Active;
+            form.tbDescription.Text = rcd.Descr;
+            form.tbMessage.Text = rcd.Message;
+            form.tbPlayFile.Text = rcd.PlayFile;
+            form.tbExecFile.Text = rcd.ExecFile;
+            form.cbPlay.Checked = !string.IsNullOrEmpty(rcd.PlayFile);
+            form.chkPlayLoop.Checked = rcd.PlayLoop;
+            form.cbExec.Checked = !string.IsNullOrEmpty(rcd.ExecFile);
+            // A negative SysAction means no system action, so the checkbox stays clear and the list
+            // keeps the default index 0 from dlSchedulerFormConfig.
+            if (rcd.SysAction >= 0) {
+                form.lcsSystem.SelectedIndex = rcd.SysAction;
+                form.cbSystem.Checked = true;
+            }
+            // Freq indexes both FrequencyNames and the seven list groups, so it must lie in 0..6.
+            form.lcsFreq.SelectedIndex = rcd.Freq;
+            switch (rcd.Freq) {
+            case 0:
+                form.dtpDate.Value = rcd.ScheduledTime;
+                form.dtpTime0.Value = rcd.ScheduledTime;
+                break;
+            case 1:
+                form.nudTime1.Value = rcd.ScheduledTime.Minute;
+                break;
+            case 2:
+                form.dtpTime2.Value = rcd.ScheduledTime;
+                break;
+            case 3:
+                form.chkDayMon.Checked = IsBitSet(rcd.DaysOfWeek, 0);
+                form.chkDayTue.Checked = IsBitSet(rcd.DaysOfWeek, 1);
+                form.chkDayWed.Checked = IsBitSet(rcd.DaysOfWeek, 2);
+                form.chkDayThu.Checked = IsBitSet(rcd.DaysOfWeek, 3);
+                form.chkDayFri.Checked = IsBitSet(rcd.DaysOfWeek, 4);
+                form.chkDaySat.Checked = IsBitSet(rcd.DaysOfWeek, 5);
+                form.chkDaySun.Checked = IsBitSet(rcd.DaysOfWeek, 6);
+                form.dtpTime3.Value = rcd.ScheduledTime;
+                break;
+            case 4:
+                form.nudDay4.Value = rcd.ScheduledTime.Day;
+                form.dtpTime4.Value = rcd.ScheduledTime;
+                break;
+            case 5:
+                form.dtpDate5.Value = rcd.ScheduledTime;
+                form.dtpTime5.Value = rcd.ScheduledTime;
+                break;
+            default: // 6
+                form.dtpTime6.Value = rcd.ScheduledTime;
+                break;
+            }
+            //
+            form.ShowDialog(this);
+            //
+            if (form.DialogOk()) {
+                // In view and edit mode alike the selected item is replaced by the new record, so
+                // confirming a view still rewrites the entry.
+                scheduleList.SelectedItems[0].Remove();
+                rcd = dlSchedulerFormResult(form);
+                scheduleList.SelectedIndices.Clear();
+                scheduleList.Items.Add(CreateItem(rcd)).Selected = true;
+            }
         }
     }
     //

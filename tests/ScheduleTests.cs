@@ -54,6 +54,21 @@ public class ScheduleTests
     }
 
     [Fact]
+    public void EditReplacesTheAlarmAndKeepsItsDescriptionAndState()
+    {
+        using (ScheduleForm list = new ScheduleForm())
+        {
+            list.Show();
+            list.scheduleList.Items.Add(list.CreateItem(new SchRecord() { Descr = "wake", Message = "hi", SysAction = -1, ScheduledTime = new DateTime(2024, 1, 1, 8, 0, 0) })).Selected = true;
+            When("ScheduleEditForm", f => { ((ScheduleEditForm)f).tbMessage.Text = "up"; f.DialogResult = DialogResult.OK; });
+            Call(list, "BtView_Click", Field<ActionButton>(list, "btEdit"), null);
+            Assert.Equal(1, list.scheduleList.Items.Count);
+            SchRecord rcd = (SchRecord)list.scheduleList.Items[0].Tag;
+            Assert.Equal(new object[] { "wake", "up", false }, new object[] { rcd.Descr, rcd.Message, rcd.Active });
+        }
+    }
+
+    [Fact]
     public void WeeklyAlarmFiresOnItsWeekdaysOnly()
     {
         using (AppPaths main = new AppPaths())
