@@ -133,10 +133,10 @@ internal sealed class TimedRecordQueue : IDisposable
 				apl.ModeValue = item.ModeValue;
 				// The minimum gap is the clip length plus one second.
 				apl.dInterval = FileInfoFormatter.GetSliceSec(GetFilePath(item,stackType)) + 1.0;
-				// The clip length is subtracted in whole ticks, so the first play comes sooner
+				// The minimum gap is subtracted in whole ticks, so the first play comes sooner
 				// than the repeat gap. The result can be zero or negative, and then the item plays
 				// on the next tick.
-				apl.iTimeToNextAuto = GetStartDelay(apl.Mode, apl.ModeCount, apl.ModeValue, apl.dInterval) - (long)System.Math.Round(apl.dInterval);
+				apl.iTimeToNextAuto = GetStartDelay(apl.Mode, apl.ModeCount, apl.ModeValue, apl.dInterval) - (long)System.Math.Round(apl.dInterval * 10);
 				m_arStreams.Add(apl);
 			}
 		}
@@ -190,7 +190,7 @@ internal sealed class TimedRecordQueue : IDisposable
 			if( (double)playTime < minlength )
 				return (long)(minlength * 10) + 1;
 			else
-				return (long)playTime*10;
+				return (long)(playTime*10);
 		}
 		else
 		{

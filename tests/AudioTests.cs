@@ -81,15 +81,15 @@ public class AudioTests : IDisposable
 		Assert.True(queue.Sink.IsPlaying("autoplay"));
 		Assert.True(WaitUntil(false, 0.5) >= 0.5, "mode 0 loops");
 		// Queuing the stack again cancels it. Mode 2's random gap at value 100 is under the 1 s minimum,
-		// so it waits 11 ticks, the first time 10.
+		// so it waits 11 ticks, the first time 1.
 		queue.QueueBatch(Batch(clip, 2), "autoplay", 1L);
 		Assert.False(queue.Sink.IsPlaying("autoplay"));
-		Assert.InRange(WaitUntil(true, 3), 0.7, 1.6);
+		Assert.InRange(WaitUntil(true, 3), 0.0, 0.6);
 		WaitUntil(false, 1);
 		Assert.InRange(WaitUntil(true, 3), 0.6, 1.6);
 		// Mode 1 waits its count of 2 s less the 1 s minimum gap (the type's sound path holds no file).
 		queue.QueueBatch(Batch(clip, 1), "autoplay", 1L);
-		Assert.InRange(WaitUntil(true, 4), 1.6, 2.6);
+		Assert.InRange(WaitUntil(true, 4), 0.7, 1.6);
 	}
 
 	[Fact]
