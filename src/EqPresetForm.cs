@@ -76,75 +76,77 @@ public sealed class EqPresetForm : BorderlessForm
 			}
 		}
 
-		ItemNameDialog dialog = new ItemNameDialog();
-		if (sender == renameButton)
-			dialog.Text = AppContext.GetInstance().GetString("Rename Equalizer");
-		else
-			dialog.Text = AppContext.GetInstance().GetString("New Equalizer");
-
-		// The dialog is given every title currently listed.
-		dialog.SetDisplayItems(new string[presetListView.Items.Count]);
-		for (int index = 0; index < presetListView.Items.Count; ++index)
-			dialog.GetDisplayItems()[index] = presetListView.Items[index].Text;
-
-		dialog.ItemList.Header = AppContext.GetInstance().GetString("New Title name:");
-
-		if (sender == renameButton)
-			dialog.NameTextBox.Text = presetListView.SelectedItems[0].Text;
-
-
-		dialog.ShowDialog(Options);
-		// Focus goes back to this window after the modal dialog closes.
-		this.Activate();
-		if (dialog.IsOK())
+		using (ItemNameDialog dialog = new ItemNameDialog())
 		{
-			try
+			if (sender == renameButton)
+				dialog.Text = AppContext.GetInstance().GetString("Rename Equalizer");
+			else
+				dialog.Text = AppContext.GetInstance().GetString("New Equalizer");
+
+			// The dialog is given every title currently listed.
+			dialog.SetDisplayItems(new string[presetListView.Items.Count]);
+			for (int index = 0; index < presetListView.Items.Count; ++index)
+				dialog.GetDisplayItems()[index] = presetListView.Items[index].Text;
+
+			dialog.ItemList.Header = AppContext.GetInstance().GetString("New Title name:");
+
+			if (sender == renameButton)
+				dialog.NameTextBox.Text = presetListView.SelectedItems[0].Text;
+
+
+			dialog.ShowDialog(Options);
+			// Focus goes back to this window after the modal dialog closes.
+			this.Activate();
+			if (dialog.IsOK())
 			{
-				if (sender == renameButton)
+				try
 				{
-					// modify exists one
-					foreach (EQSettings mEQ in Options.EqualizerPresets)
+					if (sender == renameButton)
 					{
-						// The rename goes to the first preset whose title matches the selection,
-						// ignoring case.
-						if (string.Compare(mEQ.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
+						// modify exists one
+						foreach (EQSettings mEQ in Options.EqualizerPresets)
 						{
-							mEQ.Title = dialog.NameTextBox.Text;
-							break;
+							// The rename goes to the first preset whose title matches the selection,
+							// ignoring case.
+							if (string.Compare(mEQ.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
+							{
+								mEQ.Title = dialog.NameTextBox.Text;
+								break;
+							}
 						}
 					}
+					else
+					{
+						// add one
+						EQSettings eQ = new EQSettings();
+
+						eQ.Title = dialog.NameTextBox.Text;
+
+						// Slider EqBar0..EqBar9 fill bands[0]..bands[9] in order.
+						eQ.bands[0] = Options.EqBar0.GetValue();
+						eQ.bands[1] = Options.EqBar1.GetValue();
+						eQ.bands[2] = Options.EqBar2.GetValue();
+						eQ.bands[3] = Options.EqBar3.GetValue();
+						eQ.bands[4] = Options.EqBar4.GetValue();
+						eQ.bands[5] = Options.EqBar5.GetValue();
+						eQ.bands[6] = Options.EqBar6.GetValue();
+						eQ.bands[7] = Options.EqBar7.GetValue();
+						eQ.bands[8] = Options.EqBar8.GetValue();
+						eQ.bands[9] = Options.EqBar9.GetValue();
+
+						Options.EqualizerPresets.Add(eQ);
+					}
+
+					// The list is rebuilt, and the new or renamed title is selected, which also
+					// redraws the preview.
+					FillList(dialog.NameTextBox.Text);
 				}
-				else
+				catch
 				{
-					// add one
-					EQSettings eQ = new EQSettings();
-
-					eQ.Title = dialog.NameTextBox.Text;
-
-					// Slider EqBar0..EqBar9 fill bands[0]..bands[9] in order.
-					eQ.bands[0] = Options.EqBar0.GetValue();
-					eQ.bands[1] = Options.EqBar1.GetValue();
-					eQ.bands[2] = Options.EqBar2.GetValue();
-					eQ.bands[3] = Options.EqBar3.GetValue();
-					eQ.bands[4] = Options.EqBar4.GetValue();
-					eQ.bands[5] = Options.EqBar5.GetValue();
-					eQ.bands[6] = Options.EqBar6.GetValue();
-					eQ.bands[7] = Options.EqBar7.GetValue();
-					eQ.bands[8] = Options.EqBar8.GetValue();
-					eQ.bands[9] = Options.EqBar9.GetValue();
-
-					Options.EqualizerPresets.Add(eQ);
+					// The error text includes the tooltip of the button that was pressed.
+					MessageBox.Show(Options, AppContext.GetInstance().GetString("Unable Change Settings..") + Environment.NewLine + this.ToolTips.GetToolTip(sender as ActionButton), AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					this.Activate();
 				}
-
-				// The list is rebuilt, and the new or renamed title is selected, which also
-				// redraws the preview.
-				FillList(dialog.NameTextBox.Text);
-			}
-			catch
-			{
-				// The error text includes the tooltip of the button that was pressed.
-				MessageBox.Show(Options, AppContext.GetInstance().GetString("Unable Change Settings..") + Environment.NewLine + this.ToolTips.GetToolTip(sender as ActionButton), AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.Activate();
 			}
 		}
 	}
@@ -213,62 +215,72 @@ public sealed class EqPresetForm : BorderlessForm
 		Color colA = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col2);
 		Color colB = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col3);
 		Image img = new Bitmap(previewPictureBox.Width, previewPictureBox.Height);
-		Graphics g = Graphics.FromImage(img);
-		g.Clear(presetListView.BackColor);
-		g.SmoothingMode = SmoothingMode.HighQuality;
-
-		Pen dottedLinePen = new Pen(colB, 1.0f);
-
-		// The width is split into ten columns, one per band, so nine divider lines are drawn.
-		float pos = img.Width / 10.0f;
-		for (int i = 1; i < 10; ++i)
+		using (Graphics g = Graphics.FromImage(img))
 		{
-			g.DrawLine(dottedLinePen, new Point((int)Math.Round((double)(i * pos)), 0), new Point((int)Math.Round((double)(i * pos)), img.Height));
-		}
-		g.DrawLine(dottedLinePen, new Point(0, img.Height / 2), new Point(img.Width, img.Height / 2));
-		g.DrawRectangle(dottedLinePen, new Rectangle(0, 0, img.Width - 1, img.Height - 1));
+			g.Clear(presetListView.BackColor);
+			g.SmoothingMode = SmoothingMode.HighQuality;
 
-		// The grid pen is reused for the curve with a new colour and width, so the grid must be
-		// drawn before this.
-		dottedLinePen.Color = colA;
-		dottedLinePen.Width = 3f;
-		if (presetListView.SelectedItems.Count == 1)
-		{
-			Point[] pollies = new Point[10];
-			// get current eqs:
-			foreach (EQSettings eqthis in Options.EqualizerPresets)
+			using (Pen dottedLinePen = new Pen(colB, 1.0f))
 			{
-				if (string.Compare(eqthis.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
+				// The width is split into ten columns, one per band, so nine divider lines are drawn.
+				float pos = img.Width / 10.0f;
+				for (int i = 1; i < 10; ++i)
 				{
-					// Each point is pushed half a column right so it sits in the middle of its
-					// column. With Width 200, pos is 20 and the points fall at x = 10, 30, …, 190.
-					int h = (int)pos / 2;
-					for (int i = 0; i < 10; ++i)
+					g.DrawLine(dottedLinePen, new Point((int)Math.Round((double)(i * pos)), 0), new Point((int)Math.Round((double)(i * pos)), img.Height));
+				}
+				g.DrawLine(dottedLinePen, new Point(0, img.Height / 2), new Point(img.Width, img.Height / 2));
+				g.DrawRectangle(dottedLinePen, new Rectangle(0, 0, img.Width - 1, img.Height - 1));
+
+				// The grid pen is reused for the curve with a new colour and width, so the grid must be
+				// drawn before this.
+				dottedLinePen.Color = colA;
+				dottedLinePen.Width = 3f;
+				if (presetListView.SelectedItems.Count == 1)
+				{
+					Point[] pollies = new Point[10];
+					// get current eqs:
+					foreach (EQSettings eqthis in Options.EqualizerPresets)
 					{
-						// A band value of 0..100 maps to y from Height-4 down to 4, leaving a 4 px
-						// margin. With Height 108 and a band of 50, y = 108 - 4 - 0.5 * 100 = 54.
-						pollies[i] = new Point(h + (int)Math.Round((double)(i * pos)), (int)Math.Round(img.Height - 4 - eqthis.bands[i] / 100d * (img.Height - 8f)));
+						if (string.Compare(eqthis.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
+						{
+							// Each point is pushed half a column right so it sits in the middle of its
+							// column. With Width 200, pos is 20 and the points fall at x = 10, 30, …, 190.
+							int h = (int)pos / 2;
+							for (int i = 0; i < 10; ++i)
+							{
+								// A band value of 0..100 maps to y from Height-4 down to 4, leaving a 4 px
+								// margin. With Height 108 and a band of 50, y = 108 - 4 - 0.5 * 100 = 54.
+								pollies[i] = new Point(h + (int)Math.Round((double)(i * pos)), (int)Math.Round(img.Height - 4 - eqthis.bands[i] / 100d * (img.Height - 8f)));
+							}
+							g.DrawCurve(dottedLinePen, pollies);
+							break;
+						}
 					}
-					g.DrawCurve(dottedLinePen, pollies);
-					break;
+				}
+				else
+				{
+					g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+					Rectangle rect = new Rectangle(0, 0, img.Width, img.Height);
+					using (StringFormat strF = new StringFormat())
+					using (SolidBrush brush = new SolidBrush(presetListView.ForeColor))
+					{
+						strF.Trimming = StringTrimming.EllipsisCharacter;
+						strF.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
+						strF.FormatFlags = StringFormatFlags.NoWrap;
+						strF.Alignment = StringAlignment.Center;
+						strF.LineAlignment = StringAlignment.Center;
+
+						g.DrawString("No Preview", this.Font, brush, rect, strF);
+					}
 				}
 			}
 		}
-		else
-		{
-			g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-			Rectangle rect = new Rectangle(0, 0, img.Width, img.Height);
-			StringFormat strF = new StringFormat();
-			strF.Trimming = StringTrimming.EllipsisCharacter;
-			strF.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
-			strF.FormatFlags = StringFormatFlags.NoWrap;
-			strF.Alignment = StringAlignment.Center;
-			strF.LineAlignment = StringAlignment.Center;
 
-			g.DrawString("No Preview", this.Font, new SolidBrush(presetListView.ForeColor), rect, strF);
-		}
-
+		// The bitmap shown before is used by nothing else, so it is released once replaced.
+		Image previous = previewPictureBox.Image;
 		previewPictureBox.Image = img;
+		if (previous != null)
+			previous.Dispose();
 
 		UpdateButtons();
 	}
