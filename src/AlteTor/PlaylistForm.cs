@@ -383,7 +383,7 @@ namespace AlteTor
 
 		internal void RemoveSelectedItems(object sender, EventArgs e)
 		{
-			bool selectedPLItem = false;
+			bool playingRemoved = false;
 			// SelectedItems is read again on each pass because Remove shrinks it.
 			while (this.PlaylistView.SelectedItems.Count > 0)
 			{
@@ -396,21 +396,21 @@ namespace AlteTor
 				else if (Options.m_playingitemindex == this.PlaylistView.SelectedItems[0].Index)
 				{
 					Options.faPlayStop(sender, e);
-					selectedPLItem = true;
+					playingRemoved = true;
 				}
 				// This is the removed row's shuffle number. Every larger number moves down one so
 				// the rest close the gap, and m_selecteditemindex, which counts in the same
 				// numbering, moves the same way. Example: removing number 1 from 0,3,1,2 leaves
 				// 0,2,1.
-				int m_selecteditemindex = ParseInt(this.PlaylistView.SelectedItems[0].SubItems[3].Text);
+				int removedNumber = ParseInt(this.PlaylistView.SelectedItems[0].SubItems[3].Text);
 				for (int j = 0; j < this.PlaylistView.Items.Count; j++)
 				{
-					if (m_selecteditemindex < ParseInt(this.PlaylistView.Items[j].SubItems[3].Text))
+					if (removedNumber < ParseInt(this.PlaylistView.Items[j].SubItems[3].Text))
 					{
 						this.PlaylistView.Items[j].SubItems[3].Text = FormatInt(ParseInt(this.PlaylistView.Items[j].SubItems[3].Text) - 1);
 					}
 				}
-				if (m_selecteditemindex < Options.m_selecteditemindex)
+				if (removedNumber < Options.m_selecteditemindex)
 				{
 					Options.m_selecteditemindex--;
 				}
@@ -419,7 +419,7 @@ namespace AlteTor
 			this.UpdateCountLabel();
 			// With shuffle on, if the playing row was removed, the return value of
 			// RefreshPlayingLabel becomes the playing index.
-			if (selectedPLItem && Options.ShuffleButton.IsChecked())
+			if (playingRemoved && Options.ShuffleButton.IsChecked())
 			{
 				Options.m_playingitemindex = Options.RefreshPlayingLabel(Options.m_selecteditemindex);
 			}
