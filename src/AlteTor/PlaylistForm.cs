@@ -24,7 +24,7 @@ namespace AlteTor
 		private bool m_mouse_moving;
 
 		private bool m_oneditstatus;
-		private string m_firstItemText = string.Empty;
+		private string m_playingItemKey = string.Empty;
 		private AppContext m_appContext = AppContext.GetInstance();
 
 		private IContainer frmPLComponents;
@@ -186,7 +186,7 @@ namespace AlteTor
 				// index is left as it was.
 				for (int i = 0; i < this.PlaylistView.Items.Count; i++)
 				{
-					if (this.PlaylistView.Items[i].SubItems[3].Text == m_firstItemText)
+					if (this.PlaylistView.Items[i].SubItems[3].Text == m_playingItemKey)
 					{
 						Options.m_playingitemindex = i;
 						break;
@@ -228,7 +228,7 @@ namespace AlteTor
 					InternalDragActive = true;
 					// The playing row's column 3 value is saved so PL_DragDrop can find that row
 					// again after the reorder changes row positions.
-					m_firstItemText = this.PlaylistView.Items[Options.m_playingitemindex].SubItems[3].Text;
+					m_playingItemKey = this.PlaylistView.Items[Options.m_playingitemindex].SubItems[3].Text;
 				}
 			}
 		}
