@@ -660,7 +660,7 @@ namespace AlteTor
 		{
 			// Returns false if any item failed, true if none did.
 			bool x = (true);
-			bool AddToTop = (this.PlaylistView.Items.Count > 0);
+			bool hadRows = (this.PlaylistView.Items.Count > 0);
 
 			for (int i = 0; i <= strArray.GetUpperBound(0); i++)
 			{
@@ -702,7 +702,7 @@ namespace AlteTor
 
 			// When rows existed before this call, ShuffleItems redraws the shuffle order over all
 			// rows and moves playback on.
-			if (AddToTop) { ShuffleItems(null, null); }
+			if (hadRows) { ShuffleItems(null, null); }
 
 			return x;
 		}
