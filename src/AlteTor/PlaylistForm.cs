@@ -337,8 +337,8 @@ namespace AlteTor
 		private sealed class ItemComparer : IComparer
 		{
 			private int SortType;
-			private bool SortCase;
-			private bool SortOrder;
+			private bool IgnoreCase;
+			private bool Descending;
 
 			public ItemComparer()
 			{
@@ -347,8 +347,8 @@ namespace AlteTor
 			public ItemComparer(int type, bool ignorecase, bool descending)
 			{
 				SortType = type;
-				SortCase = ignorecase;
-				SortOrder = descending;
+				IgnoreCase = ignorecase;
+				Descending = descending;
 			}
 
 			public int Compare(object x, object y)
@@ -365,12 +365,12 @@ namespace AlteTor
 					tmp_Text_y = ((ListViewItem)y).SubItems[SortType].Text;
 				}
 
-				if (SortCase)
+				if (IgnoreCase)
 				{
 					tmp_Text_x = tmp_Text_x.ToUpper(System.Globalization.CultureInfo.CurrentCulture);
 					tmp_Text_y = tmp_Text_y.ToUpper(System.Globalization.CultureInfo.CurrentCulture);
 				}
-				if (SortOrder)
+				if (Descending)
 				{
 					return string.Compare(tmp_Text_y, tmp_Text_x);
 				}
