@@ -733,20 +733,20 @@ namespace AlteTor
 					throw new Win32ErrorException(StringDecoder.Decode(1657591784), null);
 				}
 				string title = string.Empty;
-				string album = string.Empty;
+				string performer = string.Empty;
 				item.ToolTipText = fpath;
 				string[] songInfo = Options.m_currentlyopenedFile.FormatInfoFromFile(fpath);
 				// songInfo[0] and [1] are joined by a translated separator only when both are
 				// present. An empty result falls back to the file name. songInfo[5] is the length
 				// text.
-				if (!string.IsNullOrEmpty(songInfo[0])) { album = songInfo[0]; }
+				if (!string.IsNullOrEmpty(songInfo[0])) { performer = songInfo[0]; }
 				if (!string.IsNullOrEmpty(songInfo[1])) { title = songInfo[1]; }
 				item.Text = title;
-				if (!string.IsNullOrEmpty(item.Text) && !string.IsNullOrEmpty(album))
+				if (!string.IsNullOrEmpty(item.Text) && !string.IsNullOrEmpty(performer))
 				{
 					item.Text += AppContext.GetInstance().GetString(StringDecoder.Decode(1657591769));
 				}
-				item.Text += album;
+				item.Text += performer;
 				if (string.IsNullOrEmpty(item.Text))
 				{
 					item.Text = Path.GetFileNameWithoutExtension(fpath);
