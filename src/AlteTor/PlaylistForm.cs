@@ -828,7 +828,7 @@ namespace AlteTor
 			// progress window painting.
 			bool x = false;
 			long length = 0;
-			string album;
+			string lengthText;
 			ProgressOverlayForm progressWindow = null;
 			try
 			{
@@ -836,8 +836,8 @@ namespace AlteTor
 				try
 				{
 					string text;
-					string text2;
-					string text3;
+					string songPath;
+					string title;
 					int LinesCount = 1;
 					progressWindow = new ProgressOverlayForm();
 					progressWindow.SetMaximum(sr.BaseStream.Length);
@@ -869,22 +869,22 @@ namespace AlteTor
 									// after it, aborts the whole import.
 									throw new Win32ErrorException(StringDecoder.Decode(1657591727) + FormatInt(LinesCount) + StringDecoder.Decode(1657597043));
 								}
-								if ((text2 = sr.ReadLine()) != null)
+								if ((songPath = sr.ReadLine()) != null)
 								{
 									// The path line is counted too, so messages name the real line
 									// number.
 									LinesCount++;
-									text2 = FixSongPath(text2, fpath);
-									text3 = text.Substring(text.IndexOf(',') + 1).Trim();
-									if (string.IsNullOrEmpty(text3))
+									songPath = FixSongPath(songPath, fpath);
+									title = text.Substring(text.IndexOf(',') + 1).Trim();
+									if (string.IsNullOrEmpty(title))
 									{
-										text3 = Path.GetFileNameWithoutExtension(text2);
+										title = Path.GetFileNameWithoutExtension(songPath);
 									}
-									album = FileInfoFormatter.FancyTimeText((double)length);
-									ListViewItem item2 = new ListViewItem(text3, 0);
-									item2.SubItems.Add(album);
-									item2.SubItems.Add(text2);
-									item2.ToolTipText = text2;
+									lengthText = FileInfoFormatter.FancyTimeText((double)length);
+									ListViewItem item2 = new ListViewItem(title, 0);
+									item2.SubItems.Add(lengthText);
+									item2.SubItems.Add(songPath);
+									item2.ToolTipText = songPath;
 									int rnd = Options.m_random.Next(this.PlaylistView.Items.Count + 1);
 									if (rnd >= this.PlaylistView.Items.Count)
 									{
