@@ -880,7 +880,7 @@ namespace AlteTor
 									{
 										title = Path.GetFileNameWithoutExtension(songPath);
 									}
-									lengthText = FileInfoFormatter.FancyTimeText((double)length);
+									lengthText = FileInfoFormatter.FancyTimeText(length);
 									ListViewItem item2 = new ListViewItem(title, 0);
 									item2.SubItems.Add(lengthText);
 									item2.SubItems.Add(songPath);
