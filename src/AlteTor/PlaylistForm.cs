@@ -659,7 +659,7 @@ namespace AlteTor
 		internal bool AddPaths(string[] strArray)
 		{
 			// Returns false if any item failed, true if none did.
-			bool x = (true);
+			bool allAdded = (true);
 			bool hadRows = (this.PlaylistView.Items.Count > 0);
 
 			for (int i = 0; i <= strArray.GetUpperBound(0); i++)
@@ -675,14 +675,14 @@ namespace AlteTor
 						// The loaders return true on failure, so the sense flips here.
 						if (AddPLItems_File_m3u(strArray[i]))
 						{
-							x = (false);
+							allAdded = (false);
 						}
 					}
 					else if (ToUpperSafe(Path.GetExtension(strArray[i])) == StringDecoder.Decode(1657591573))
 					{
 						if (AddPLItems_File_htl(strArray[i]))
 						{
-							x = (false);
+							allAdded = (false);
 						}
 					}
 					else
@@ -694,7 +694,7 @@ namespace AlteTor
 						}
 						else
 						{
-							x = (false);
+							allAdded = (false);
 						}
 					}
 				}
@@ -704,7 +704,7 @@ namespace AlteTor
 			// rows and moves playback on.
 			if (hadRows) { ShuffleItems(null, null); }
 
-			return x;
+			return allAdded;
 		}
 
 		/// <summary>
@@ -826,7 +826,7 @@ namespace AlteTor
 			// Returns true if anything failed, the reverse of AddPaths. Both windows are disabled
 			// while it runs and re-enabled after, whether it fails or not. DoEvents keeps the
 			// progress window painting.
-			bool x = false;
+			bool failed = false;
 			long length = 0;
 			string lengthText;
 			ProgressOverlayForm progressWindow = null;
@@ -913,7 +913,7 @@ namespace AlteTor
 								}
 								else
 								{
-									x = (true);
+									failed = (true);
 								}
 							}
 						}
@@ -927,7 +927,7 @@ namespace AlteTor
 			}
 			catch
 			{
-				x = (true);
+				failed = (true);
 			}
 			this.Enabled = true;
 			Options.Enabled = true;
@@ -937,7 +937,7 @@ namespace AlteTor
 				progressWindow.Close();
 			}
 			this.Activate();
-			return x;
+			return failed;
 		}
 
 		/// <summary>
@@ -947,7 +947,7 @@ namespace AlteTor
 		/// <returns></returns>
 		private bool AddPLItems_File_htl(string fullpath)
 		{
-			bool x = (false);
+			bool failed = (false);
 			ProgressOverlayForm progressWindow = null;
 
 			// Returns true on failure, the reverse of AddPaths. Errors in the read loop become a
@@ -1182,7 +1182,7 @@ namespace AlteTor
 			}
 			catch
 			{
-				x = (true);
+				failed = (true);
 			}
 			this.Enabled = true;
 			Options.Enabled = true;
@@ -1192,7 +1192,7 @@ namespace AlteTor
 				progressWindow.Close();
 			}
 			this.Activate();
-			return x;
+			return failed;
 		}
 
 		/// <summary>
