@@ -425,14 +425,14 @@ namespace AlteTor
             return result;
         }
 
-        /* Crypt(int mylength, string key, bool isWord = false)
+        /* Crypt(int length, string key, bool checksumInput = false)
 		 * Encrypt or decrypt data; if key is empty, copy buf1 directly to buf2.
 		 */
-        private static void Crypt(int mylength, string key, bool isWord = false)
+        private static void Crypt(int length, string key, bool checksumInput = false)
         {
             if (string.IsNullOrEmpty(key))
             {
-                for (int n = 0; n < mylength; n++)
+                for (int n = 0; n < length; n++)
                 {
                     buf2[n] = buf1[n];
                 }
@@ -462,7 +462,7 @@ namespace AlteTor
             // Encrypt or decrypt data
             n2 = 0;
             n1 = 0;
-            for (int index = 0; index < mylength; index++)
+            for (int index = 0; index < length; index++)
             {
                 n2 += 1;
                 if (n2 > 255)
@@ -475,13 +475,13 @@ namespace AlteTor
                 box[n2] = box[n1];
                 box[n1] = temp;
                 temp = (byte)((box[n2] + box[n1]) % 256);
-                if (isWord)
+                if (checksumInput)
                 {
                     crc += buf1[index];
                 }
 
                 buf2[index] = (byte)(box[(int)temp] ^ buf1[index]); // encrypt or decrypt
-                if (!isWord)
+                if (!checksumInput)
                 {
                     crc += buf2[index];
                 }
