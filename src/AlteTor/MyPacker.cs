@@ -239,7 +239,7 @@ namespace AlteTor
                     subWindow.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657587529));
                     subWindow.Show();
                     subWindow.Refresh();
-                    uint myTotalNum = 0;
+                    uint storedCrc = 0;
 
                     while (datas.Position < nPos1)
                     {
@@ -293,11 +293,11 @@ namespace AlteTor
                         }
 
                         int bytesread = datas.Read(buf1, 0, 4);
-                        myTotalNum = buf1[0] + buf1[1] * 256u + buf1[2] * 65536u + buf1[3] * 16777216u;
+                        storedCrc = buf1[0] + buf1[1] * 256u + buf1[2] * 65536u + buf1[3] * 16777216u;
                         datas.Position = nHeadPos; // return to header position
                     }
 
-                    if (myTotalNum != crc)
+                    if (storedCrc != crc)
                     {
                         throw new PackerException(StringDecoder.Decode(1657587506), mypackfile); // CRC check
                     }
