@@ -228,7 +228,7 @@ namespace AlteTor
                         useKey = defaultkey;
                     }
 
-                    byte id2 = reader.ReadByte(); // identifier
+                    reader.ReadByte(); // identifier
                     reader.ReadByte(); // compress level
 
                     long nPos1 = 18L + HeadDataLength; // nPos1 is the end of the header, where the file data starts
