@@ -1037,7 +1037,7 @@ public sealed partial class PresetEditor : BorderlessForm
     /// <summary>
     /// 저장된 모든 프리셋에서 뱅크나 항목의 이름을 바꾸고 없어진 항목을 지운다
     /// </summary>
-    private void TreatPlayLists(string oldCategory, string newCategory, string oldPreset, string newPreset)
+    private void TreatPlayLists(string oldCategory, string newCategory, string oldEntry, string newEntry)
     {
         // Preset files are rewritten one record at a time into this temp file, which then replaces
         // the original. Records are kept only if their audio file still exists, so renames must
@@ -1087,9 +1087,9 @@ public sealed partial class PresetEditor : BorderlessForm
                                 pp[0] = newCategory;
                             }
                             // An entry is renamed only in its own bank, the one selected.
-                            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, pp[1], true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, pp[0], true, AppContext.GetInstance().NumberCulture) == 0)
+                            if (!string.IsNullOrEmpty(oldEntry) && string.Compare(oldEntry, pp[1], true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, pp[0], true, AppContext.GetInstance().NumberCulture) == 0)
                             {
-                                pp[1] = newPreset;
+                                pp[1] = newEntry;
                             }
                             // Records whose audio file no longer exists are dropped. This is how
                             // deleting a bank or an entry also cleans the saved presets.
@@ -1138,9 +1138,9 @@ public sealed partial class PresetEditor : BorderlessForm
             {
                 entry.Folder = newCategory;
             }
-            if (!string.IsNullOrEmpty(oldPreset) && string.Compare(oldPreset, entry.Name, true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
+            if (!string.IsNullOrEmpty(oldEntry) && string.Compare(oldEntry, entry.Name, true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
             {
-                entry.Name = newPreset;
+                entry.Name = newEntry;
             }
             if (!File.Exists(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + entry.Folder + StringDecoder.Decode(1657596075) + entry.Name + StringDecoder.Decode(1657601773)))
             {
