@@ -1210,13 +1210,13 @@ public sealed partial class PresetEditor : BorderlessForm
     private void OnListDispCategoryListItemPainting(object sender, EventArgs e)
     {
         // The list passes the row index as the sender.
-        int ncol = (int)sender;
-        listDispCategoryList.SetStatusText(listDispCategoryList.Items[ncol].SubItems[1].Text + StringDecoder.Decode(1657581250) + listDispCategoryList.Items[ncol].SubItems[2].Text);
+        int row = (int)sender;
+        listDispCategoryList.SetStatusText(listDispCategoryList.Items[row].SubItems[1].Text + StringDecoder.Decode(1657581250) + listDispCategoryList.Items[row].SubItems[2].Text);
 
         // Banks with a given count in column 1 are drawn in the played colours unless they are
         // selected.
-        if ((listDispCategoryList.Items[ncol].SubItems[1].Text == StringDecoder.Decode(1657587694))
-            && (!listDispCategoryList.Items[ncol].Selected))
+        if ((listDispCategoryList.Items[row].SubItems[1].Text == StringDecoder.Decode(1657587694))
+            && (!listDispCategoryList.Items[row].Selected))
         {
             listDispCategoryList.SetItemBackColor(Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.BackColor));
             listDispCategoryList.SetItemRectColor(Color.FromArgb(AppContext.GetInstance().CurrentSkin.PLItemPlayed.RectColor));
