@@ -139,11 +139,11 @@ public sealed partial class PresetEditor : BorderlessForm
             ItemNameDialog frm = new ItemNameDialog();
             frm.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657589872));
             frm.ItemList.Header = AppContext.GetInstance().GetString(StringDecoder.Decode(1657589844));
-            string[] dirs = Directory.GetFiles(presetDirectory, StringDecoder.Decode(1657589821));
-            frm.SetDisplayItems(new string[dirs.Length]);
-            for (int i = 0; i < dirs.Length; i++)
+            string[] presetFiles = Directory.GetFiles(presetDirectory, StringDecoder.Decode(1657589821));
+            frm.SetDisplayItems(new string[presetFiles.Length]);
+            for (int i = 0; i < presetFiles.Length; i++)
             {
-                frm.GetDisplayItems()[i] = Path.GetFileNameWithoutExtension(dirs[i]);
+                frm.GetDisplayItems()[i] = Path.GetFileNameWithoutExtension(presetFiles[i]);
             }
             frm.ShowDialog(this);
             if (frm.IsOK())
@@ -966,11 +966,11 @@ public sealed partial class PresetEditor : BorderlessForm
         {
             try
             {
-                string[] spDir = Directory.GetFiles(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text);
+                string[] bankFiles = Directory.GetFiles(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + listDispCategoryList.SelectedItems[0].Text);
                 // The file count counts every file, but only files with the bank's extension are
                 // listed as entries.
-                listDispCategoryList.SelectedItems[0].SubItems[2].Text = spDir.Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
-                foreach (string fullPath in spDir)
+                listDispCategoryList.SelectedItems[0].SubItems[2].Text = bankFiles.Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
+                foreach (string fullPath in bankFiles)
                 {
                     if (string.Compare(Path.GetExtension(fullPath), StringDecoder.Decode(1657601773), true, AppContext.GetInstance().NumberCulture) == 0)
                     {
@@ -1049,14 +1049,14 @@ public sealed partial class PresetEditor : BorderlessForm
         // The progress maximum is the number of preset files, and each pass of the loop below
         // advances it by one.
         ProgressOverlayForm currDlg = new ProgressOverlayForm();
-        string[] dirs = Directory.GetFiles(AppPaths.DataRoot + presetName, StringDecoder.Decode(1657589821), SearchOption.AllDirectories);
-        currDlg.SetMaximum(dirs.GetLength(0));
+        string[] presetFiles = Directory.GetFiles(AppPaths.DataRoot + presetName, StringDecoder.Decode(1657589821), SearchOption.AllDirectories);
+        currDlg.SetMaximum(presetFiles.GetLength(0));
         currDlg.SetValue(0L);
         currDlg.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657581107));
         currDlg.Show();
         Enabled = false;
         currDlg.Refresh();
-        foreach (string ff in dirs)
+        foreach (string ff in presetFiles)
         {
             try
             {
