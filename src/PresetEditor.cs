@@ -1042,8 +1042,8 @@ public sealed partial class PresetEditor : BorderlessForm
         // Preset files are rewritten one record at a time into this temp file, which then replaces
         // the original. Records are kept only if their audio file still exists, so renames must
         // already be done on disk before this runs.
-        string tn = Path.GetTempFileName();
-        string[] pp = new string[29];
+        string tempFile = Path.GetTempFileName();
+        string[] recordLines = new string[29];
         int i;
 
         // The progress maximum is the number of preset files, and each pass of the loop below
@@ -1056,21 +1056,21 @@ public sealed partial class PresetEditor : BorderlessForm
         currDlg.Show();
         Enabled = false;
         currDlg.Refresh();
-        foreach (string ff in presetFiles)
+        foreach (string presetFile in presetFiles)
         {
             try
             {
                 currDlg.SetValue(currDlg.GetValue() + 1L);
 
-                if (File.Exists(tn))
+                if (File.Exists(tempFile))
                 {
-                    File.Delete(tn);
+                    File.Delete(tempFile);
                 }
 
-                StreamWriter sw = new StreamWriter(tn);
+                StreamWriter sw = new StreamWriter(tempFile);
                 try
                 {
-                    StreamReader sr = new StreamReader(ff);
+                    StreamReader sr = new StreamReader(presetFile);
                     try
                     {
                         while (!sr.EndOfStream)
@@ -1080,24 +1080,24 @@ public sealed partial class PresetEditor : BorderlessForm
                             // from ReadLine.
                             for (i = 0; i < 29; i++)
                             {
-                                pp[i] = sr.ReadLine();
+                                recordLines[i] = sr.ReadLine();
                             }
-                            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, pp[0], true, AppContext.GetInstance().NumberCulture) == 0)
+                            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, recordLines[0], true, AppContext.GetInstance().NumberCulture) == 0)
                             {
-                                pp[0] = newCategory;
+                                recordLines[0] = newCategory;
                             }
                             // An entry is renamed only in its own bank, the one selected.
-                            if (!string.IsNullOrEmpty(oldEntry) && string.Compare(oldEntry, pp[1], true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, pp[0], true, AppContext.GetInstance().NumberCulture) == 0)
+                            if (!string.IsNullOrEmpty(oldEntry) && string.Compare(oldEntry, recordLines[1], true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, recordLines[0], true, AppContext.GetInstance().NumberCulture) == 0)
                             {
-                                pp[1] = newEntry;
+                                recordLines[1] = newEntry;
                             }
                             // Records whose audio file no longer exists are dropped. This is how
                             // deleting a bank or an entry also cleans the saved presets.
-                            if (File.Exists(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + pp[0] + StringDecoder.Decode(1657596075) + pp[1] + StringDecoder.Decode(1657601773)))
+                            if (File.Exists(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601790) + recordLines[0] + StringDecoder.Decode(1657596075) + recordLines[1] + StringDecoder.Decode(1657601773)))
                             {
                                 for (i = 0; i < 29; i++)
                                 {
-                                    sw.WriteLine(pp[i]);
+                                    sw.WriteLine(recordLines[i]);
                                 }
                             }
                         }
@@ -1114,8 +1114,8 @@ public sealed partial class PresetEditor : BorderlessForm
 
                 // The original is deleted before the move because File.Move does not overwrite. If
                 // any step throws, the catch below skips that file and moves on to the next.
-                File.Delete(ff);
-                File.Move(tn, ff);
+                File.Delete(presetFile);
+                File.Move(tempFile, presetFile);
                 Application.DoEvents();
             }
             catch
