@@ -917,13 +917,13 @@ public sealed partial class PresetEditor : BorderlessForm
 
         try
         {
-            foreach (string cateFullPath in Directory.GetDirectories(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601550)))
+            foreach (string bankPath in Directory.GetDirectories(AppPaths.DataRoot + presetName + StringDecoder.Decode(1657601550)))
             {
-                ListViewItem lisItem = new ListViewItem(Path.GetFileName(cateFullPath), 0);
+                ListViewItem bankItem = new ListViewItem(Path.GetFileName(bankPath), 0);
 
-                lisItem.SubItems.Add(AlteTor.PlaylistForm.FormatInt(0));
-                lisItem.SubItems.Add(Directory.GetFiles(cateFullPath).Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat));
-                listDispCategoryList.Items.Add(lisItem);
+                bankItem.SubItems.Add(AlteTor.PlaylistForm.FormatInt(0));
+                bankItem.SubItems.Add(Directory.GetFiles(bankPath).Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat));
+                listDispCategoryList.Items.Add(bankItem);
             }
             if (listDispCategoryList.Items.Count > 0)
             {
