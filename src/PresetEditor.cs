@@ -874,16 +874,16 @@ public sealed partial class PresetEditor : BorderlessForm
             }
             catch
             {
-                string str;
+                string message;
                 if (btnRenameBank == sender)
                 {
-                    str = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590149));
+                    message = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590149));
                 }
                 else
                 {
-                    str = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590670));
+                    message = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590670));
                 }
-                MessageBox.Show(str, AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
+                MessageBox.Show(message, AppContext.GetInstance().GetString(StringDecoder.Decode(1657597699)), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0);
                 // On failure, the reload falls back to selecting the first bank.
                 pendingBankSelect = StringDecoder.Decode(1657597035);
             }
