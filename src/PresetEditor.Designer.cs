@@ -38,7 +38,7 @@ public sealed partial class PresetEditor
 	private CustomListView listDispCategoryList;
 	private Label lblInfoCaption1;
 	private Label lblCheckedCount;
-	private System.Windows.Forms.Timer listDispl_Timer;
+	private System.Windows.Forms.Timer countTimer;
 	private Label lblCheckedCaption;
 	private CheckBox cBoxDefault1;
 	private CheckBox cBoxDefault2;
@@ -103,7 +103,7 @@ public sealed partial class PresetEditor
 		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PresetEditor));
 		this.presetFileDialog = new System.Windows.Forms.OpenFileDialog();
 		this.preview_Timer = new System.Windows.Forms.Timer(this.components);
-		this.listDispl_Timer = new System.Windows.Forms.Timer(this.components);
+		this.countTimer = new System.Windows.Forms.Timer(this.components);
 		this.panelSample = new CaptionPanel();
 		this.sliderSamplePan = new ParameterSlider();
 		this.sliderSampleLevel = new ParameterSlider();
@@ -199,10 +199,10 @@ public sealed partial class PresetEditor
 		this.preview_Timer.Interval = 250;
 		this.preview_Timer.Tick += new System.EventHandler(this.OnTimer);
 		// 
-		// listDispl_Timer
+		// countTimer
 		// 
-		this.listDispl_Timer.Enabled = true;
-		this.listDispl_Timer.Tick += new System.EventHandler(this.OnCountTimerTick);
+		this.countTimer.Enabled = true;
+		this.countTimer.Tick += new System.EventHandler(this.OnCountTimerTick);
 		// 
 		// panelSample
 		// 
