@@ -1037,7 +1037,7 @@ public sealed partial class PresetEditor : BorderlessForm
     /// <summary>
     /// 저장된 모든 프리셋에서 뱅크나 항목의 이름을 바꾸고 없어진 항목을 지운다
     /// </summary>
-    private void TreatPlayLists(string oldCategory, string newCategory, string oldEntry, string newEntry)
+    private void TreatPlayLists(string oldBank, string newBank, string oldEntry, string newEntry)
     {
         // Preset files are rewritten one record at a time into this temp file, which then replaces
         // the original. Records are kept only if their audio file still exists, so renames must
@@ -1082,9 +1082,9 @@ public sealed partial class PresetEditor : BorderlessForm
                             {
                                 recordLines[i] = sr.ReadLine();
                             }
-                            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, recordLines[0], true, AppContext.GetInstance().NumberCulture) == 0)
+                            if (!string.IsNullOrEmpty(oldBank) && string.Compare(oldBank, recordLines[0], true, AppContext.GetInstance().NumberCulture) == 0)
                             {
-                                recordLines[0] = newCategory;
+                                recordLines[0] = newBank;
                             }
                             // An entry is renamed only in its own bank, the one selected.
                             if (!string.IsNullOrEmpty(oldEntry) && string.Compare(oldEntry, recordLines[1], true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, recordLines[0], true, AppContext.GetInstance().NumberCulture) == 0)
@@ -1134,9 +1134,9 @@ public sealed partial class PresetEditor : BorderlessForm
             DrawRecord entry = (DrawRecord)checkedEntries[i];
             // An empty old name means no rename, so an all-empty call only drops entries whose
             // files are gone.
-            if (!string.IsNullOrEmpty(oldCategory) && string.Compare(oldCategory, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
+            if (!string.IsNullOrEmpty(oldBank) && string.Compare(oldBank, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
             {
-                entry.Folder = newCategory;
+                entry.Folder = newBank;
             }
             if (!string.IsNullOrEmpty(oldEntry) && string.Compare(oldEntry, entry.Name, true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(listDispCategoryList.SelectedItems[0].Text, entry.Folder, true, AppContext.GetInstance().NumberCulture) == 0)
             {
