@@ -731,26 +731,26 @@ public sealed class PresetSelectorForm : BorderlessForm
 						Directory.Delete(path, recursive: true);
 					}
 					Directory.CreateDirectory(path);
-					string text = path + "\\" + GetGroupName() + "\\" + GetFolderName();
-					Options.EnsureFolder(text);
+					string targetFolder = path + "\\" + GetGroupName() + "\\" + GetFolderName();
+					Options.EnsureFolder(targetFolder);
 					string sourceFileName = AppPaths.DataRoot + GetGroupName() + "\\" + GetFolderName() + "\\" + GetFileName() + ".prs";
-					File.Copy(sourceFileName, text + "\\" + GetFileName() + ".prs", overwrite: true);
+					File.Copy(sourceFileName, targetFolder + "\\" + GetFileName() + ".prs", overwrite: true);
 					ArrayList records = new ArrayList();
 					// Every record read from the preset names an _ExtLib folder and file that is
 					// copied into _Imports so the package carries what the preset depends on.
 					TimedRecordQueue.ReadRecords(ref records, sourceFileName);
 					for (int j = 0; j < records.Count; j++)
 					{
-						text = path + "\\" + GetGroupName() + "\\_Imports";
-						Options.EnsureFolder(text);
-						text = text + "\\" + ((DrawRecord)records[j]).Folder;
-						Options.EnsureFolder(text);
-						File.Copy(AppPaths.DataRoot + GetGroupName() + "\\_ExtLib\\" + ((DrawRecord)records[j]).Folder + "\\" + ((DrawRecord)records[j]).Name + ".prs", text + "\\" + ((DrawRecord)records[j]).Name + ".prs", overwrite: true);
+						targetFolder = path + "\\" + GetGroupName() + "\\_Imports";
+						Options.EnsureFolder(targetFolder);
+						targetFolder = targetFolder + "\\" + ((DrawRecord)records[j]).Folder;
+						Options.EnsureFolder(targetFolder);
+						File.Copy(AppPaths.DataRoot + GetGroupName() + "\\_ExtLib\\" + ((DrawRecord)records[j]).Folder + "\\" + ((DrawRecord)records[j]).Name + ".prs", targetFolder + "\\" + ((DrawRecord)records[j]).Name + ".prs", overwrite: true);
 					}
-					string text2 = AlteTor.MyPacker.Pack(path, Options.PackageSaveDialog.FileName, string.Empty, 2);
-					if (!string.IsNullOrEmpty(text2))
+					string packError = AlteTor.MyPacker.Pack(path, Options.PackageSaveDialog.FileName, string.Empty, 2);
+					if (!string.IsNullOrEmpty(packError))
 					{
-						MessageBox.Show(text2, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(packError, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 					Directory.Delete(path, recursive: true);
 				}
