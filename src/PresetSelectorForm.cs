@@ -342,7 +342,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		// Each program is rebuilt in this temp file and then moved over the original, so a reader
 		// never sees a half-written program.
 		string tempFileName = Path.GetTempFileName();
-		string[] array = new string[6];
+		string[] record = new string[6];
 		ProgressOverlayForm progress = new ProgressOverlayForm();
 		string[] files = Directory.GetFiles(Options.ProgramsPath, "*.prg");
 		progress.SetMaximum(files.GetLength(0));
@@ -368,29 +368,29 @@ public sealed class PresetSelectorForm : BorderlessForm
 					{
 						while (!streamReader.EndOfStream)
 						{
-							for (int num = 0; num < 6; num++)
+							for (int line = 0; line < 6; line++)
 							{
-								array[num] = streamReader.ReadLine();
+								record[line] = streamReader.ReadLine();
 							}
 							// Names are compared case-insensitively with the app culture, matching
 							// how folder and file names are matched elsewhere in this form. A folder
 							// is renamed only in the open group, a preset only in the open folder.
-							if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, array[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, array[0], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
+							if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, record[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, record[0], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 							{
-								array[1] = newFolder;
+								record[1] = newFolder;
 							}
-							if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, array[2], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, array[0], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(folderName, array[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
+							if (!string.IsNullOrEmpty(oldFile) && string.Compare(oldFile, record[2], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, record[0], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(folderName, record[1], ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 							{
-								array[2] = newFile;
+								record[2] = newFile;
 							}
 							// Program files are read as records of six lines: line 0 is the group,
 							// 1 the folder and 2 the preset file name; the other three are copied
 							// through unchanged.
-							if (File.Exists(AppPaths.DataRoot + array[0] + "\\" + array[1] + "\\" + array[2] + ".prs"))
+							if (File.Exists(AppPaths.DataRoot + record[0] + "\\" + record[1] + "\\" + record[2] + ".prs"))
 							{
-								for (int num2 = 0; num2 < 6; num2++)
+								for (int line = 0; line < 6; line++)
 								{
-									streamWriter.WriteLine(array[num2]);
+									streamWriter.WriteLine(record[line]);
 								}
 							}
 						}
