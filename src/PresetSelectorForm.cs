@@ -408,12 +408,12 @@ public sealed class PresetSelectorForm : BorderlessForm
 		progress.allowClose = true;
 		progress.Close();
 		Activate();
-		int num3 = 0;
+		int panelIndex = 0;
 		// The index advances only when a panel is kept, because removing a panel shifts the
 		// following ones down into the same slot.
-		while (num3 < Options.PresetsPanel.Controls.Count)
+		while (panelIndex < Options.PresetsPanel.Controls.Count)
 		{
-			SoundPresetPanel panel = Options.PresetsPanel.Controls[num3] as SoundPresetPanel;
+			SoundPresetPanel panel = Options.PresetsPanel.Controls[panelIndex] as SoundPresetPanel;
 			if (!string.IsNullOrEmpty(oldFolder) && string.Compare(oldFolder, panel.GetFolder(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0 && string.Compare(groupName, panel.GetGroup(), ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 			{
 				panel.SetFolder(newFolder);
@@ -431,7 +431,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 			}
 			else
 			{
-				num3++;
+				panelIndex++;
 			}
 		}
 	}
