@@ -199,9 +199,9 @@ public sealed class PresetSelectorForm : BorderlessForm
 			if (!text.StartsWith("Tornebex"))
 			{
 				ListViewItem listViewItem = new ListViewItem(text);
-				directories = Directory.GetFiles(AppPaths.DataRoot + groupName + "\\" + text, "*.prs");
+				string[] presetFiles = Directory.GetFiles(AppPaths.DataRoot + groupName + "\\" + text, "*.prs");
 				// The second column shows the number of .prs files in the folder.
-				listViewItem.SubItems.Add(directories.Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat));
+				listViewItem.SubItems.Add(presetFiles.Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat));
 				listViewItem = folderListView.Items.Add(listViewItem);
 				if (string.Compare(AudioServices.Settings.PresetSelectorFolder, text, ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 				{
