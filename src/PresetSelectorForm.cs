@@ -194,16 +194,16 @@ public sealed class PresetSelectorForm : BorderlessForm
 		string[] directories = Directory.GetDirectories(AppPaths.DataRoot + groupName);
 		foreach (string path in directories)
 		{
-			string text = Path.GetFileName(path);
+			string folder = Path.GetFileName(path);
 			// Folders whose name starts with "Tornebex" are kept out of the folder list.
-			if (!text.StartsWith("Tornebex"))
+			if (!folder.StartsWith("Tornebex"))
 			{
-				ListViewItem listViewItem = new ListViewItem(text);
-				string[] presetFiles = Directory.GetFiles(AppPaths.DataRoot + groupName + "\\" + text, "*.prs");
+				ListViewItem listViewItem = new ListViewItem(folder);
+				string[] presetFiles = Directory.GetFiles(AppPaths.DataRoot + groupName + "\\" + folder, "*.prs");
 				// The second column shows the number of .prs files in the folder.
 				listViewItem.SubItems.Add(presetFiles.Length.ToString(AppContext.GetInstance().NumberCulture.NumberFormat));
 				listViewItem = folderListView.Items.Add(listViewItem);
-				if (string.Compare(AudioServices.Settings.PresetSelectorFolder, text, ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
+				if (string.Compare(AudioServices.Settings.PresetSelectorFolder, folder, ignoreCase: true, AppContext.GetInstance().NumberCulture) == 0)
 				{
 					listViewItem.Selected = true;
 				}
