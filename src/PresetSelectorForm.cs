@@ -128,9 +128,9 @@ public sealed class PresetSelectorForm : BorderlessForm
 			selectFirst = false;
 		}
 		string[] array = groupDirectories;
-		foreach (string text in array)
+		foreach (string directory in array)
 		{
-			name = Path.GetFileName(text);
+			name = Path.GetFileName(directory);
 			ActionButton button = new ActionButton
 			{
 				Text = name
