@@ -127,8 +127,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		{
 			selectFirst = false;
 		}
-		string[] array = groupDirectories;
-		foreach (string directory in array)
+		foreach (string directory in groupDirectories)
 		{
 			name = Path.GetFileName(directory);
 			ActionButton button = new ActionButton
