@@ -859,16 +859,16 @@ internal sealed class AppContext
 		InactiveHeaderColor = CurrentSkin.CommonFormHeaderInactiveColor;
 		HeaderPadding = CurrentSkin.CommonFormHeaderPadding;
 		mainForm.ApplySkinLayout();
-		int num = 0;
-		while (num < System.Windows.Forms.Application.OpenForms.Count)
+		int formIndex = 0;
+		while (formIndex < System.Windows.Forms.Application.OpenForms.Count)
 		{
 			try
 			{
-				BorderlessForm form = System.Windows.Forms.Application.OpenForms[num] as BorderlessForm;
+				BorderlessForm form = System.Windows.Forms.Application.OpenForms[formIndex] as BorderlessForm;
 				// The index is advanced before any call that can throw, so a failing form is
 				// skipped instead of retried forever. The catch lets the remaining forms still be
 				// refreshed.
-				num++;
+				formIndex++;
 				if (form == null)
 				{
 					continue;
