@@ -912,9 +912,9 @@ internal sealed class AppContext
 	{
 		// A culture-specific skin file is preferred. Otherwise the default file name is used,
 		// which is the same name SaveDefaultSkin writes.
-		string text = ((!System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657564341) + GetUiCultureName() + StringDecoder.Decode(1657564328))) ? (AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657587632)) : (AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657564341) + GetUiCultureName() + StringDecoder.Decode(1657564328)));
+		string skinFilePath = ((!System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657564341) + GetUiCultureName() + StringDecoder.Decode(1657564328))) ? (AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657587632)) : (AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657564341) + GetUiCultureName() + StringDecoder.Decode(1657564328)));
 		System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(CurrentSkin.GetType());
-		using (System.IO.FileStream fileStream = new System.IO.FileStream(text, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+		using (System.IO.FileStream fileStream = new System.IO.FileStream(skinFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
 		{
 			// CurrentSkin is replaced only when deserialization succeeds. If it throws, the previous
 			// skin stays.
