@@ -930,7 +930,7 @@ internal sealed class AppContext
 	internal System.Drawing.Image GetParentBackground(System.Windows.Forms.Control control)
 	{
 		System.Drawing.Image image = null;
-		System.Drawing.Image image2 = null;
+		System.Drawing.Image background = null;
 		if (control.Parent is CaptionPanel)
 		{
 			image = (control.Parent as CaptionPanel).renderedImage;
@@ -959,8 +959,8 @@ internal sealed class AppContext
 		}
 		if (image != null)
 		{
-			image2 = new System.Drawing.Bitmap(control.Width, control.Height);
-			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(image2))
+			background = new System.Drawing.Bitmap(control.Width, control.Height);
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(background))
 			{
 				if (image != CurrentCover)
 				{
@@ -976,6 +976,6 @@ internal sealed class AppContext
 				}
 			}
 		}
-		return image2;
+		return background;
 	}
 }
