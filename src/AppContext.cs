@@ -177,7 +177,7 @@ internal sealed class AppContext
 		if (index < 0)
 		{
 			index = 0;
-			while (System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
+			while (System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString(GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
 			{
 				index++;
 			}
@@ -185,11 +185,11 @@ internal sealed class AppContext
 		}
 		// Any index without a matching file wraps to 0, and the caller sees the corrected index
 		// through ref. If file 0 is also missing, CurrentCover becomes null.
-		if (!System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
+		if (!System.IO.File.Exists(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString(GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131)))
 		{
 			index = 0;
 		}
-		CurrentCover = LoadImage(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString((System.IFormatProvider)GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131));
+		CurrentCover = LoadImage(AppPaths.SkinsPath + SkinFolder + StringDecoder.Decode(1657565142) + index.ToString(GetInstance().NumberCulture.NumberFormat) + StringDecoder.Decode(1657565131));
 	}
 
 	public void LoadThumbnail(int width, int height, ref System.Drawing.Image image, string name)
