@@ -575,7 +575,6 @@ public sealed class PresetSelectorForm : BorderlessForm
 		}
 		if (folderListView.SelectedIndices.Count > 0 && fileListView.SelectedIndices.Count == 1)
 		{
-			PresetSelectorForm form = this;
 			// The preview panel uses the remembered volume and pan, which ReleasePlayer stores
 			// back when the preview is replaced or the form closes.
 			SoundPresetPanel panel = new SoundPresetPanel(Options, groupName, folderListView.SelectedItems[0].Text, fileListView.SelectedItems[0].Text, 999996L, AudioServices.Settings.PresetSelectorVol, AudioServices.Settings.PresetSelectorPan);
@@ -583,7 +582,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 			panel.SetPlayerName("pm_dummyPlayItem");
 			panel.Location = new Point(17, 29);
 			panel.SetPreview(true);
-			form.Player = panel;
+			Player = panel;
 			playerPanel.Controls.Add(Player);
 			if (previewCheckBox.Checked)
 			{
