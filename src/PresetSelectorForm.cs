@@ -355,8 +355,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 			string path = files[i];
 			try
 			{
-				ProgressOverlayForm counter = progress;
-				counter.SetValue(counter.GetValue() + 1);
+				progress.SetValue(progress.GetValue() + 1);
 				if (File.Exists(tempFileName))
 				{
 					File.Delete(tempFileName);
