@@ -630,10 +630,9 @@ public sealed class PresetSelectorForm : BorderlessForm
 		}
 		folderName = folderListView.SelectedItems[0].Text;
 		fileName = fileListView.SelectedItems[0].Text;
-		ItemNameDialog dialog = new ItemNameDialog();
-		dialog.Text = AppContext.GetInstance().GetString("Msg_PresetRename");
-		dialog.SetDisplayItems(new string[fileListView.Items.Count]);
-		ItemNameDialog nameDialog = dialog;
+		ItemNameDialog nameDialog = new ItemNameDialog();
+		nameDialog.Text = AppContext.GetInstance().GetString("Msg_PresetRename");
+		nameDialog.SetDisplayItems(new string[fileListView.Items.Count]);
 		for (int i = 0; i < fileListView.Items.Count; i++)
 		{
 			nameDialog.GetDisplayItems()[i] = fileListView.Items[i].Text;
