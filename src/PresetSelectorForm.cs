@@ -130,16 +130,15 @@ public sealed class PresetSelectorForm : BorderlessForm
 		foreach (string directory in groupDirectories)
 		{
 			name = Path.GetFileName(directory);
-			ActionButton button = new ActionButton
+			ActionButton groupButton = new ActionButton
 			{
 				Text = name
 			};
-			button.SetFlat(true);
-			button.Name = "Grp_" + name.Replace("Tornebex", string.Empty);
-			button.SetSkinName("uiLstGroup");
-			button.SetCheckable(true);
-			button.SetChecked(false);
-			ActionButton groupButton = button;
+			groupButton.SetFlat(true);
+			groupButton.Name = "Grp_" + name.Replace("Tornebex", string.Empty);
+			groupButton.SetSkinName("uiLstGroup");
+			groupButton.SetCheckable(true);
+			groupButton.SetChecked(false);
 			Font font = new Font(appContext.CurrentSkin.GroupButton.FontName, appContext.CurrentSkin.GroupButton.FontSize, appContext.CurrentSkin.GroupButton.FontStyle);
 			groupButton.Font = font;
 			groupButton.ForeColor = Color.FromArgb(appContext.CurrentSkin.GroupButton.ForeColor);
