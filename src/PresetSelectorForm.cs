@@ -507,16 +507,16 @@ public sealed class PresetSelectorForm : BorderlessForm
 			}
 			catch
 			{
-				string text;
+				string message;
 				if (sender == renameFolderButton)
 				{
-					text = AppContext.GetInstance().GetString("Desc_Folder_GrpRenameFolder");
+					message = AppContext.GetInstance().GetString("Desc_Folder_GrpRenameFolder");
 				}
 				else
 				{
-					text = AppContext.GetInstance().GetString("Desc_Folder_GrpCreateFolder");
+					message = AppContext.GetInstance().GetString("Desc_Folder_GrpCreateFolder");
 				}
-				MessageBox.Show(Options, text, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(Options, message, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				Activate();
 			}
 		}
