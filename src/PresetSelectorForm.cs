@@ -753,7 +753,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		}
 		catch (Exception ex)
 		{
-			MessageBox.Show(ex.Message, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0);
+			MessageBox.Show(ex.Message, AppContext.GetInstance().GetString("Desc_Preset_NG"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 		}
 	}
 
