@@ -630,7 +630,7 @@ internal sealed class AppContext
 			}
 		}
 		bool isForm = control is System.Windows.Forms.Form;
-		if (!(control is System.Windows.Forms.Form))
+		if (!isForm)
 		{
 			control.Location = settings.Location;
 		}
