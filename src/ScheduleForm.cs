@@ -16,8 +16,8 @@ public sealed class ScheduleForm : BorderlessForm {
         }
         //
         using (ScheduleEditForm form = new ScheduleEditForm()) {
-            strPlayFile = form.cbPlay.Text;
-            strExecFile = form.cbExec.Text;
+            playCaption = form.cbPlay.Text;
+            execCaption = form.cbExec.Text;
         }
     }
     //
@@ -306,11 +306,11 @@ public sealed class ScheduleForm : BorderlessForm {
     private string GenActString(string playfile, string execfile, int sysaction) {
         string s = string.Empty;
         if (!string.IsNullOrEmpty(playfile)) {
-            s += strPlayFile;
+            s += playCaption;
         }
         //
         if (!string.IsNullOrEmpty(execfile)) {
-            s += " " + strExecFile;
+            s += " " + execCaption;
         }
         //
         if (sysaction >= 0) {
@@ -608,6 +608,6 @@ public sealed class ScheduleForm : BorderlessForm {
     private ActionButton btAdd;
     private ActionButton btData;
     //
-    private string strPlayFile;
-    private string strExecFile;
+    private string playCaption;
+    private string execCaption;
 }
