@@ -345,7 +345,7 @@ public sealed class ScheduleForm : BorderlessForm {
         btStart.Enabled = b;
     }
     //
-    private void BtHid_Click(object sender, EventArgs e) {
+    private void AlarmForm_Shown(object sender, EventArgs e) {
         // Runs on Shown so button states match the loaded list before the first selection change.
         LvSchedule_SelectedIndexChanged(sender, e);
     }
@@ -399,8 +399,8 @@ public sealed class ScheduleForm : BorderlessForm {
         Options.FormTest((AlteTor.SchRecord)(scheduleList.SelectedItems[0].Tag));
     }
     //
-    private void LvSchedule_ItemHover(object sender, EventArgs e) {
-        // The hover handler passes the item index as sender rather than the control.
+    private void LvSchedule_ItemPainting(object sender, EventArgs e) {
+        // The painting event passes the item index as sender rather than the control.
         int index = (int)sender;
         scheduleList.SetStatusText(scheduleList.Items[index].SubItems[1].Text);
         // The action text is appended only when present, so an alarm with no action shows only its
@@ -464,7 +464,7 @@ public sealed class ScheduleForm : BorderlessForm {
         this.scheduleList.UseCompatibleStateImageBehavior = false;
         this.scheduleList.View = System.Windows.Forms.View.Details;
         this.scheduleList.AddDeleteRequested(new System.EventHandler(this.BtDel_Click));
-        this.scheduleList.AddItemPainting(new System.EventHandler(this.LvSchedule_ItemHover));
+        this.scheduleList.AddItemPainting(new System.EventHandler(this.LvSchedule_ItemPainting));
         this.scheduleList.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.LvSchedule_ItemChecked);
         this.scheduleList.SelectedIndexChanged += new System.EventHandler(this.LvSchedule_SelectedIndexChanged);
         // 
@@ -590,7 +590,7 @@ public sealed class ScheduleForm : BorderlessForm {
         this.Opacity = 0.99D;
         ToolTips.SetToolTip(this, resources.GetString("$this.ToolTip"));
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AlarmForm_Closing);
-        this.Shown += new System.EventHandler(this.BtHid_Click);
+        this.Shown += new System.EventHandler(this.AlarmForm_Shown);
         this.Controls.SetChildIndex(this.gbSchedule, 0);
         this.gbSchedule.ResumeLayout(false);
         this.ResumeLayout(false);
