@@ -73,7 +73,7 @@ partial class AppPaths : BorderlessForm
 			{
 				if (rcd.Active && IsDue(rcd, t, this.alarmsStarted))
 				{
-					this.FormTest(rcd);
+					this.FireAlarm(rcd);
 				}
 			}
 		}
@@ -115,7 +115,7 @@ partial class AppPaths : BorderlessForm
 	/// its sound plays (looping when asked) until the popup closes; its program starts; its system
 	/// action is carried out.
 	/// </summary>
-	internal void FormTest(AlteTor.SchRecord rcd)
+	internal void FireAlarm(AlteTor.SchRecord rcd)
 	{
 		PopupForm popup = new PopupForm() { Options = this };
 		popup.Label1.Text = rcd.Descr;

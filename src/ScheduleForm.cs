@@ -396,7 +396,7 @@ public sealed class ScheduleForm : BorderlessForm {
             return;
         }
         //
-        Options.FormTest((AlteTor.SchRecord)(scheduleList.SelectedItems[0].Tag));
+        Options.FireAlarm((AlteTor.SchRecord)(scheduleList.SelectedItems[0].Tag));
     }
     //
     private void LvSchedule_ItemPainting(object sender, EventArgs e) {
