@@ -68,10 +68,10 @@ public sealed class EqPresetForm : BorderlessForm
 		{
 			// Adding is refused whenever GetActiveEqualizer returns text, and that text is shown
 			// in the message.
-			string error = Options.GetActiveEqualizer();
-			if (!string.IsNullOrEmpty(error))
+			string activeTitle = Options.GetActiveEqualizer();
+			if (!string.IsNullOrEmpty(activeTitle))
 			{
-				MessageBox.Show(Options, AppContext.GetInstance().GetString("How to change?") + Environment.NewLine + error, AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(Options, AppContext.GetInstance().GetString("How to change?") + Environment.NewLine + activeTitle, AppContext.GetInstance().GetString("Equalizer Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
 		}
@@ -160,13 +160,13 @@ public sealed class EqPresetForm : BorderlessForm
 		presetListView.Items.Clear();
 		foreach (EQSettings preset in Options.EqualizerPresets)
 		{
-			ListViewItem watting = presetListView.Items.Add(preset.Title);
+			ListViewItem item = presetListView.Items.Add(preset.Title);
 			// The title to select is matched case-insensitively, and an empty title selects
 			// nothing.
 			if (!string.IsNullOrEmpty(selectTitle) && string.Compare(preset.Title, selectTitle, true, AppContext.GetInstance().NumberCulture) == 0)
 			{
-				watting.Selected = true;
-				watting.EnsureVisible();
+				item.Selected = true;
+				item.EnsureVisible();
 			}
 		}
 	}
