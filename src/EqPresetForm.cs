@@ -212,32 +212,32 @@ public sealed class EqPresetForm : BorderlessForm
 
 	internal void DrawPreview(object sender, EventArgs e)
 	{
-		Color colA = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col2);
-		Color colB = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col3);
+		Color curveColor = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col2);
+		Color gridColor = Color.FromArgb(AppContext.GetInstance().CurrentSkin.Col3);
 		Image img = new Bitmap(previewPictureBox.Width, previewPictureBox.Height);
 		using (Graphics g = Graphics.FromImage(img))
 		{
 			g.Clear(presetListView.BackColor);
 			g.SmoothingMode = SmoothingMode.HighQuality;
 
-			using (Pen dottedLinePen = new Pen(colB, 1.0f))
+			using (Pen pen = new Pen(gridColor, 1.0f))
 			{
 				// The width is split into ten columns, one per band, so nine divider lines are drawn.
 				float pos = img.Width / 10.0f;
 				for (int i = 1; i < 10; ++i)
 				{
-					g.DrawLine(dottedLinePen, new Point((int)Math.Round((double)(i * pos)), 0), new Point((int)Math.Round((double)(i * pos)), img.Height));
+					g.DrawLine(pen, new Point((int)Math.Round((double)(i * pos)), 0), new Point((int)Math.Round((double)(i * pos)), img.Height));
 				}
-				g.DrawLine(dottedLinePen, new Point(0, img.Height / 2), new Point(img.Width, img.Height / 2));
-				g.DrawRectangle(dottedLinePen, new Rectangle(0, 0, img.Width - 1, img.Height - 1));
+				g.DrawLine(pen, new Point(0, img.Height / 2), new Point(img.Width, img.Height / 2));
+				g.DrawRectangle(pen, new Rectangle(0, 0, img.Width - 1, img.Height - 1));
 
 				// The grid pen is reused for the curve with a new colour and width, so the grid must be
 				// drawn before this.
-				dottedLinePen.Color = colA;
-				dottedLinePen.Width = 3f;
+				pen.Color = curveColor;
+				pen.Width = 3f;
 				if (presetListView.SelectedItems.Count == 1)
 				{
-					Point[] pollies = new Point[10];
+					Point[] points = new Point[10];
 					// get current eqs:
 					foreach (EQSettings eqthis in Options.EqualizerPresets)
 					{
@@ -250,9 +250,9 @@ public sealed class EqPresetForm : BorderlessForm
 							{
 								// A band value of 0..100 maps to y from Height-4 down to 4, leaving a 4 px
 								// margin. With Height 108 and a band of 50, y = 108 - 4 - 0.5 * 100 = 54.
-								pollies[i] = new Point(h + (int)Math.Round((double)(i * pos)), (int)Math.Round(img.Height - 4 - eqthis.bands[i] / 100d * (img.Height - 8f)));
+								points[i] = new Point(h + (int)Math.Round((double)(i * pos)), (int)Math.Round(img.Height - 4 - eqthis.bands[i] / 100d * (img.Height - 8f)));
 							}
-							g.DrawCurve(dottedLinePen, pollies);
+							g.DrawCurve(pen, points);
 							break;
 						}
 					}
