@@ -226,7 +226,7 @@ public sealed class EqPresetForm : BorderlessForm
 				float pos = img.Width / 10.0f;
 				for (int i = 1; i < 10; ++i)
 				{
-					g.DrawLine(pen, new Point((int)Math.Round((double)(i * pos)), 0), new Point((int)Math.Round((double)(i * pos)), img.Height));
+					g.DrawLine(pen, new Point((int)Math.Round(i * pos), 0), new Point((int)Math.Round(i * pos), img.Height));
 				}
 				g.DrawLine(pen, new Point(0, img.Height / 2), new Point(img.Width, img.Height / 2));
 				g.DrawRectangle(pen, new Rectangle(0, 0, img.Width - 1, img.Height - 1));
@@ -250,7 +250,7 @@ public sealed class EqPresetForm : BorderlessForm
 							{
 								// A band value of 0..100 maps to y from Height-4 down to 4, leaving a 4 px
 								// margin. With Height 108 and a band of 50, y = 108 - 4 - 0.5 * 100 = 54.
-								points[i] = new Point(h + (int)Math.Round((double)(i * pos)), (int)Math.Round(img.Height - 4 - eqthis.bands[i] / 100d * (img.Height - 8f)));
+								points[i] = new Point(h + (int)Math.Round(i * pos), (int)Math.Round(img.Height - 4 - eqthis.bands[i] / 100d * (img.Height - 8f)));
 							}
 							g.DrawCurve(pen, points);
 							break;
