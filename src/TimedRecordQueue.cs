@@ -45,21 +45,21 @@ internal sealed class TimedRecordQueue : IDisposable
 		Sink.SetSpeedRndm( (double)m_iStackRandom );
 	}
 	/// <summary>
-	/// Stores the list value and the speed under keys built from the upper-case type plus the id,
+	/// Stores the level and the pan under keys built from the upper-case type plus the id,
 	/// then asks Sink to load that stack. An existing entry is overwritten, not duplicated.
 	/// </summary>
-	public void RecordSample(string type, long stackid, double numqs, double Speed)
+	public void RecordSample(string type, long stackid, double level, double pan)
 	{
 		string ctID = type.ToUpper(AppContext.GetInstance().NumberCulture) + stackid.ToString(AppContext.GetInstance().NumberCulture.NumberFormat);
 		if(Sink.m_htStacks.Contains( ctID + "CTList"))
-			Sink.m_htStacks[ctID + "CTList"] = numqs;
+			Sink.m_htStacks[ctID + "CTList"] = level;
 		else 
-			Sink.m_htStacks.Add( ctID + "CTList", numqs);
+			Sink.m_htStacks.Add( ctID + "CTList", level);
 
 		if(Sink.m_htStacks.Contains( ctID + "CTSpeed"))
-			Sink.m_htStacks[ctID + "CTSpeed"] = Speed;
+			Sink.m_htStacks[ctID + "CTSpeed"] = pan;
 		else
-			Sink.m_htStacks.Add( ctID + "CTSpeed", Speed);
+			Sink.m_htStacks.Add( ctID + "CTSpeed", pan);
 
 		Sink.AddStackFromDB(type, stackid);
 	}
