@@ -207,7 +207,7 @@ internal sealed class TimedRecordQueue : IDisposable
 		// folder under SoundFolder.
 		return AppPaths.SoundFolder + type + "\\" + quest.Folder + "_" + quest.Name + ".mp3";
 	}
-	public bool SendDraw(DrawRecord quest, string type, long stackID, bool removePrevious)
+	public bool SendDraw(DrawRecord quest, string type, long stackID, bool loop)
 	{	
 		string path;
 		// For "autoplay" items the answer field holds the full file path.
@@ -244,12 +244,12 @@ internal sealed class TimedRecordQueue : IDisposable
 
 		DrawRequest request = new DrawRequest(path,type,stackID,offsetX,offsetY,sourceX,sourceY,quest.Bands,quest.BandOffsets);
 
-		return Sink.Play(request,removePrevious);
+		return Sink.Play(request,loop);
 	}
-	public bool ResetAndSend(DrawRecord quest, string type, long stackID, bool removePrevious)
+	public bool ResetAndSend(DrawRecord quest, string type, long stackID, bool loop)
 	{	
 		Sink.DeleteStackPlaylist(type);
-		return SendDraw(quest,type,stackID,removePrevious);
+		return SendDraw(quest,type,stackID,loop);
 	}
 	/// <summary>
 	/// Each record is exactly 29 lines: question, answer, 4 offsets, 10 channel values, 10 channel
