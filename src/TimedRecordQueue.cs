@@ -9,8 +9,8 @@ using System.Windows.Forms;
 internal sealed class TimedRecordQueue : IDisposable
 {
 	private const double SourceScale = 0.32f;
-	private int m_iStackSpeed;
-	private int m_iStackRandom;
+	private int m_iLevel;
+	private int m_iPan;
 	internal FileInfoFormatter Sink;
 	private ArrayList m_arStreams = new ArrayList();
 	private Random m_pstartRnd = new Random();
@@ -34,15 +34,15 @@ internal sealed class TimedRecordQueue : IDisposable
 		Dispose(true);
 		System.GC.SuppressFinalize(this);
 	}
-	public void SetPrimaryLevel(int iSpeed)
+	public void SetPrimaryLevel(int level)
 	{
-		m_iStackSpeed = iSpeed;
-		Sink.SetSpeed( (double)m_iStackSpeed );
+		m_iLevel = level;
+		Sink.SetSpeed( (double)m_iLevel );
 	}
-	public void SetSecondaryLevel(int iRndmSpeed)
+	public void SetSecondaryLevel(int pan)
 	{
-		m_iStackRandom = iRndmSpeed;
-		Sink.SetSpeedRndm( (double)m_iStackRandom );
+		m_iPan = pan;
+		Sink.SetSpeedRndm( (double)m_iPan );
 	}
 	/// <summary>
 	/// Stores the level and the pan under keys built from the upper-case type plus the id,
