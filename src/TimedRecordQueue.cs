@@ -37,12 +37,12 @@ internal sealed class TimedRecordQueue : IDisposable
 	public void SetPrimaryLevel(int level)
 	{
 		m_iLevel = level;
-		Sink.SetSpeed( (double)m_iLevel );
+		Sink.SetSpeed( m_iLevel );
 	}
 	public void SetSecondaryLevel(int pan)
 	{
 		m_iPan = pan;
-		Sink.SetSpeedRndm( (double)m_iPan );
+		Sink.SetSpeedRndm( m_iPan );
 	}
 	/// <summary>
 	/// Stores the level and the pan under keys built from the upper-case type plus the id,
