@@ -59,16 +59,16 @@ internal sealed class DrawRequest
 	internal double[] BandOffsets;
 	internal SoundDevice Channel;
 
-	public DrawRequest(string path, string type, long stackID, int ox, int oy, int sx, int sy, double[] chanData, double[] chanInfo)
+	public DrawRequest(string path, string type, long stackID, int offsetX, int offsetY, int sourceX, int sourceY, double[] bands, double[] bandOffsets)
 	{
 		this.Path = path;
 		this.Type = type;
 		this.StackID = stackID;
-		this.OffsetX = ox;
-		this.OffsetY = oy;
-		this.SourceX = sx;
-		this.SourceY = sy;
-		this.Bands = chanData;
-		this.BandOffsets = chanInfo;
+		this.OffsetX = offsetX;
+		this.OffsetY = offsetY;
+		this.SourceX = sourceX;
+		this.SourceY = sourceY;
+		this.Bands = bands;
+		this.BandOffsets = bandOffsets;
 	}
 }
