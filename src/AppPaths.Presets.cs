@@ -170,14 +170,14 @@ public partial class AppPaths
 	}
 
 	/// <summary>
-	/// Unpacks a package of the format version level into the preset root and shows the selector's
+	/// Unpacks a package of format version expectedVersion into the preset root and shows the selector's
 	/// group again. Errors are shown; ReadFormatVersion shows its own.
 	/// </summary>
-	internal void OpenPackage(string file, int level)
+	internal void OpenPackage(string file, int expectedVersion)
 	{
 		int version = AlteTor.MyPacker.ReadFormatVersion(file);
 		string error = string.Empty;
-		if (version == level)
+		if (version == expectedVersion)
 		{
 			error = AlteTor.MyPacker.Unpack(file, DataRoot);
 		}
