@@ -104,13 +104,13 @@ public sealed class EqPresetForm : BorderlessForm
 					if (sender == renameButton)
 					{
 						// modify exists one
-						foreach (EQSettings mEQ in Options.EqualizerPresets)
+						foreach (EQSettings preset in Options.EqualizerPresets)
 						{
 							// The rename goes to the first preset whose title matches the selection,
 							// ignoring case.
-							if (string.Compare(mEQ.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
+							if (string.Compare(preset.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
 							{
-								mEQ.Title = dialog.NameTextBox.Text;
+								preset.Title = dialog.NameTextBox.Text;
 								break;
 							}
 						}
@@ -239,9 +239,9 @@ public sealed class EqPresetForm : BorderlessForm
 				{
 					Point[] points = new Point[10];
 					// get current eqs:
-					foreach (EQSettings eqthis in Options.EqualizerPresets)
+					foreach (EQSettings preset in Options.EqualizerPresets)
 					{
-						if (string.Compare(eqthis.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
+						if (string.Compare(preset.Title, presetListView.SelectedItems[0].Text, true, AppContext.GetInstance().NumberCulture) == 0)
 						{
 							// Each point is pushed half a column right so it sits in the middle of its
 							// column. With Width 200, pos is 20 and the points fall at x = 10, 30, …, 190.
@@ -250,7 +250,7 @@ public sealed class EqPresetForm : BorderlessForm
 							{
 								// A band value of 0..100 maps to y from Height-4 down to 4, leaving a 4 px
 								// margin. With Height 108 and a band of 50, y = 108 - 4 - 0.5 * 100 = 54.
-								points[i] = new Point(h + (int)Math.Round(i * pos), (int)Math.Round(img.Height - 4 - eqthis.bands[i] / 100d * (img.Height - 8f)));
+								points[i] = new Point(h + (int)Math.Round(i * pos), (int)Math.Round(img.Height - 4 - preset.bands[i] / 100d * (img.Height - 8f)));
 							}
 							g.DrawCurve(pen, points);
 							break;
