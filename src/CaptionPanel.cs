@@ -129,18 +129,18 @@ public sealed class CaptionPanel : Panel
                     graphics.DrawImageUnscaled(this.renderedImage, 0, 0);
                 }
                 else if (this.renderedImage != null) {
-                    Int32 Wi1 = (int)Math.Round(this.renderedImage.Width / 2f);
-                    Int32 Hi1 = (int)Math.Round(this.renderedImage.Height / 2f);
+                    Int32 halfWidth = (int)Math.Round(this.renderedImage.Width / 2f);
+                    Int32 halfHeight = (int)Math.Round(this.renderedImage.Height / 2f);
 
-                    graphics.DrawImage(this.renderedImage, 0, 0, new Rectangle(0, 0, Wi1, Hi1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, this.Width - Wi1, 0, new Rectangle(Wi1, 0, Wi1, Hi1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, 0, this.Height - Hi1, new Rectangle(0, Hi1, Wi1, Hi1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, this.Width - Wi1, this.Height - Hi1, new Rectangle(Wi1, Hi1, this.renderedImage.Width - Wi1, this.renderedImage.Height - Hi1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, 0, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, 0, 1, Hi1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, new Rectangle(0, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(0, Hi1, Wi1, 1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, new Rectangle(this.Width - Wi1, Hi1, Wi1, this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, Wi1, 1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, this.Height - Hi1, this.Width - (Wi1 * 2), Hi1), new Rectangle(Wi1, Hi1, 1, Hi1), GraphicsUnit.Pixel);
-                    graphics.DrawImage(this.renderedImage, new Rectangle(Wi1, Hi1, this.Width - (Wi1 * 2), this.Height - (Hi1 * 2)), new Rectangle(Wi1, Hi1, 1, 1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, 0, 0, new Rectangle(0, 0, halfWidth, halfHeight), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, this.Width - halfWidth, 0, new Rectangle(halfWidth, 0, halfWidth, halfHeight), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, 0, this.Height - halfHeight, new Rectangle(0, halfHeight, halfWidth, halfHeight), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, this.Width - halfWidth, this.Height - halfHeight, new Rectangle(halfWidth, halfHeight, this.renderedImage.Width - halfWidth, this.renderedImage.Height - halfHeight), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(halfWidth, 0, this.Width - (halfWidth * 2), halfHeight), new Rectangle(halfWidth, 0, 1, halfHeight), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(0, halfHeight, halfWidth, this.Height - (halfHeight * 2)), new Rectangle(0, halfHeight, halfWidth, 1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(this.Width - halfWidth, halfHeight, halfWidth, this.Height - (halfHeight * 2)), new Rectangle(halfWidth, halfHeight, halfWidth, 1), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(halfWidth, this.Height - halfHeight, this.Width - (halfWidth * 2), halfHeight), new Rectangle(halfWidth, halfHeight, 1, halfHeight), GraphicsUnit.Pixel);
+                    graphics.DrawImage(this.renderedImage, new Rectangle(halfWidth, halfHeight, this.Width - (halfWidth * 2), this.Height - (halfHeight * 2)), new Rectangle(halfWidth, halfHeight, 1, 1), GraphicsUnit.Pixel);
                 }
 
                 // The header is drawn into the composed bitmap, so OnPaint only has to blit it.
