@@ -9,7 +9,7 @@ using AlteTor;
 public sealed class CaptionPanel : Panel
 {
     private IContainer components = null;
-    private Image logo;
+    private Image parentBackground;
     internal Image renderedImage;
     private string bgName = String.Empty;
     private string headerValue = String.Empty;
@@ -117,7 +117,7 @@ public sealed class CaptionPanel : Panel
             }
         }
         else {
-            this.logo = null;
+            this.parentBackground = null;
             // renderedImage is reused here to hold the raw skin loaded from file before it is
             // replaced by the composed bitmap.
             if (!this.DesignMode) graph.LoadSkinImage(ref this.renderedImage, this.bgName);
@@ -202,15 +202,15 @@ public sealed class CaptionPanel : Panel
 
     protected override void OnResize(EventArgs e)
     {
-        // Clearing logo makes OnPaint fetch it again for the new size.
-        this.logo = null;
+        // Clearing parentBackground makes OnPaint fetch it again for the new size.
+        this.parentBackground = null;
         base.OnResize(e);
         RefreshImage();
     }
 
     protected override void OnLocationChanged(EventArgs e)
     {
-        this.logo = null;
+        this.parentBackground = null;
         base.OnLocationChanged(e);
         this.Update();
     }
@@ -244,11 +244,11 @@ public sealed class CaptionPanel : Panel
             g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighSpeed;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
 
-            if (this.logo == null)
-                this.logo = graph.GetParentBackground(this);
+            if (this.parentBackground == null)
+                this.parentBackground = graph.GetParentBackground(this);
 
-            if (this.logo != null)
-                g.DrawImageUnscaled(this.logo, 0, 0);
+            if (this.parentBackground != null)
+                g.DrawImageUnscaled(this.parentBackground, 0, 0);
 
             // The composite is rebuilt when it is missing or its size no longer matches the panel,
             // for example after a resize.
