@@ -14,7 +14,7 @@ public sealed class CaptionPanel : Panel
     private string bgName = String.Empty;
     private string headerValue = String.Empty;
     private TextAlignFormat headerAlignment = TextAlignFormat.CenterTop;
-    private AppContext graph = AppContext.GetInstance();
+    private AppContext appContext = AppContext.GetInstance();
     private Int32 borderX = 3;
 
     public CaptionPanel() : base()
@@ -104,7 +104,7 @@ public sealed class CaptionPanel : Panel
                 graphics.DrawImageUnscaled(AppContext.GetInstance().MainBackground, 0, 0);
 
                 Image image = null;
-                if (!this.DesignMode) graph.LoadSkinImage(ref image, this.bgName);
+                if (!this.DesignMode) appContext.LoadSkinImage(ref image, this.bgName);
 
                 if (image != null) {
                     graphics.DrawImageUnscaled(image, 0, 0);
@@ -120,7 +120,7 @@ public sealed class CaptionPanel : Panel
             this.parentBackground = null;
             // renderedImage is reused here to hold the raw skin loaded from file before it is
             // replaced by the composed bitmap.
-            if (!this.DesignMode) graph.LoadSkinImage(ref this.renderedImage, this.bgName);
+            if (!this.DesignMode) appContext.LoadSkinImage(ref this.renderedImage, this.bgName);
 
             Image image2 = new Bitmap(this.Width, this.Height);
             using (Graphics graphics = Graphics.FromImage(image2)) {
@@ -245,7 +245,7 @@ public sealed class CaptionPanel : Panel
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
 
             if (this.parentBackground == null)
-                this.parentBackground = graph.GetParentBackground(this);
+                this.parentBackground = appContext.GetParentBackground(this);
 
             if (this.parentBackground != null)
                 g.DrawImageUnscaled(this.parentBackground, 0, 0);
