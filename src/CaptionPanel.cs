@@ -122,8 +122,8 @@ public sealed class CaptionPanel : Panel
             // replaced by the composed bitmap.
             if (!this.DesignMode) appContext.LoadSkinImage(ref this.renderedImage, this.bgName);
 
-            Image image2 = new Bitmap(this.Width, this.Height);
-            using (Graphics graphics = Graphics.FromImage(image2)) {
+            Image composedImage = new Bitmap(this.Width, this.Height);
+            using (Graphics graphics = Graphics.FromImage(composedImage)) {
                 // "img1" and "size" skins are drawn at their natural size, not stretched.
                 if ((this.bgName == "img1" || this.bgName == "size") && this.renderedImage != null) {
                     graphics.DrawImageUnscaled(this.renderedImage, 0, 0);
@@ -155,10 +155,10 @@ public sealed class CaptionPanel : Panel
                 this.renderedImage = null;
             }
             else {
-                image2.Dispose();
-                image2 = null;
+                composedImage.Dispose();
+                composedImage = null;
             }
-            this.renderedImage = image2;
+            this.renderedImage = composedImage;
         }
 
         // Child skinned controls have their cached parent image cleared so they pick up the new
