@@ -272,7 +272,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 		this.Activated += new System.EventHandler(this.EventFormActivated);
 		this.Deactivate += new System.EventHandler(this.EventFormDeactivated);
 		this.Load += new System.EventHandler(this.EventFormLoad);
-		this.Resize += new System.EventHandler(this.EventFormLoadEvent);
+		this.Resize += new System.EventHandler(this.EventFormResize);
 		this.ResumeLayout(false);
 	}
 
@@ -281,7 +281,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 	/// Wired to Resize. It keeps the close button 6 px from the right edge and re-applies the
 	/// scheme for the new size.
 	/// </summary>
-	private void EventFormLoadEvent(object sender, System.EventArgs e)
+	private void EventFormResize(object sender, System.EventArgs e)
 	{
 		CloseButton.Left = this.Width - CloseButton.Width - 6;
 		CloseButton.Top = 3;
