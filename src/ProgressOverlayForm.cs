@@ -43,11 +43,11 @@ public sealed class ProgressOverlayForm : BorderlessForm {
     }
 
     /// <summary>
-    /// Does nothing until the form has loaded, because volc is only created in settingsForm_Load.
+    /// Does nothing until the form has loaded, because windowGraphics is only created in settingsForm_Load.
     /// </summary>
     internal void RedrawBar() {
-        if (this.volc != null) {
-            using (Graphics graphics = Graphics.FromImage(this.vol1)) {
+        if (this.windowGraphics != null) {
+            using (Graphics graphics = Graphics.FromImage(this.barBuffer)) {
                 // The full empty bar is drawn first, then the filled image is clipped to the value's
                 // share of its width; with a 200 px wide fill image and value 25 of 0..100, 50 px are
                 // shown.
@@ -58,9 +58,9 @@ public sealed class ProgressOverlayForm : BorderlessForm {
                     graphics.DrawImageUnscaledAndClipped(this.vol10, new Rectangle(0, 0, (int)Math.Round((float)this.vol10.Width * (float)(this.volValue - this.minvolume) / (float)(this.maxvolume - this.minvolume)), this.vol10.Height));
                 }
             }
-            // The composed bar is copied from the off-screen vol1 to the window at a fixed offset
+            // The composed bar is copied from the off-screen barBuffer to the window at a fixed offset
             // of 20, 48.
-            this.volc.DrawImageUnscaled(this.vol1, 20, 48);
+            this.windowGraphics.DrawImageUnscaled(this.barBuffer, 20, 48);
         }
     }
 
@@ -72,12 +72,12 @@ public sealed class ProgressOverlayForm : BorderlessForm {
     private void settingsForm_Load(object sender, EventArgs e) {
         AppContext.GetInstance().LoadSkinImage(ref this.vol10, "logo/volume10.png");
         AppContext.GetInstance().LoadSkinImage(ref this.vol48, "logo/volume48.png");
-        // vol1 is a copy of the empty-bar image used as the off-screen buffer, so it has the same
+        // barBuffer is a copy of the empty-bar image used as the off-screen buffer, so it has the same
         // size as volume48.png.
-        // Without that image, as in a skin that lacks it, volc stays null and no bar is drawn.
+        // Without that image, as in a skin that lacks it, windowGraphics stays null and no bar is drawn.
         if (this.vol48 != null) {
-            this.vol1 = (Image)this.vol48.Clone();
-            this.volc = this.CreateGraphics();
+            this.barBuffer = (Image)this.vol48.Clone();
+            this.windowGraphics = this.CreateGraphics();
         }
         this.CloseButton.Visible = false;
     }
@@ -95,9 +95,9 @@ public sealed class ProgressOverlayForm : BorderlessForm {
             this.components.Dispose();
         }
         // The window graphics, the buffer and the two skin images belong to this form alone.
-        if (disposing && this.volc != null) {
-            this.volc.Dispose();
-            this.vol1.Dispose();
+        if (disposing && this.windowGraphics != null) {
+            this.windowGraphics.Dispose();
+            this.barBuffer.Dispose();
             this.vol48.Dispose();
         }
         if (disposing && this.vol10 != null) {
@@ -121,8 +121,8 @@ public sealed class ProgressOverlayForm : BorderlessForm {
 
     private Image vol10;
     private Image vol48;
-    private Image vol1;
-    private Graphics volc;
+    private Image barBuffer;
+    private Graphics windowGraphics;
     internal bool allowClose;
     private long maxvolume = 100;
     private long minvolume;
