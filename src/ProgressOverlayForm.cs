@@ -13,31 +13,31 @@ public sealed class ProgressOverlayForm : BorderlessForm {
     /// zero, then pulls the current value back inside the new maximum.
     /// </summary>
     internal void SetMaximum(long value) {
-        this.maxvolume = value;
-        if (this.maxvolume <= this.minvolume) {
-            this.maxvolume = this.minvolume + 1;
+        this.maximum = value;
+        if (this.maximum <= this.minimum) {
+            this.maximum = this.minimum + 1;
         }
-        if (this.volValue > this.maxvolume) {
-            this.volValue = this.maxvolume;
+        if (this.current > this.maximum) {
+            this.current = this.maximum;
         }
         this.RedrawBar();
     }
 
     internal long GetValue() {
-        return this.volValue;
+        return this.current;
     }
 
     /// <summary>
-    /// Clamps into [minvolume, maxvolume]; with the defaults 0 and 100, a value of 150 is stored as
+    /// Clamps into [minimum, maximum]; with the defaults 0 and 100, a value of 150 is stored as
     /// 100 and -5 as 0.
     /// </summary>
     internal void SetValue(long value) {
-        this.volValue = value;
-        if (this.volValue < this.minvolume) {
-            this.volValue = this.minvolume;
+        this.current = value;
+        if (this.current < this.minimum) {
+            this.current = this.minimum;
         }
-        if (this.volValue > this.maxvolume) {
-            this.volValue = this.maxvolume;
+        if (this.current > this.maximum) {
+            this.current = this.maximum;
         }
         this.RedrawBar();
     }
@@ -55,7 +55,7 @@ public sealed class ProgressOverlayForm : BorderlessForm {
                     graphics.DrawImageUnscaled(this.vol48, 0, 0, this.vol48.Width, this.vol48.Height);
                 }
                 if (this.vol10 != null) {
-                    graphics.DrawImageUnscaledAndClipped(this.vol10, new Rectangle(0, 0, (int)Math.Round((float)this.vol10.Width * (float)(this.volValue - this.minvolume) / (float)(this.maxvolume - this.minvolume)), this.vol10.Height));
+                    graphics.DrawImageUnscaledAndClipped(this.vol10, new Rectangle(0, 0, (int)Math.Round((float)this.vol10.Width * (float)(this.current - this.minimum) / (float)(this.maximum - this.minimum)), this.vol10.Height));
                 }
             }
             // The composed bar is copied from the off-screen barBuffer to the window at a fixed offset
@@ -124,8 +124,8 @@ public sealed class ProgressOverlayForm : BorderlessForm {
     private Image barBuffer;
     private Graphics windowGraphics;
     internal bool allowClose;
-    private long maxvolume = 100;
-    private long minvolume;
-    private long volValue;
+    private long maximum = 100;
+    private long minimum;
+    private long current;
     private IContainer components = null;
 }
