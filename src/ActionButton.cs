@@ -127,7 +127,7 @@ public class ActionButton : SkinnedControl
     /// <summary>
     /// Reloads the skin images from the current skin and repaints.
     /// </summary>
-    internal void ChangeBTNState()
+    internal void ReloadSkin()
     {
         this.LoadImages();
         this.RedrawSkin();

@@ -334,7 +334,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 	}
 	/// <summary>
 	/// Caption panels refresh their image before their children are visited. Button fonts change
-	/// only when the scheme names a font. ChangeBTNState runs for every ActionButton either way.
+	/// only when the scheme names a font. ReloadSkin runs for every ActionButton either way.
 	/// </summary>
 	private void ChangeGroupState(Control cont)
 	{
@@ -374,14 +374,14 @@ public class BorderlessForm : System.Windows.Forms.Form
 							btn.SetTextColor(Color.FromArgb(m_cschm.CurrentSkin.CommonButton.ForeColorChecked));
 						}
 					}
-					btn.ChangeBTNState();
+					btn.ReloadSkin();
 				}
 				else
 				{
 					ParameterSlider slider = thisControl as ParameterSlider;
 					if(slider!=null)
 					{
-						slider.ChangeState();
+						slider.ReloadSkin();
 					}
 					else
 					{

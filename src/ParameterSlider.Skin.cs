@@ -135,7 +135,7 @@ public sealed partial class ParameterSlider
     /// <summary>
     /// Reloads the skin images from the current skin and repaints.
     /// </summary>
-    internal void ChangeState()
+    internal void ReloadSkin()
     {
         this.LoadImages();
         this.RedrawSkin();
