@@ -14,8 +14,8 @@ internal sealed class FileInfoFormatter
 	/// </summary>
 	public Hashtable m_htStacks = new Hashtable();
 	private List<DrawRequest> m_playing = new List<DrawRequest>();
-	private double m_dSpeed = 100d;
-	private double m_dSpeedRndm = 50d;
+	private double m_dOverallLevel = 100d;
+	private double m_dOverallPan = 50d;
 	/// <summary>
 	/// The opened file's channel, or null while none is open.
 	/// </summary>
@@ -26,7 +26,7 @@ internal sealed class FileInfoFormatter
 	/// </summary>
 	public void SetSpeed(double level)
 	{
-		m_dSpeed = level;
+		m_dOverallLevel = level;
 		m_playing.ForEach(Apply);
 	}
 
@@ -35,7 +35,7 @@ internal sealed class FileInfoFormatter
 	/// </summary>
 	public void SetSpeedRndm(double pan)
 	{
-		m_dSpeedRndm = pan;
+		m_dOverallPan = pan;
 		m_playing.ForEach(Apply);
 	}
 
@@ -57,8 +57,8 @@ internal sealed class FileInfoFormatter
 		string ctID = request.Type.ToUpper(culture) + request.StackID.ToString(culture.NumberFormat);
 		double level = m_htStacks.Contains(ctID + "CTList") ? (double)m_htStacks[ctID + "CTList"] : 100d;
 		double pan = m_htStacks.Contains(ctID + "CTSpeed") ? (double)m_htStacks[ctID + "CTSpeed"] : 50d;
-		request.Channel.Level = request.OffsetX * level / 100d * m_dSpeed / 100d;
-		request.Channel.Pan = Math.Max(-100d, Math.Min(100d, request.OffsetY + (pan - 50d) * 2d + (m_dSpeedRndm - 50d) * 2d));
+		request.Channel.Level = request.OffsetX * level / 100d * m_dOverallLevel / 100d;
+		request.Channel.Pan = Math.Max(-100d, Math.Min(100d, request.OffsetY + (pan - 50d) * 2d + (m_dOverallPan - 50d) * 2d));
 	}
 
 	/// <summary>
