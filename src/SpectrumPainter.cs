@@ -9,7 +9,7 @@ using System.Windows.Forms;
 internal sealed class SpectrumPainter
 {
 	private Control box;
-	private Color color0, color1, color2, color3;
+	private Color backColor, barColor, peakColor, frameColor;
 
 	internal SpectrumPainter(Control box)
 	{
@@ -19,25 +19,25 @@ internal sealed class SpectrumPainter
 
 	internal void SetColor0(Color value)
 	{
-		this.color0 = value;
+		this.backColor = value;
 		this.box.Invalidate();
 	}
 
 	internal void SetColor1(Color value)
 	{
-		this.color1 = value;
+		this.barColor = value;
 		this.box.Invalidate();
 	}
 
 	internal void SetColor2(Color value)
 	{
-		this.color2 = value;
+		this.peakColor = value;
 		this.box.Invalidate();
 	}
 
 	internal void SetColor3(Color value)
 	{
-		this.color3 = value;
+		this.frameColor = value;
 		this.box.Invalidate();
 	}
 
@@ -47,9 +47,9 @@ internal sealed class SpectrumPainter
 	private void Box_Paint(object sender, PaintEventArgs e)
 	{
 		Graphics graphics = e.Graphics;
-		graphics.Clear(this.color0);
-		SolidBrush bar = new SolidBrush(this.color1);
-		SolidBrush peak = new SolidBrush(this.color2);
+		graphics.Clear(this.backColor);
+		SolidBrush bar = new SolidBrush(this.barColor);
+		SolidBrush peak = new SolidBrush(this.peakColor);
 		float step = (this.box.Width - 2) / 16f;
 		for (int i = 0; i < 16; i++)
 		{
@@ -57,7 +57,7 @@ internal sealed class SpectrumPainter
 			graphics.FillRectangle(bar, x, this.box.Height - 4, step - 2, 2);
 			graphics.FillRectangle(peak, x, this.box.Height - 7, step - 2, 1);
 		}
-		Pen frame = new Pen(this.color3);
+		Pen frame = new Pen(this.frameColor);
 		graphics.DrawRectangle(frame, 0, 0, this.box.Width - 1, this.box.Height - 1);
 		frame.Dispose();
 		peak.Dispose();
