@@ -92,7 +92,7 @@ public class SkinnedControl : System.Windows.Forms.Control
             font.Dispose();
             return;
         }
-        // If RenderBackground returns null, nothing is drawn and rendering is tried again on every
+        // If GetParentBackground returns null, nothing is drawn and rendering is tried again on every
         // paint.
         if (this.CachedImage == null)
         {
