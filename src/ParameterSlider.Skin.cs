@@ -18,7 +18,7 @@ public sealed partial class ParameterSlider
             // The inverse of OnPaint: angle π (left) gives 0 and angle 0 (right) gives 100. Points
             // below the centre count as the nearer end.
             int halfThumb = (this.thumbImage == null) ? 0 : this.thumbImage.Height / 2;
-            double angle = Math.Atan2((double)(this.Height - halfThumb - y), (double)(x - (this.Width / 2f)));
+            double angle = Math.Atan2(this.Height - halfThumb - y, x - (this.Width / 2f));
             if (angle < 0d)
             {
                 angle = (x < (this.Width / 2f)) ? Math.PI : 0d;
