@@ -14,7 +14,7 @@ using System.Resources;
 /// </summary>
 public class BorderlessForm : System.Windows.Forms.Form
 {
-	private AppContext m_cschm = AppContext.GetInstance();
+	private AppContext m_appContext = AppContext.GetInstance();
 	internal AppPaths Options;
 	internal bool PaintSuspended;
 	private int m_ptlx;
@@ -355,23 +355,23 @@ public class BorderlessForm : System.Windows.Forms.Form
 				{
 					if(btn.IsFlat() == true)
 					{
-						if(!string.IsNullOrEmpty(m_cschm.CurrentSkin.GroupButton.FontName))
+						if(!string.IsNullOrEmpty(m_appContext.CurrentSkin.GroupButton.FontName))
 						{
-							Font font = new Font(m_cschm.CurrentSkin.GroupButton.FontName, m_cschm.CurrentSkin.GroupButton.FontSize, m_cschm.CurrentSkin.GroupButton.FontStyle);
+							Font font = new Font(m_appContext.CurrentSkin.GroupButton.FontName, m_appContext.CurrentSkin.GroupButton.FontSize, m_appContext.CurrentSkin.GroupButton.FontStyle);
 							btn.Font = font;
-							btn.ForeColor = Color.FromArgb(m_cschm.CurrentSkin.GroupButton.ForeColor);
-							btn.SetTextColor(Color.FromArgb(m_cschm.CurrentSkin.GroupButton.ForeColorChecked));
-							btn.SetTextAlignment(m_cschm.CurrentSkin.GroupButton.TextAllign);
+							btn.ForeColor = Color.FromArgb(m_appContext.CurrentSkin.GroupButton.ForeColor);
+							btn.SetTextColor(Color.FromArgb(m_appContext.CurrentSkin.GroupButton.ForeColorChecked));
+							btn.SetTextAlignment(m_appContext.CurrentSkin.GroupButton.TextAllign);
 						}
 					}
 					else
 					{
-						if(!string.IsNullOrEmpty(m_cschm.CurrentSkin.CommonButton.FontName))
+						if(!string.IsNullOrEmpty(m_appContext.CurrentSkin.CommonButton.FontName))
 						{
-							Font font = new Font(m_cschm.CurrentSkin.CommonButton.FontName, m_cschm.CurrentSkin.CommonButton.FontSize, m_cschm.CurrentSkin.CommonButton.FontStyle);
+							Font font = new Font(m_appContext.CurrentSkin.CommonButton.FontName, m_appContext.CurrentSkin.CommonButton.FontSize, m_appContext.CurrentSkin.CommonButton.FontStyle);
 							btn.Font = font;
-							btn.ForeColor = Color.FromArgb(m_cschm.CurrentSkin.CommonButton.ForeColor);
-							btn.SetTextColor(Color.FromArgb(m_cschm.CurrentSkin.CommonButton.ForeColorChecked));
+							btn.ForeColor = Color.FromArgb(m_appContext.CurrentSkin.CommonButton.ForeColor);
+							btn.SetTextColor(Color.FromArgb(m_appContext.CurrentSkin.CommonButton.ForeColorChecked));
 						}
 					}
 					btn.ReloadSkin();
@@ -422,7 +422,7 @@ public class BorderlessForm : System.Windows.Forms.Form
 
 		// AlteTor.PlaylistForm keeps its own opacity. Every other form takes the scheme opacity.
 		if( !(this is AlteTor.PlaylistForm) )
-			this.Opacity = m_cschm.DefaultOpacity;
+			this.Opacity = m_appContext.DefaultOpacity;
 		this.ChangeGroupState(this);
 		this.Refresh();
 	}
