@@ -808,7 +808,7 @@ internal sealed class AppContext
 		// CommonListView apply above.
 		playlist.PlaylistView.Font = mainForm.MainListView.Font;
 		playlist.PlaylistView.BackColor = mainForm.MainListView.BackColor;
-		playlist.PlaylistView.SetCheckColor(System.Drawing.Color.FromArgb(CurrentSkin.PLLineColor));
+		playlist.PlaylistView.SetMarkerColor(System.Drawing.Color.FromArgb(CurrentSkin.PLLineColor));
 		ApplySettings(mainForm.PresetsPanel, CurrentSkin.PresetsPanel);
 		ApplySettings(mainForm.NewThemeButton, CurrentSkin.BtnNewTheme);
 		ApplySettings(mainForm.StopThemeButton, CurrentSkin.BtnStopTheme);

@@ -27,7 +27,7 @@ public sealed partial class CustomListView
     /// <summary>
     /// Lets the user reorder rows by dragging them.
     /// </summary>
-    public void SetHotTracking(bool value)
+    public void SetAllowReorder(bool value)
     {
         this.allowReorder = value;
     }
@@ -40,7 +40,7 @@ public sealed partial class CustomListView
     /// <summary>
     /// Text of the row being drawn; an item-painting handler may replace it.
     /// </summary>
-    public void SetHeaderText(string value)
+    public void SetFirstText(string value)
     {
         this.firstText = value;
     }
@@ -48,12 +48,12 @@ public sealed partial class CustomListView
     /// <summary>
     /// Second-column text of the row being drawn.
     /// </summary>
-    public void SetStatusText(string value)
+    public void SetSecondText(string value)
     {
         this.secondText = value;
     }
 
-    public string GetStatusText()
+    public string GetSecondText()
     {
         return this.secondText;
     }
@@ -61,7 +61,7 @@ public sealed partial class CustomListView
     /// <summary>
     /// Draws the focus rectangle around the focused row.
     /// </summary>
-    public void SetGridLines(bool value)
+    public void SetDrawFocusRectangle(bool value)
     {
         this.drawFocusRectangle = value;
     }
@@ -69,7 +69,7 @@ public sealed partial class CustomListView
     /// <summary>
     /// Shows the second column, taken from SubItems[1].
     /// </summary>
-    public void SetFullRowHighlight(bool value)
+    public void SetShowSecondColumn(bool value)
     {
         this.showSecondColumn = value;
     }
@@ -82,7 +82,7 @@ public sealed partial class CustomListView
     /// <summary>
     /// Colour of the drop marker.
     /// </summary>
-    public void SetCheckColor(Color value)
+    public void SetMarkerColor(Color value)
     {
         this.markerColor = value;
     }

@@ -437,18 +437,18 @@ public sealed class EqPresetForm : BorderlessForm
 		// presetListView
 		// 
 		resources.ApplyResources(this.presetListView, "\u0068֠؜أ༦ਫ");
-		this.presetListView.SetHotTracking(false);
+		this.presetListView.SetAllowReorder(false);
 		this.presetListView.SetItemBackColor(System.Drawing.Color.Empty);
 		this.presetListView.BorderStyle = BorderStyle.None;
-		this.presetListView.SetHeaderText(null);
-		this.presetListView.SetStatusText(null);
-		this.presetListView.SetGridLines(false);
-		this.presetListView.SetFullRowHighlight(false);
+		this.presetListView.SetFirstText(null);
+		this.presetListView.SetSecondText(null);
+		this.presetListView.SetDrawFocusRectangle(false);
+		this.presetListView.SetShowSecondColumn(false);
 		this.presetListView.SetItemForeColor(System.Drawing.Color.Empty);
 		this.presetListView.FullRowSelect = true;
 		this.presetListView.HeaderStyle = ColumnHeaderStyle.None;
 		this.presetListView.HideSelection = false;
-		this.presetListView.SetCheckColor(Color.Red);
+		this.presetListView.SetMarkerColor(Color.Red);
 		this.presetListView.Name = "\u0068֠؜أ༦ਫ";
 		this.presetListView.OwnerDraw = true;
 		this.presetListView.SetItemRectColor(System.Drawing.Color.Empty);

@@ -958,18 +958,18 @@ public sealed partial class PresetEditor
 		// listDispCategoryList
 		// 
 		resources.ApplyResources(this.listDispCategoryList, StringDecoder.Decode(1657596894));
-		this.listDispCategoryList.SetHotTracking(true);
+		this.listDispCategoryList.SetAllowReorder(true);
 		this.listDispCategoryList.SetItemBackColor(System.Drawing.Color.Empty);
 		this.listDispCategoryList.BorderStyle = System.Windows.Forms.BorderStyle.None;
-		this.listDispCategoryList.SetHeaderText(null);
-		this.listDispCategoryList.SetStatusText(null);
-		this.listDispCategoryList.SetGridLines(false);
-		this.listDispCategoryList.SetFullRowHighlight(true);
+		this.listDispCategoryList.SetFirstText(null);
+		this.listDispCategoryList.SetSecondText(null);
+		this.listDispCategoryList.SetDrawFocusRectangle(false);
+		this.listDispCategoryList.SetShowSecondColumn(true);
 		this.listDispCategoryList.SetItemForeColor(System.Drawing.Color.Empty);
 		this.listDispCategoryList.FullRowSelect = true;
 		this.listDispCategoryList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
 		this.listDispCategoryList.HideSelection = false;
-		this.listDispCategoryList.SetCheckColor(System.Drawing.Color.Red);
+		this.listDispCategoryList.SetMarkerColor(System.Drawing.Color.Red);
 		this.listDispCategoryList.MultiSelect = false;
 		this.listDispCategoryList.Name = StringDecoder.Decode(1657596894);
 		this.listDispCategoryList.OwnerDraw = true;
@@ -1002,19 +1002,19 @@ public sealed partial class PresetEditor
 		// 
 		resources.ApplyResources(this.listDispPlayList, StringDecoder.Decode(1657593347));
 		this.listDispPlayList.AllowDrop = true;
-		this.listDispPlayList.SetHotTracking(false);
+		this.listDispPlayList.SetAllowReorder(false);
 		this.listDispPlayList.SetItemBackColor(System.Drawing.Color.Empty);
 		this.listDispPlayList.BorderStyle = System.Windows.Forms.BorderStyle.None;
 		this.listDispPlayList.CheckBoxes = true;
-		this.listDispPlayList.SetHeaderText(null);
-		this.listDispPlayList.SetStatusText(null);
-		this.listDispPlayList.SetGridLines(false);
-		this.listDispPlayList.SetFullRowHighlight(false);
+		this.listDispPlayList.SetFirstText(null);
+		this.listDispPlayList.SetSecondText(null);
+		this.listDispPlayList.SetDrawFocusRectangle(false);
+		this.listDispPlayList.SetShowSecondColumn(false);
 		this.listDispPlayList.SetItemForeColor(System.Drawing.Color.Empty);
 		this.listDispPlayList.FullRowSelect = true;
 		this.listDispPlayList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
 		this.listDispPlayList.HideSelection = false;
-		this.listDispPlayList.SetCheckColor(System.Drawing.Color.Red);
+		this.listDispPlayList.SetMarkerColor(System.Drawing.Color.Red);
 		this.listDispPlayList.Name = StringDecoder.Decode(1657593347);
 		this.listDispPlayList.OwnerDraw = true;
 		this.listDispPlayList.SetItemRectColor(System.Drawing.Color.Empty);

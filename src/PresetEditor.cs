@@ -1211,7 +1211,7 @@ public sealed partial class PresetEditor : BorderlessForm
     {
         // The list passes the row index as the sender.
         int row = (int)sender;
-        listDispCategoryList.SetStatusText(listDispCategoryList.Items[row].SubItems[1].Text + StringDecoder.Decode(1657581250) + listDispCategoryList.Items[row].SubItems[2].Text);
+        listDispCategoryList.SetSecondText(listDispCategoryList.Items[row].SubItems[1].Text + StringDecoder.Decode(1657581250) + listDispCategoryList.Items[row].SubItems[2].Text);
 
         // Banks with a given count in column 1 are drawn in the played colours unless they are
         // selected.

@@ -402,11 +402,11 @@ public sealed class ScheduleForm : BorderlessForm {
     private void LvSchedule_ItemPainting(object sender, EventArgs e) {
         // The painting event passes the item index as sender rather than the control.
         int index = (int)sender;
-        scheduleList.SetStatusText(scheduleList.Items[index].SubItems[1].Text);
+        scheduleList.SetSecondText(scheduleList.Items[index].SubItems[1].Text);
         // The action text is appended only when present, so an alarm with no action shows only its
         // time.
         if (!string.IsNullOrEmpty(scheduleList.Items[index].SubItems[2].Text)) {
-            scheduleList.SetStatusText(scheduleList.GetStatusText() +
+            scheduleList.SetSecondText(scheduleList.GetSecondText() +
                 ", " + scheduleList.Items[index].SubItems[2].Text);
         }
     }
@@ -434,14 +434,14 @@ public sealed class ScheduleForm : BorderlessForm {
         // lvSchedule
         // 
         resources.ApplyResources(this.scheduleList, "lvSchedule");
-        this.scheduleList.SetHotTracking(false);
+        this.scheduleList.SetAllowReorder(false);
         this.scheduleList.SetItemBackColor(System.Drawing.Color.Empty);
         this.scheduleList.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.scheduleList.CheckBoxes = true;
-        this.scheduleList.SetHeaderText(null);
-        this.scheduleList.SetStatusText(null);
-        this.scheduleList.SetGridLines(false);
-        this.scheduleList.SetFullRowHighlight(true);
+        this.scheduleList.SetFirstText(null);
+        this.scheduleList.SetSecondText(null);
+        this.scheduleList.SetDrawFocusRectangle(false);
+        this.scheduleList.SetShowSecondColumn(true);
         this.scheduleList.SetItemForeColor(System.Drawing.Color.Empty);
         this.scheduleList.FullRowSelect = true;
         this.scheduleList.Groups.AddRange(new ListViewGroup[] {
@@ -454,7 +454,7 @@ public sealed class ScheduleForm : BorderlessForm {
         new ListViewGroup()});
         this.scheduleList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
         this.scheduleList.HideSelection = false;
-        this.scheduleList.SetCheckColor(System.Drawing.Color.Red);
+        this.scheduleList.SetMarkerColor(System.Drawing.Color.Red);
         this.scheduleList.Name = "lvSchedule";
         this.scheduleList.OwnerDraw = true;
         this.scheduleList.SetItemRectColor(System.Drawing.Color.Empty);

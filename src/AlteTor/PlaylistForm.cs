@@ -1624,8 +1624,8 @@ namespace AlteTor
 				}
 
 				// The tip caption shows the 1-based row number.
-				this.PlaylistView.SetHeaderText(FormatInt(over_item_pos + 1) + StringDecoder.Decode(1657591698) + this.PlaylistView.Items[over_item_pos].SubItems[0].Text);
-				this.PlaylistView.SetStatusText(this.PlaylistView.Items[over_item_pos].SubItems[1].Text);
+				this.PlaylistView.SetFirstText(FormatInt(over_item_pos + 1) + StringDecoder.Decode(1657591698) + this.PlaylistView.Items[over_item_pos].SubItems[0].Text);
+				this.PlaylistView.SetSecondText(this.PlaylistView.Items[over_item_pos].SubItems[1].Text);
 			}
 			catch
 			{
@@ -1904,21 +1904,21 @@ namespace AlteTor
 			// 
 			resources.ApplyResources(this.PlaylistView, StringDecoder.Decode(1657596894));
 			this.PlaylistView.AllowDrop = true;
-			this.PlaylistView.SetHotTracking(true);
+			this.PlaylistView.SetAllowReorder(true);
 			this.PlaylistView.AutoArrange = false;
 			this.PlaylistView.SetItemBackColor(System.Drawing.Color.Empty);
 			this.PlaylistView.BackgroundImageTiled = true;
 			this.PlaylistView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.PlaylistView.SetHeaderText(null);
-			this.PlaylistView.SetStatusText(null);
-			this.PlaylistView.SetGridLines(true);
-			this.PlaylistView.SetFullRowHighlight(true);
+			this.PlaylistView.SetFirstText(null);
+			this.PlaylistView.SetSecondText(null);
+			this.PlaylistView.SetDrawFocusRectangle(true);
+			this.PlaylistView.SetShowSecondColumn(true);
 			this.PlaylistView.ForeColor = System.Drawing.Color.GhostWhite;
 			this.PlaylistView.SetItemForeColor(System.Drawing.Color.Empty);
 			this.PlaylistView.FullRowSelect = true;
 			this.PlaylistView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
 			this.PlaylistView.HideSelection = false;
-			this.PlaylistView.SetCheckColor(System.Drawing.Color.Red);
+			this.PlaylistView.SetMarkerColor(System.Drawing.Color.Red);
 			this.PlaylistView.Name = StringDecoder.Decode(1657596894);
 			this.PlaylistView.OwnerDraw = true;
 			this.PlaylistView.SetItemRectColor(System.Drawing.Color.Empty);
