@@ -754,10 +754,10 @@ internal sealed class AppContext
 		ApplySettings(mainForm.PositionLabel, CurrentSkin.PosLabel);
 		ApplySettings(mainForm.PositionBar, CurrentSkin.PosBar);
 		ApplySettings(mainForm.SpectrumBox, CurrentSkin.Spectrum);
-		mainForm.SpectrumPainter.SetColor0(System.Drawing.Color.FromArgb(CurrentSkin.Col0));
-		mainForm.SpectrumPainter.SetColor1(System.Drawing.Color.FromArgb(CurrentSkin.Col1));
-		mainForm.SpectrumPainter.SetColor2(System.Drawing.Color.FromArgb(CurrentSkin.Col2));
-		mainForm.SpectrumPainter.SetColor3(System.Drawing.Color.FromArgb(CurrentSkin.Col3));
+		mainForm.SpectrumPainter.SetBackColor(System.Drawing.Color.FromArgb(CurrentSkin.Col0));
+		mainForm.SpectrumPainter.SetBarColor(System.Drawing.Color.FromArgb(CurrentSkin.Col1));
+		mainForm.SpectrumPainter.SetPeakColor(System.Drawing.Color.FromArgb(CurrentSkin.Col2));
+		mainForm.SpectrumPainter.SetFrameColor(System.Drawing.Color.FromArgb(CurrentSkin.Col3));
 		ApplySettings(mainForm.PlaylistButton, CurrentSkin.BtnPL);
 		ApplySettings(mainForm.ShuffleButton, CurrentSkin.ShuffleCheckBox);
 		ApplySettings(mainForm.RepeatCheckBox, CurrentSkin.RepeatCheckBox);

@@ -17,25 +17,25 @@ internal sealed class SpectrumPainter
 		box.Paint += this.Box_Paint;
 	}
 
-	internal void SetColor0(Color value)
+	internal void SetBackColor(Color value)
 	{
 		this.backColor = value;
 		this.box.Invalidate();
 	}
 
-	internal void SetColor1(Color value)
+	internal void SetBarColor(Color value)
 	{
 		this.barColor = value;
 		this.box.Invalidate();
 	}
 
-	internal void SetColor2(Color value)
+	internal void SetPeakColor(Color value)
 	{
 		this.peakColor = value;
 		this.box.Invalidate();
 	}
 
-	internal void SetColor3(Color value)
+	internal void SetFrameColor(Color value)
 	{
 		this.frameColor = value;
 		this.box.Invalidate();
