@@ -24,7 +24,7 @@ internal sealed class FileInfoFormatter
 	/// <summary>
 	/// Sets the level (0..100) of every preset sound.
 	/// </summary>
-	public void SetSpeed(double level)
+	public void SetOverallLevel(double level)
 	{
 		m_dOverallLevel = level;
 		m_playing.ForEach(Apply);
@@ -33,7 +33,7 @@ internal sealed class FileInfoFormatter
 	/// <summary>
 	/// Sets the pan (0..100, centre 50) of every preset sound.
 	/// </summary>
-	public void SetSpeedRndm(double pan)
+	public void SetOverallPan(double pan)
 	{
 		m_dOverallPan = pan;
 		m_playing.ForEach(Apply);
@@ -42,7 +42,7 @@ internal sealed class FileInfoFormatter
 	/// <summary>
 	/// Applies the stored level and pan of a stack to its sounds that are playing.
 	/// </summary>
-	public void AddStackFromDB(string type, long stackID)
+	public void ApplyStackLevels(string type, long stackID)
 	{
 		m_playing.FindAll(r => r.Type == type && r.StackID == stackID).ForEach(Apply);
 	}

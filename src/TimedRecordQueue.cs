@@ -37,12 +37,12 @@ internal sealed class TimedRecordQueue : IDisposable
 	public void SetPrimaryLevel(int level)
 	{
 		m_iLevel = level;
-		Sink.SetSpeed( m_iLevel );
+		Sink.SetOverallLevel( m_iLevel );
 	}
 	public void SetSecondaryLevel(int pan)
 	{
 		m_iPan = pan;
-		Sink.SetSpeedRndm( m_iPan );
+		Sink.SetOverallPan( m_iPan );
 	}
 	/// <summary>
 	/// Stores the level and the pan under keys built from the upper-case type plus the id,
@@ -61,7 +61,7 @@ internal sealed class TimedRecordQueue : IDisposable
 		else
 			Sink.m_htStacks.Add( ctID + "CTSpeed", pan);
 
-		Sink.AddStackFromDB(type, stackid);
+		Sink.ApplyStackLevels(type, stackid);
 	}
 	/// <summary>
 	/// Each tick lowers every pending countdown by one. When a countdown reaches zero it is reset
