@@ -72,7 +72,7 @@ public partial class AppPaths : BorderlessForm
 		this.Playlist.StartPosition = FormStartPosition.Manual;
 		// A user's close unchecks the playlist button; this handler runs after the playlist's own.
 		this.Playlist.FormClosing += delegate(object sender, FormClosingEventArgs e) { if (e.Cancel) { this.PlaylistButton_CheckedChanged(null, null); } };
-		AudioServices.Formats = this.Playlist;
+		AudioServices.Playlist = this.Playlist;
 		AppContext context = AppContext.GetInstance();
 		Directory.CreateDirectory(SkinsPath);
 		if (!File.Exists(SkinsPath + context.SkinFolder + StringDecoder.Decode(1657587632)))

@@ -9,7 +9,7 @@ internal static class AudioServices
 	/// <summary>
 	/// The playlist window, whose open filter lists the playable files. The main window sets it.
 	/// </summary>
-	internal static AlteTor.PlaylistForm Formats;
+	internal static AlteTor.PlaylistForm Playlist;
 }
 
 /// <summary>

@@ -88,7 +88,7 @@ public sealed class EqPresetForm : BorderlessForm
 			for (int index = 0; index < presetListView.Items.Count; ++index)
 				dialog.GetDisplayItems()[index] = presetListView.Items[index].Text;
 
-			dialog.ItemList.Header = AppContext.GetInstance().GetString("New Title name:");
+			dialog.NamePanel.Header = AppContext.GetInstance().GetString("New Title name:");
 
 			if (sender == renameButton)
 				dialog.NameTextBox.Text = presetListView.SelectedItems[0].Text;

@@ -12,7 +12,7 @@ public sealed class ItemNameDialog : BorderlessForm
 	/// <summary>
 	/// Panel around the name box and the taken names; callers set its Header.
 	/// </summary>
-	internal CaptionPanel ItemList;
+	internal CaptionPanel NamePanel;
 	private ListBox takenList;
 	private ActionButton okButton;
 	private string[] displayItems = new string[0];
@@ -21,18 +21,18 @@ public sealed class ItemNameDialog : BorderlessForm
 	{
 		this.ClientSize = new Size(260, 250);
 		this.StartPosition = FormStartPosition.CenterParent;
-		this.ItemList = new CaptionPanel();
-		this.ItemList.SetImageName("stgPanel");
-		this.ItemList.SetBounds(8, 30, 244, 180);
+		this.NamePanel = new CaptionPanel();
+		this.NamePanel.SetImageName("stgPanel");
+		this.NamePanel.SetBounds(8, 30, 244, 180);
 		this.NameTextBox = new TextBox();
 		this.NameTextBox.SetBounds(10, 28, 224, 20);
 		this.NameTextBox.TextChanged += this.OnNameChanged;
 		this.NameTextBox.KeyDown += this.OnNameKeyDown;
 		this.takenList = new ListBox();
 		this.takenList.SetBounds(10, 54, 224, 116);
-		this.ItemList.Controls.Add(this.NameTextBox);
-		this.ItemList.Controls.Add(this.takenList);
-		this.Controls.Add(this.ItemList);
+		this.NamePanel.Controls.Add(this.NameTextBox);
+		this.NamePanel.Controls.Add(this.takenList);
+		this.Controls.Add(this.NamePanel);
 		this.okButton = AddButton(this, "OK", 104, 218, DialogResult.OK);
 		AddButton(this, "Cancel", 180, 218, DialogResult.Cancel);
 		this.okButton.Enabled = false;

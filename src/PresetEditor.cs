@@ -138,7 +138,7 @@ public sealed partial class PresetEditor : BorderlessForm
         {
             ItemNameDialog frm = new ItemNameDialog();
             frm.Text = AppContext.GetInstance().GetString(StringDecoder.Decode(1657589872));
-            frm.ItemList.Header = AppContext.GetInstance().GetString(StringDecoder.Decode(1657589844));
+            frm.NamePanel.Header = AppContext.GetInstance().GetString(StringDecoder.Decode(1657589844));
             string[] presetFiles = Directory.GetFiles(presetDirectory, StringDecoder.Decode(1657589821));
             frm.SetDisplayItems(new string[presetFiles.Length]);
             for (int i = 0; i < presetFiles.Length; i++)
@@ -254,7 +254,7 @@ public sealed partial class PresetEditor : BorderlessForm
         if (listDispCategoryList.SelectedItems.Count > 0)
         {
             presetFileDialog.Title = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590007));
-            presetFileDialog.Filter = AudioServices.Formats.BuildOpenFilter(false);
+            presetFileDialog.Filter = AudioServices.Playlist.BuildOpenFilter(false);
             presetFileDialog.InitialDirectory = AudioServices.Settings.SampleOpenPath;
             presetFileDialog.FileName = string.Empty;
             if (presetFileDialog.ShowDialog() == DialogResult.OK)
@@ -845,7 +845,7 @@ public sealed partial class PresetEditor : BorderlessForm
         {
             frm.GetDisplayItems()[i] = listDispCategoryList.Items[i].Text;
         }
-        frm.ItemList.Header = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590172));
+        frm.NamePanel.Header = AppContext.GetInstance().GetString(StringDecoder.Decode(1657590172));
 
         if (btnRenameBank == sender)
         {
@@ -1167,7 +1167,7 @@ public sealed partial class PresetEditor : BorderlessForm
             {
                 frm.GetDisplayItems()[i] = listDispPlayList.Items[i].Text;
             }
-            frm.ItemList.Header = AppContext.GetInstance().GetString(StringDecoder.Decode(1657581303));
+            frm.NamePanel.Header = AppContext.GetInstance().GetString(StringDecoder.Decode(1657581303));
             frm.NameTextBox.Text = listDispPlayList.SelectedItems[0].Text;
             frm.ShowDialog(this);
             // The auto play state is read after the dialog closes; it is turned off during the

@@ -466,7 +466,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 			{
 				dialog.GetDisplayItems()[i] = folderListView.Items[i].Text;
 			}
-			dialog.ItemList.Header = AppContext.GetInstance().GetString("Hdr_CtrlCheckName");
+			dialog.NamePanel.Header = AppContext.GetInstance().GetString("Hdr_CtrlCheckName");
 			if (sender == renameFolderButton)
 			{
 				dialog.NameTextBox.Text = folderListView.SelectedItems[0].Text;
@@ -636,7 +636,7 @@ public sealed class PresetSelectorForm : BorderlessForm
 		{
 			nameDialog.GetDisplayItems()[i] = fileListView.Items[i].Text;
 		}
-		nameDialog.ItemList.Header = AppContext.GetInstance().GetString("Msg_PresetRename_Label");
+		nameDialog.NamePanel.Header = AppContext.GetInstance().GetString("Msg_PresetRename_Label");
 		nameDialog.NameTextBox.Text = fileName;
 		nameDialog.ShowDialog(Options);
 		if (nameDialog.IsOK())
