@@ -70,11 +70,11 @@ public sealed partial class ParameterSlider : SkinnedControl
         {
             // The pointer snaps to the centre within 3 pixels. With a width of 218, an X from 106
             // to 112 becomes 109. A snap updates only the axis that snapped.
-            if (this.snapToCenter && this.isHorizontal && (Math.Abs((int)(e.X - (this.Width / 2))) < 4))
+            if (this.snapToCenter && this.isHorizontal && (Math.Abs(e.X - (this.Width / 2)) < 4))
             {
                 this.mouseX = this.Width / 2;
             }
-            else if (this.snapToCenter && !this.isHorizontal && (Math.Abs((int)(e.Y - (this.Height / 2))) < 4))
+            else if (this.snapToCenter && !this.isHorizontal && (Math.Abs(e.Y - (this.Height / 2)) < 4))
             {
                 this.mouseY = this.Height / 2;
             }

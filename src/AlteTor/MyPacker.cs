@@ -166,7 +166,7 @@ namespace AlteTor
                 }
                 finally
                 {
-                    ((IDisposable)infofile).Dispose();
+                    infofile.Dispose();
                 }
             }
             catch (Exception ex)
@@ -286,13 +286,13 @@ namespace AlteTor
                                     }
 
                                     Crypt(mycount, useKey, false); // Decrypt buf
-                                    HeadDataLength -= (long)mycount;
+                                    HeadDataLength -= mycount;
                                     fileStream.Write(buf2, 0, mycount);
                                 } while (HeadDataLength > 0L);
                             }
                         }
 
-                        int bytesread = datas.Read(buf1, 0, 4);
+                        datas.Read(buf1, 0, 4);
                         storedCrc = buf1[0] + buf1[1] * 256u + buf1[2] * 65536u + buf1[3] * 16777216u;
                         datas.Position = nHeadPos; // return to header position
                     }
@@ -315,7 +315,7 @@ namespace AlteTor
                 }
                 finally
                 {
-                    ((IDisposable)reader).Dispose();
+                    reader.Dispose();
                 }
             }
             catch (Exception ex)
@@ -480,7 +480,7 @@ namespace AlteTor
                     crc += buf1[index];
                 }
 
-                buf2[index] = (byte)(box[(int)temp] ^ buf1[index]); // encrypt or decrypt
+                buf2[index] = (byte)(box[temp] ^ buf1[index]); // encrypt or decrypt
                 if (!checksumInput)
                 {
                     crc += buf2[index];

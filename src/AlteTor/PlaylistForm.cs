@@ -1117,7 +1117,7 @@ namespace AlteTor
 						// round(1000*30/75) = 205000 + 400 = 205400. Minutes run up to the first
 						// colon, so more than two digits parse too.
 						thisHTL.IndexTime = FormatInt((ParseInt(thisHTL.IndexTime.Substring(0, thisHTL.IndexTime.IndexOf(':'))) * 60 + ParseInt(thisHTL.IndexTime.Substring(thisHTL.IndexTime.IndexOf(':') + 1, 2))) * 1000 +
-										  (int)System.Math.Round((double)(1000f * ParseInt(thisHTL.IndexTime.Substring(thisHTL.IndexTime.IndexOf(':') + 4, 2)) / 75f)));
+										  (int)System.Math.Round(1000f * ParseInt(thisHTL.IndexTime.Substring(thisHTL.IndexTime.IndexOf(':') + 4, 2)) / 75f));
 						thisHTL.Duration = StringDecoder.Decode(1657587694);
 						// A track's duration is the next track's start in the same file minus its
 						// own. Example: starts 205400 and 300000 give 94600 ms.
@@ -1152,7 +1152,7 @@ namespace AlteTor
 							tmp_Tag = Path.GetFileNameWithoutExtension(tmp_Path);
 						}
 						// Duration is in milliseconds; FancyTimeText gets seconds.
-						string tmp_Length = FileInfoFormatter.FancyTimeText((double)(ParseInt(thisHTL.Duration) / 1000f));
+						string tmp_Length = FileInfoFormatter.FancyTimeText(ParseInt(thisHTL.Duration) / 1000f);
 						ListViewItem item = new ListViewItem(tmp_Tag, 0);
 						item.SubItems.Add(tmp_Length);
 						// Column 2 carries start, duration and path together, so tracks sharing
