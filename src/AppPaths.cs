@@ -50,9 +50,9 @@ public partial class AppPaths : BorderlessForm
 	/// <summary>
 	/// Shuffle number (playlist column 3) of the playing item.
 	/// </summary>
-	internal int m_selecteditemindex;
+	internal int m_playingShuffleNumber;
 	/// <summary>
-	/// Row whose shuffle number is m_selecteditemindex.
+	/// Row whose shuffle number is m_playingShuffleNumber.
 	/// </summary>
 	internal int m_playeditemindex;
 	internal Random m_random = new Random();
@@ -189,7 +189,7 @@ public partial class AppPaths : BorderlessForm
 		this.PrevImageButton.Click += this.PrevImageButton_Click;
 		this.NextImageButton.Click += this.NextImageButton_Click;
 		this.PlayPauseButton.Click += this.ButtonPlay_Click;
-		this.StopButton.Click += this.faPlayStop;
+		this.StopButton.Click += this.ButtonStop_Click;
 		this.NextButton.Click += this.ButtonPlayNext_Click;
 		this.positionTimer = new Timer();
 		this.positionTimer.Interval = 250;
@@ -400,7 +400,7 @@ public partial class AppPaths : BorderlessForm
 		if (items.Count > 0)
 		{
 			this.m_playeditemindex = this.m_playingitemindex;
-			this.m_selecteditemindex = AlteTor.PlaylistForm.ParseInt(items[this.m_playingitemindex].SubItems[3].Text);
+			this.m_playingShuffleNumber = AlteTor.PlaylistForm.ParseInt(items[this.m_playingitemindex].SubItems[3].Text);
 		}
 		this.ShowPlaying();
 	}
@@ -463,7 +463,7 @@ public partial class AppPaths : BorderlessForm
 		}
 	}
 
-	internal void faPlayStop(object sender, EventArgs e)
+	internal void ButtonStop_Click(object sender, EventArgs e)
 	{
 		if (this.m_currentlyopenedFile.Channel != null)
 		{
@@ -491,7 +491,7 @@ public partial class AppPaths : BorderlessForm
 	{
 		if (this.ShuffleButton.IsChecked())
 		{
-			this.m_playingitemindex = this.RefreshPlayingLabel(this.m_selecteditemindex + 1);
+			this.m_playingitemindex = this.RefreshPlayingLabel(this.m_playingShuffleNumber + 1);
 		}
 		else
 		{

@@ -96,11 +96,11 @@ public class PlaylistTests : IDisposable
 		Row("y", "00:01", "y", "1").Selected = true;
 		Row("z", "00:01", "z", "2");
 		app.m_playingitemindex = 3;
-		app.m_selecteditemindex = 2;
+		app.m_playingShuffleNumber = 2;
 		Call(Field<ToolStripMenuItem>(app.Playlist, "RemoveMenuItem"), "OnClick", EventArgs.Empty);
 		Assert.Equal(new[] { "0", "2", "1" }, Column(3));
 		Assert.Equal(2, app.m_playingitemindex);
-		Assert.Equal(1, app.m_selecteditemindex);
+		Assert.Equal(1, app.m_playingShuffleNumber);
 	}
 
 	[Fact]

@@ -192,7 +192,7 @@ namespace AlteTor
 						break;
 					}
 				}
-				Options.RefreshPlayingLabel(Options.m_selecteditemindex);
+				Options.RefreshPlayingLabel(Options.m_playingShuffleNumber);
 				this.SelectCurrentItem();
 				return;
 			}
@@ -320,7 +320,7 @@ namespace AlteTor
 					if (this.PlaylistView.Items[i].SubItems[3].Text == strTag)
 					{
 						Options.m_playingitemindex = i;
-						Options.RefreshPlayingLabel(Options.m_selecteditemindex);
+						Options.RefreshPlayingLabel(Options.m_playingShuffleNumber);
 						break;
 					}
 				}
@@ -395,11 +395,11 @@ namespace AlteTor
 				}
 				else if (Options.m_playingitemindex == this.PlaylistView.SelectedItems[0].Index)
 				{
-					Options.faPlayStop(sender, e);
+					Options.ButtonStop_Click(sender, e);
 					playingRemoved = true;
 				}
 				// This is the removed row's shuffle number. Every larger number moves down one so
-				// the rest close the gap, and m_selecteditemindex, which counts in the same
+				// the rest close the gap, and m_playingShuffleNumber, which counts in the same
 				// numbering, moves the same way. Example: removing number 1 from 0,3,1,2 leaves
 				// 0,2,1.
 				int removedNumber = ParseInt(this.PlaylistView.SelectedItems[0].SubItems[3].Text);
@@ -410,9 +410,9 @@ namespace AlteTor
 						this.PlaylistView.Items[j].SubItems[3].Text = FormatInt(ParseInt(this.PlaylistView.Items[j].SubItems[3].Text) - 1);
 					}
 				}
-				if (removedNumber < Options.m_selecteditemindex)
+				if (removedNumber < Options.m_playingShuffleNumber)
 				{
-					Options.m_selecteditemindex--;
+					Options.m_playingShuffleNumber--;
 				}
 				this.PlaylistView.SelectedItems[0].Remove();
 			}
@@ -421,7 +421,7 @@ namespace AlteTor
 			// RefreshPlayingLabel becomes the playing index.
 			if (playingRemoved && Options.ShuffleButton.IsChecked())
 			{
-				Options.m_playingitemindex = Options.RefreshPlayingLabel(Options.m_selecteditemindex);
+				Options.m_playingitemindex = Options.RefreshPlayingLabel(Options.m_playingShuffleNumber);
 			}
 			if (Options.m_playingitemindex >= this.PlaylistView.Items.Count)
 			{
@@ -429,7 +429,7 @@ namespace AlteTor
 			}
 			if ((this.PlaylistView.Items.Count > 0) && Options.ShuffleButton.IsChecked())
 			{
-				Options.RefreshPlayingLabel(Options.m_selecteditemindex);
+				Options.RefreshPlayingLabel(Options.m_playingShuffleNumber);
 			}
 			this.SelectCurrentItem();
 			this.MinimumSizeLocked();
@@ -444,10 +444,10 @@ namespace AlteTor
 		{
 			// Playback stops before the rows go. All three indices reset to 0, so none points past
 			// the empty list.
-			Options.faPlayStop(sender, e);
+			Options.ButtonStop_Click(sender, e);
 			this.PlaylistView.Items.Clear();
 			Options.m_playingitemindex = 0;
-			Options.m_selecteditemindex = 0;
+			Options.m_playingShuffleNumber = 0;
 			Options.m_playeditemindex = 0;
 			this.UpdateCountLabel();
 		}
